@@ -1,0 +1,11 @@
+namespace libRaport.DataOrganization
+{
+    /// <summary>
+    /// Layout of the data-organisation view.
+    /// </summary>
+    public enum DataOrganizationViewType
+    {
+        Simple,
+        Extend
+    }
+}
