@@ -120,12 +120,12 @@ namespace libCore.DataSources
         {
             try
             {
-                // Commands are built from the table's own schema against this connection.
-                OleDbCustomCommandBuilder custCB = new OleDbCustomCommandBuilder(table, connection);
+                // Commands are built from the database table's schema against this connection.
+                OleDbCommandBuilder custCB = new OleDbCommandBuilder(new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", table.TableName.Replace("]", "]]")), connection));
                 OleDbDataAdapter adapter = new OleDbDataAdapter();
-                adapter.UpdateCommand = custCB.UpdateCommand;
-                adapter.DeleteCommand = custCB.DeleteCommand;
-                adapter.InsertCommand = custCB.InsertCommand;
+                adapter.UpdateCommand = custCB.GetUpdateCommand();
+                adapter.DeleteCommand = custCB.GetDeleteCommand();
+                adapter.InsertCommand = custCB.GetInsertCommand();
                 connection.Open();
                 adapter.Update(table);
             }

@@ -132,6 +132,23 @@ namespace libCore.Modules
                 return (SingleModule)List[index];
             }
         }
+        /// <summary>
+        /// indexer to module collection
+        /// </summary>
+        /// <param name="name">module name</param>
+        /// <returns>first module of that name, null if none</returns>
+        public SingleModule this[string name]
+        {
+            get
+            {
+                foreach (SingleModule module in List)
+                {
+                    if (module.ModuleName == name)
+                        return module;
+                }
+                return null;
+            }
+        }
     }
 
 
