@@ -251,7 +251,7 @@ namespace libRaport.ChangeCode
 					// data stops at the retry check below.
 					if(forceRun==true)
 					{
-						SingleModule sm = _mm.Importers["ImportDataFromPlanitToDataSetByXML"];
+						SingleModule sm = _mm.Importers["ImportDataFromSeltetorToDataSetByXML"];
 						
 						if(sm!=null)
 						{

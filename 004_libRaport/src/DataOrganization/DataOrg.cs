@@ -15,7 +15,6 @@ using File = System.IO.File;
 using System.Collections.Generic;
 using libRaport.Properties;
 using System.Drawing.Drawing2D;
-using libCore.DataSources.Module.Extern;
 using libCore.Settings;
 using libCore.Attributes;
 

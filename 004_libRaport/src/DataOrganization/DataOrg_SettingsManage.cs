@@ -13,7 +13,6 @@ using Library = System.IO.Directory;
 using File = System.IO.File;
 using libRaport.Properties;
 using System.Drawing.Drawing2D;
-using libCore.DataSources.Module.Extern;
 using libCore.Settings;
 using System.Xml;
 using libRaport.DataOrganization;

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using XPTable.Models;
 using System.Xml.Serialization;
 
 using libCore;
-using libCore.Events;
 using libCore.Forms.TreeViewEx;
-using libCore.TreeData;
-using libCore.TreeData.Bindings;
 
 namespace libRaport.DataOrganization
 {

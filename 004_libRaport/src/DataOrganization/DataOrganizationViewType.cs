@@ -6,6 +6,7 @@ namespace libRaport.DataOrganization
     public enum DataOrganizationViewType
     {
         Simple,
-        Extend
+        Extend,
+        Administrator
     }
 }

@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using libCore;
-using XPTable.Models;
 using libCore.Interfaces;
 using libCore.Attributes;
 using libCore.Settings;

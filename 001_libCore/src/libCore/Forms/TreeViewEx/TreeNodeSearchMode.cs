@@ -36,6 +36,10 @@ namespace libCore.Forms.TreeViewEx {
 		/// <summary>
 		/// Compares strings with case sensitivity.
 		/// </summary>
-		MatchCase = 8
+		MatchCase = 8,
+		/// <summary>
+		/// Finds the nodes, at any level, whose label is the searched text.
+		/// </summary>
+		SearchLabel = 64
 	}
 }

@@ -105,6 +105,17 @@ namespace libCore.Forms.TreeViewEx
         }
 
         /// <summary>
+        /// Nodes at any level whose label is text (SearchLabel).
+        /// </summary>
+        public TreeNode[] FindNodes(string text, TreeNodeSearchMode mode)
+        {
+            List<TreeNode> found = new List<TreeNode>();
+            if ((mode & TreeNodeSearchMode.SearchLabel) == TreeNodeSearchMode.SearchLabel)
+                CollectNodes(Nodes, text, found);
+            return found.ToArray();
+        }
+
+        /// <summary>
         /// Layout tree: each root node's text is a column to group by, its children give nested
         /// groupings. DataSource must be set first or nothing is built.
         /// </summary>
@@ -135,6 +146,15 @@ namespace libCore.Forms.TreeViewEx
 
 
         #region [-- Private methods --]
+
+        private void CollectNodes(TreeNodeCollection nodes, string text, List<TreeNode> found)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Text == text) found.Add(node);
+                CollectNodes(node.Nodes, text, found);
+            }
+        }
 
         private TreeNode GetNode(string tn, TreeNodeCollection noRef)
         {

@@ -1,0 +1,26 @@
+using System.Drawing;
+
+namespace libRaport.Properties
+{
+    /// <summary>
+    /// Toolbar and status images of the plug-ins; blank 16x16 placeholders.
+    /// </summary>
+    internal class Resources
+    {
+        private static Bitmap Blank()
+        {
+            return new Bitmap(16, 16);
+        }
+
+        internal static Bitmap exclamation { get { return Blank(); } }
+        internal static Bitmap filter { get { return Blank(); } }
+        internal static Bitmap server_key { get { return Blank(); } }
+        internal static Bitmap database { get { return Blank(); } }
+        internal static Bitmap printer { get { return Blank(); } }
+        internal static Bitmap folder { get { return Blank(); } }
+        internal static Bitmap folder_delete { get { return Blank(); } }
+        internal static Bitmap configure_toolbars { get { return Blank(); } }
+        internal static Bitmap agt_update_misc { get { return Blank(); } }
+        internal static Bitmap cnruninstall { get { return Blank(); } }
+    }
+}
