@@ -296,11 +296,11 @@ namespace libRaport.DataOrganization
                 // The submenu is rebuilt on every right click so it matches the current selection
                 // and table columns.
                 sumToolStripMenuItem.DropDownItems.Clear();
-                // The sum submenu is filled only for Item nodes, and only when the DataSet has a
+                // The sum submenu is filled only for value (Field) nodes, and only when the DataSet has a
                 // "planit/DANE" table. Otherwise it stays empty and disabled.
                 if (this.orgToParent!=null && this.orgToParent.Tables["planit/DANE"] != null && 
                   Data.SelectedNode is TreeNodeEx &&
-                  ((TreeNodeEx)Data.SelectedNode).NodeType == TreeNodeEx.TreeNodeType.Item)
+                  ((TreeNodeEx)Data.SelectedNode).NodeType == TreeNodeEx.TreeNodeType.Field)
                 {
                     sumToolStripMenuItem.DropDownItems.Clear();
                     // Entries follow the order of the table's columns.

@@ -75,6 +75,7 @@ namespace libRaport.EditNewData
             layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             layout.Controls.Add(buttons, 0, 6);
             Controls.Add(layout);
+            AcceptButton = addButton;
             CancelButton = cancelButton;
 
             data.SelectionChanged += new EventHandler(OnNewRowSelected);

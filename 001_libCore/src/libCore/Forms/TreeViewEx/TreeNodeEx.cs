@@ -24,7 +24,7 @@ namespace libCore.Forms.TreeViewEx
             Editable
         }
 
-        private TreeNodeType _nodeType = TreeNodeType.Catalogue;
+        private TreeNodeType _nodeType = TreeNodeType.Group;
         private TreeNodeBehavior _behavior = TreeNodeBehavior.ReadOnly;
         private string _sumColumn = "";
         private DataTable _dataTable;
@@ -117,7 +117,7 @@ namespace libCore.Forms.TreeViewEx
         public string GetXPathExtend()
         {
             string path = "";
-            TreeNode node = (_nodeType == TreeNodeType.Group) ? this : Parent;
+            TreeNode node = (_nodeType == TreeNodeType.Field) ? this : Parent;
             while (node != null && node.Parent != null)
             {
                 path = string.Format("/{0}: {1}{2}", node.Parent.Text, node.Text, path);

@@ -246,7 +246,7 @@ namespace libCore.Forms.TreeViewEx
                 // grows with the data.
                 if (!IsTreeNodeExists(value, node))
                 {
-                    TreeNodeEx valueNode = new TreeNodeEx(value, 2, 2) { NodeType = TreeNodeEx.TreeNodeType.Group };
+                    TreeNodeEx valueNode = new TreeNodeEx(value, 2, 2) { NodeType = TreeNodeEx.TreeNodeType.Field };
                     node.Nodes.Add(valueNode);
                 }
             }
