@@ -218,7 +218,7 @@ namespace libRaport.DataOrganization
         {
             if (Data.SelectedNode == null) return;
             TreeNode removedNode = Data.SelectedNode;
-            Data.Nodes.Remove(removedNode);
+            removedNode.Remove();
             // Raised after removal. The sender is the removed node, still holding its subtree.
             if (RemovedNodeFromCollection != null) RemovedNodeFromCollection(removedNode, EventArgs.Empty);
         }

@@ -218,7 +218,7 @@ namespace libCore.Forms.TreeViewEx
             Nodes.Clear();
             DataTable dtCopy = _dt.Copy();
             // One "DANE" root node is added per top-level grouping column.
-            if (_groups.Nodes.Count > 0)
+            if (_groups != null && _groups.Nodes.Count > 0)
             {
                 foreach (TreeNode groupNode in _groups.Nodes)
                 {
