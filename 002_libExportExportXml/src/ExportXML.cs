@@ -11,7 +11,7 @@ using System.Data;
 namespace libExport.ExportXml
 {
     [Author("Jan Kowalski")]
-    [ModuleType(ModuleTypeEnum.Import)]
+    [ModuleType(ModuleTypeEnum.Export)]
     [CreationDate("2009-01-12")]
     [ModuleDescription("ExportDataFromDataSetToXml","Export xml file from database")]
     [ModuleVisble(ModuleVisibleType.BuildInEnableIfNeeded)]
@@ -23,7 +23,7 @@ namespace libExport.ExportXml
         /// Every name here must resolve in the program data set before either RunPlugin overload
         /// writes anything; one missing table aborts the export.
         /// </summary>
-        private string[] usedTable = { "planit/KOLUMNY", "planit/DANE", "planit/DANE_NAGLOWKOWE", };
+        private string[] usedTable = { "planit/KOLUMNY", "dtResult", "planit/DANE_NAGLOWKOWE", };
         ToolStripMenuItem menu = new ToolStripMenuItem("Export XML");
         ExportXMLTranslation ext = new ExportXMLTranslation();
         private string _label = "Export XML";

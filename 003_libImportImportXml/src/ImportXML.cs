@@ -10,7 +10,6 @@ using System.Data.Common;
 using libCore.DataSources;
 using System.Data;
 using System.Xml;
-using libCore.Data;
 
 namespace libImport.ImportXml
 {

@@ -215,10 +215,7 @@ namespace libCore.Modules
 
                             if (mod.Status != ModuleStatus.OK)
                                 continue;
-                            // If ModuleVisibleType.None is zero, this test is always true and
-                            // skips every module; it works as a filter only when None has non-zero
-                            // bits.
-                            if ((mod.VisibleType & ModuleVisibleType.None) == ModuleVisibleType.None)
+                            if (mod.VisibleType == ModuleVisibleType.None)
                                 continue;
 
                             #region set parent module menager
@@ -231,12 +228,15 @@ namespace libCore.Modules
                             switch (mod.ModuleType)
                             {
                                 case ModuleTypeEnum.WorkOnDatabase:
+                                case ModuleTypeEnum.Safe:
+                                case ModuleTypeEnum.GLOBAL:
                                     this.DatabasePlugins.Add(mod);
                                     break;
                                 case ModuleTypeEnum.Export:
                                     this.exportPlugin.Add(mod);
                                     break;
                                 case ModuleTypeEnum.Import :
+                                case ModuleTypeEnum.ImportPlugin:
                                     this.importsPlugin.Add(mod);
                                     break;
                             }
