@@ -81,6 +81,8 @@ namespace libRaport.DataOrganization
         {
 
             InitializeComponent();
+            // Mono sizes a tool-strip text box by its text, so an empty search box would get no width.
+            searchStripTextBox.TextBox.MinimumSize = new System.Drawing.Size(100, 0);
             // The items are the enum member names, so Enum.Parse in ViewType can map any selection
             // back; the first declared member is the default.
             viewTypeStripComboBox.Items.AddRange(Enum.GetNames(typeof(DataOrganizationViewType)));

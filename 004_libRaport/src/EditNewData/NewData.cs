@@ -56,6 +56,7 @@ namespace libRaport.EditNewData
                 layout.RowStyles.Add(new RowStyle(SizeType.Percent, 33));
                 layout.Controls.Add(new Label() { Text = captions[i], AutoSize = true }, 0, i * 2);
                 grids[i].Dock = DockStyle.Fill;
+                grids[i].AllowUserToAddRows = false;
                 layout.Controls.Add(grids[i], 0, i * 2 + 1);
             }
             importedRows.ReadOnly = true;

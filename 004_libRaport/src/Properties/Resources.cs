@@ -3,13 +3,18 @@ using System.Drawing;
 namespace libRaport.Properties
 {
     /// <summary>
-    /// Toolbar and status images of the plug-ins; blank 16x16 placeholders.
+    /// Toolbar and status images of the plug-ins; blank 16x16 placeholders with a grey frame.
     /// </summary>
     internal class Resources
     {
         private static Bitmap Blank()
         {
-            return new Bitmap(16, 16);
+            Bitmap b = new Bitmap(16, 16);
+            using (Graphics g = Graphics.FromImage(b))
+            {
+                g.DrawRectangle(Pens.Gray, 1, 1, 13, 13);
+            }
+            return b;
         }
 
         internal static Bitmap exclamation { get { return Blank(); } }
