@@ -20,6 +20,7 @@ namespace UniversalMod
 
             UniversalMod.Settings.SettingsForm settingsForm = new UniversalMod.Settings.SettingsForm();
             settingsForm.ShowDialog();
+            CheckLicense();
         }
 
         private void pokażINNEToolStripMenuItem_Click(object sender, EventArgs e)
