@@ -164,7 +164,7 @@ namespace Tests
             WhenShown(f => f is FilterForm, f =>
             {
                 ((FilterForm)f).Filters.Add(new SingleFiltrOperation() { ColumnName = "Kolor", ColumnValue = "biały", Operation = FiltrOperation.Equal });
-                ((FilterForm)f).Filters.Add(new SingleFiltrOperation() { ColumnName = "Pseudo_kod", ColumnValue = "A1", Operation = FiltrOperation.NotEqual });
+                ((FilterForm)f).Filters.ShowOnlyNew = true;
             });
             bar.Items["filterStripButton"].PerformClick();
             TreeNode row = Assert.Single(data.Nodes.Cast<TreeNode>());

@@ -67,10 +67,10 @@ namespace libRaport.DataOrganization
                 // adds its matching rows twice.
                 foreach (DataRow row in tableWithNewCodes.Rows)
                 {
-                   string code=row["Pseudo_kod"].ToString();
+                   string code=row[task.RelationFrom].ToString();
 
                    IEnumerable<DataRow> d = from i in t.Rows.Cast<DataRow>()
-                                            where i["Pseudo_kod"].ToString()==code
+                                            where i[task.RelationTo].ToString()==code
                                             select i;
 
                    AddRowToData(ref t1, d);
