@@ -19,6 +19,11 @@ namespace LicenceService
         public int Port { get; private set; }
 
         /// <summary>
+        /// Where each request line is written, when set.
+        /// </summary>
+        public TextWriter Log { get; set; }
+
+        /// <summary>
         /// Starts listening on 127.0.0.1:port (0 picks a free port) and serves on a background thread.
         /// </summary>
         public void Start(int port)
@@ -53,7 +58,11 @@ namespace LicenceService
                 {
                     try
                     {
-                        Answer(client.GetStream());
+                        String requestLine = Answer(client.GetStream());
+                        if (Log != null)
+                        {
+                            Log.WriteLine(requestLine);
+                        }
                     }
                     catch (IOException)
                     {
@@ -62,7 +71,7 @@ namespace LicenceService
             }
         }
 
-        private static void Answer(NetworkStream stream)
+        private static String Answer(NetworkStream stream)
         {
             StreamReader reader = new StreamReader(stream, Encoding.ASCII);
             String requestLine = reader.ReadLine();
@@ -80,6 +89,7 @@ namespace LicenceService
             stream.Write(headBytes, 0, headBytes.Length);
             stream.Write(body, 0, body.Length);
             stream.Flush();
+            return requestLine;
         }
     }
 }

@@ -10,6 +10,7 @@ namespace LicenceService
         public static void Main(string[] args)
         {
             LicenceServer server = new LicenceServer();
+            server.Log = Console.Out;
             server.Start(args.Length > 0 ? Int32.Parse(args[0]) : 0);
             Console.WriteLine("Licence service stand-in on 127.0.0.1:" + server.Port);
             Thread.Sleep(Timeout.Infinite);
