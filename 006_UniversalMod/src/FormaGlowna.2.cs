@@ -397,6 +397,23 @@ namespace UniversalMod
 
         private string ReplaceParametrs(string par)
         {
+            par = PodstawZmienne(par);
+
+            // The dots are swapped for commas before evaluation and back afterwards, so the
+            // evaluated text uses commas for decimals. If evaluation fails, the substituted text
+            // is returned unevaluated.
+            MathParser mp = new MathParser();
+            if (mp.Evaluate(par.Replace(".", ",").Trim())) par = mp.Result.ToString().Replace(",", ".").Trim();
+
+            return par;
+        }
+
+        /// <summary>
+        /// Turns the unit suffixes into arithmetic for the configured unit and puts in the values of
+        /// "{name}" from the Parametry section of the output file, without evaluating the result.
+        /// </summary>
+        public string PodstawZmienne(string par)
+        {
             // Unit suffixes are turned into arithmetic for the configured unit. In mm mode "5cm"
             // becomes "5*10", which evaluates to 50. In cm mode "50mm" becomes "50/10", which
             // evaluates to 5. Any other unit setting leaves the suffixes untouched.
@@ -438,15 +455,6 @@ namespace UniversalMod
 
                 }
             }
-
-
-
-
-            // The dots are swapped for commas before evaluation and back afterwards, so the
-            // evaluated text uses commas for decimals. If evaluation fails, the substituted text
-            // is returned unevaluated.
-            MathParser mp = new MathParser();
-            if (mp.Evaluate(par.Replace(".", ",").Trim())) par = mp.Result.ToString().Replace(",", ".").Trim();
 
             return par;
         }

@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Windows.Forms;
-using UniversalMod.Forms;
 
 
 namespace UniversalMod

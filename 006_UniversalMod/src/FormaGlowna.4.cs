@@ -6,36 +6,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Skybound.VisualTips;
-using UniversalMod.Forms;
 
 namespace UniversalMod
 {
     public partial class FormaGlowna : System.Windows.Forms.Form
     {
-        public string ostatnioWybrany;
-        public string ostatnioWybranyByPictureChoice;
-        public string ostatnioWybranaDefinicja;
-
-        public bool showAllDoorWithReplacements;
-        public string oczekiwanyTypFrontu; // Używane do Zamiennika
-        public string originalnyTypFrontu;
-        public string FusionCatalogueId;
-
-        public Dalmerio.CIni outIni;
-        public Dalmerio.CIni inIni;
-        public Dalmerio.CIni defIni;
-
-        public string aktualnyWizard;
-
-        public UnitPictureBoxOne lastChoice;
-        public PictureBoxEx PictureBoxChoiceLastChoice;
-
-        private FlowLayoutPanel Flow_typy;
-        private FlowLayoutPanel Flow_Parametry;
-
-        public SqlCeConnection connSdf;
-        public bool objLinkAccessoryMode;
-        public bool sqlDataGridMode;
 
         private void wybranyPictureBoxMultiChoice(object sender, EventArgs e)
         {

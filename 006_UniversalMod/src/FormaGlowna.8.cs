@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.SqlServerCe;
-using SqlCeModule;
 
 namespace UniversalMod {
     public partial class FormaGlowna : Form {

@@ -12,11 +12,9 @@ using System.Threading;
 using System.Data.SqlServerCe;
 using System.Diagnostics;
 
-using UniversalMod.AllCheckBox;
 
 using Skybound.VisualTips;
 using System.Runtime.InteropServices;
-using UniversalMod.admlib;
 #endregion
 
 namespace UniversalMod
@@ -247,7 +245,7 @@ namespace UniversalMod
             string stSciezkaProgramu = Application.ExecutablePath.ToString();
             AddLog(string.Format("Ścieżka dostępu: {0}", stSciezkaProgramu));
             //Na ich podstawie utworzenie plików z parametrami i predefiniacjami
-            string[] tabSciezkaProgramu = stSciezkaProgramu.Split('\\');
+            string[] tabSciezkaProgramu = stSciezkaProgramu.Split('\\', '/');
             string stNazwaPliku = tabSciezkaProgramu[tabSciezkaProgramu.Length - 1];
             string[] tabNazwaPliku = stNazwaPliku.Split('.');
             string stNazwaIniPliku = tabNazwaPliku[0] + ".ini";

@@ -594,7 +594,7 @@ namespace UniversalMod
 			if(Text.Contains("http://"))
 			{
 				string[] separators = {";"};
-				string[] pom = Text.Split(separators);
+				string[] pom = Text.Split(separators, StringSplitOptions.None);
 				string name=pom[0];
 				string cname=pom[1];
 				string price=pom[2];
