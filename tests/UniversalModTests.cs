@@ -32,7 +32,7 @@ namespace Tests
             using (FormaGlowna form = OpenOnSampleData())
             {
                 Assert.Equal("Wybierz typ szafki", Find(form, "Label_Pytanie").Text);
-                Assert.Equal(new[] { "SZAFKA_DOLNA", "SZAFKA_GORNA", "SLUPEK", "AKCESORIA" },
+                Assert.Equal(new[] { "SZAFKA_DOLNA", "SZAFKA_GORNA", "SLUPEK", "AKCESORIA", "AKCESORIA_LISTA" },
                     Find(form, "Flow_typy").Controls.Cast<Control>().Select(c => c.Name));
                 Control parameters = Find(form, "Flow_Parametry");
                 Assert.Contains(parameters.Controls.Cast<Control>(), c => c.Name == "WYMIARY-Szerokosc" && c is NumericUpDown);

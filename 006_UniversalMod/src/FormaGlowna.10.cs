@@ -275,7 +275,11 @@ namespace UniversalMod
             {
                 outIni.WriteValue("Parametry", cel, wynik + "\",\"" + ctrl.Tag, true);
             }
-            RefreshBtn_Click(sender, e);
+            // Rebuilt without saving the fields again, which would put their old values back.
+            int scroll = Flow_Parametry.AutoScrollPosition.Y;
+            Flow_Parametry.Controls.Clear();
+            AddParametrsFields(inIni.ReadKeys(argArray[0]), argArray[0]);
+            Flow_Parametry.AutoScrollPosition = new System.Drawing.Point(Flow_Parametry.AutoScrollPosition.X, -scroll);
         }
 
         /// <summary>

@@ -565,7 +565,7 @@ namespace UniversalMod
 
             // The menu's SourceControl is the grid it was opened on, so the filter applies to that
             // grid's table.
-            DataGridView dgv = (DataGridView)mnu.SourceControl;
+            DataGridView dgv = (DataGridView)(mnu.SourceControl ?? mnu.Tag);
             DataTable dt1 = (DataTable)dgv.DataSource;
             // The escaped text is placed inside '%...%', so it matches anywhere in the name. An
             // empty box gives '%%' and shows every row.
@@ -587,7 +587,7 @@ namespace UniversalMod
 
             TextBox tb1 = (TextBox)uc_tb.Controls["textBox1"];
 
-            DataGridView dgv = (DataGridView)mnu.SourceControl;
+            DataGridView dgv = (DataGridView)(mnu.SourceControl ?? mnu.Tag);
             DataTable dt1 = (DataTable)dgv.DataSource;
             dt1.DefaultView.RowFilter = string.Format("ART_NO LIKE '%{0}%'",
                 EscapeLikeValue(tb1.Text));

@@ -38,6 +38,8 @@ namespace UniversalMod
 
                 ToolStripControlHost ucControlHost = new ToolStripControlHost(ucFilter);
                 contextMenuStrip.Items.Add(ucControlHost);
+                // Mono's Show(control, point) leaves SourceControl empty, so the grid rides along here.
+                contextMenuStrip.Tag = dgv;
 
                 contextMenuStrip.Show(dgv, e.Location);
                 ucFilter.Controls["textBox1"].Focus();        
@@ -323,7 +325,7 @@ namespace UniversalMod
 
                             step = "10";
                             // {Y} is filled in from the Parametry section of the output settings.
-                            Yoffset = Yoffset.Replace("{Y}", outIni.ReadValue("Parametry", "{Y}"));  
+                            Yoffset = Yoffset.Replace("{Y}", outIni.ReadValue("Parametry", "{Y}", 1));  
 
                             //{Z}-2*{GP_Parent} -> dokladne dopasowanie
                             if (paramB.Contains("{Z}-2*{GP_Parent}"))

@@ -232,7 +232,7 @@ namespace UniversalMod
                         var ta = rdr.GetString(6);
                         var sa = rdr.GetString(7);
 
-                        ta = ta.Replace("{Y}", outIni.ReadValue("Parametry", "{Y}"));
+                        ta = ta.Replace("{Y}", outIni.ReadValue("Parametry", "{Y}", 1));
 
                         // When the height formula already subtracts two parent thicknesses, it is
                         // replaced by the plain door height. Otherwise {Z} becomes height plus two

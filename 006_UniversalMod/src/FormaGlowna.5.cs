@@ -523,10 +523,9 @@ namespace UniversalMod
                     ustawienie.Maximum = Convert.ToDecimal(range1[1]);
 
                     string[] valTemp4 = valTemp1.Split('^');
-                    // The stored '.' is turned into ',' before Convert.ToDecimal, so parsing
-                    // depends on the current culture using ','. Unlike Numeric, this value is not
-                    // passed through Oblicz.
-                    decimal valTemp3 = Convert.ToDecimal(valTemp4[0].Replace(".", ","));
+                    // The stored '.' is turned into the culture's decimal separator before
+                    // Convert.ToDecimal. Unlike Numeric, this value is not passed through Oblicz.
+                    decimal valTemp3 = Convert.ToDecimal(valTemp4[0].Replace(".", decimalNumberSeparator));
 
                     if (valTemp3 < ustawienie.Minimum) valTemp3 = ustawienie.Minimum;
                     if (valTemp3 > ustawienie.Maximum) valTemp3 = ustawienie.Maximum;
@@ -1147,7 +1146,7 @@ namespace UniversalMod
                             da.Fill(dt);
                             System.Data.DataColumn imageColumn = new System.Data.DataColumn();
                             imageColumn.ColumnName = "img";
-                            imageColumn.DataType = System.Type.GetType("System.Byte[]");
+                            imageColumn.DataType = typeof(Image); // holds the photos put in below
                             dt.Columns.Add(imageColumn);
                             // After filling, ANIM is shown as a checkbox and WWW is treated as
                             // text.
@@ -1213,6 +1212,13 @@ namespace UniversalMod
 
                         column1.DataPropertyName = "WWW";
 
+                        krok = "4";
+                        // Outside AdministratorDB the plain WWW column is dropped. The link column
+                        // is bound to WWW in both modes. It joins the grid before its link colours
+                        // are set, which Mono's link column needs.
+                        if (!(SettingsProgram.Type == TypeOfRunning.AdministratorDB)) ustawienie.Columns.Remove("WWW");
+                        ustawienie.Columns.Add(column1);
+
                         column1.ActiveLinkColor = System.Drawing.Color.Black;
                         column1.LinkBehavior = System.Windows.Forms.LinkBehavior.SystemDefault;
                         column1.LinkColor = System.Drawing.Color.Blue;
@@ -1221,12 +1227,6 @@ namespace UniversalMod
 
                         column1.DisplayIndex = 4;
                         column1.Width = 45;
-
-                        krok = "4";
-                        // Outside AdministratorDB the plain WWW column is dropped. The link column
-                        // is bound to WWW in both modes.
-                        if (!(SettingsProgram.Type == TypeOfRunning.AdministratorDB)) ustawienie.Columns.Remove("WWW");
-                        ustawienie.Columns.Add(column1);
 
                         int CountRows = ustawienie.RowCount;
                         

@@ -157,11 +157,11 @@ namespace UniversalMod {
                     // The non-short-circuit | is harmless here, as both sides are plain reads. The
                     // type panel and each type picture share the "add type" item, and only a
                     // picture gets edit and delete.
-                    if (AdminPopUp1.SourceControl.Name == "Flow_typy" | AdminPopUp1.SourceControl is PictureBoxEx)
+                    if (AdminPopUp1.SourceControl.Name == "Flow_typy" | AdminPopUp1.SourceControl is UnitPictureBoxOne)
                     {
                         dodajTypDefinicjiToolStripMenuItem.Visible = true;
 
-                        if (AdminPopUp1.SourceControl is PictureBoxEx)
+                        if (AdminPopUp1.SourceControl is UnitPictureBoxOne)
                         {
                             edytujToolStripMenuItem.Visible = true;
                             usuńToolStripMenuItem.Visible = true;
@@ -393,7 +393,7 @@ namespace UniversalMod {
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
                 // IndexOfKey returns -1 when no control has that name. The indexer then throws
                 // instead of returning null.
-                PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
                 wybranyTypDef(foint, new EventArgs());
             }
         }
@@ -413,7 +413,7 @@ namespace UniversalMod {
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
                 wybranyTypDef(foint, new EventArgs());
             }
 
@@ -433,7 +433,7 @@ namespace UniversalMod {
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
                 wybranyTypDef(foint, new EventArgs());
             }
 
@@ -489,7 +489,7 @@ namespace UniversalMod {
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
                 wybranyTypDef(foint, new EventArgs());
 
             } 
@@ -548,7 +548,7 @@ namespace UniversalMod {
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
                 wybranyTypDef(foint, new EventArgs());
 
             }
@@ -595,7 +595,7 @@ namespace UniversalMod {
             this.DodajTypDefinicji(aktualnyWizard);
             Flow_Parametry.Controls.Clear();
             AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-            PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+            UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
             wybranyTypDef(foint, new EventArgs());
 
         }
@@ -634,7 +634,7 @@ namespace UniversalMod {
             this.DodajTypDefinicji(aktualnyWizard);
             Flow_Parametry.Controls.Clear();
             AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-            PictureBoxEx foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as PictureBoxEx);
+            UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
             wybranyTypDef(foint, new EventArgs());
         }
 

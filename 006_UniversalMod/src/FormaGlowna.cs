@@ -37,7 +37,7 @@ namespace UniversalMod
         protected int keyNumber = -1;
         
         public string ostatnioWybrany;
-        public string ostatnioWybranyByPictureChoice;
+        public string ostatnioWybranyByPictureChoice = "";
         public string ostatnioWybranaDefinicja;
 
         public bool showOtherAccessory;

@@ -130,7 +130,9 @@ namespace System.Data.SqlServerCe
 
         public new SqlCeDataReader ExecuteReader(CommandBehavior behavior)
         {
-            return new SqlCeDataReader(Inner.ExecuteReader(behavior));
+            // SQL CE runs a command again while its earlier reader is still open; SQLite refuses
+            // that on one command object, so each reader gets its own copy of the command.
+            return new SqlCeDataReader(((SqliteCommand)Inner.Clone()).ExecuteReader(behavior));
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)

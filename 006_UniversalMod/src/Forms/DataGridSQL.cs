@@ -29,7 +29,6 @@ namespace UniversalMod
             saveButton = new Button();
             SuspendLayout();
             grid.Dock = DockStyle.Fill;
-            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             saveButton.Dock = DockStyle.Bottom;
             saveButton.Text = "Zapisz zmiany";
             saveButton.Click += new EventHandler(saveButton_Click);
@@ -47,6 +46,8 @@ namespace UniversalMod
             da.SelectCommand = new SqlCeCommand(sqlAdapterQuery, connSdf);
             da.Fill(dt);
             grid.DataSource = dt;
+            // Set after binding: Mono's grid fails to bind a table with this set beforehand.
+            grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             grid.ReadOnly = !updateDT;
             grid.AllowUserToAddRows = updateDT;
             grid.AllowUserToDeleteRows = updateDT;
