@@ -295,9 +295,9 @@ namespace UniversalMod {
         private void poprzedniEkranToolStripMenuItem_MouseHover(Object sender, EventArgs e)
         {
             string dalejDoDroga = inIni.ReadValue("Wizards", aktualnyWizard, 3);
-            // Hovering lists "Start" plus every step key from Wizards. Items are added on each
-            // hover, so repeated hovers add the names again.
+            // Hovering lists "Start" plus every step key from Wizards, filled anew on each hover.
             aktualnieToolStripMenuItem.Text = SettingsProgram.Trans[218] + dalejDoDroga;
+            toolStripComboBox1.Items.Clear();
             toolStripComboBox1.Text = "Start";
             toolStripComboBox1.Items.Add("Start");
             foreach (string nazwa in inIni.ReadKeys("Wizards"))
@@ -423,8 +423,8 @@ namespace UniversalMod {
         {
             char[] delimiterChars = { '-' };
             string[] zrodloWywolania = AdminPopUp1.SourceControl.Name.Split(delimiterChars);
-            // Deletion uses the currently selected section, not part [0] of the label name.
-            Form addParam = new AddParameter("Del", ostatnioWybrany, zrodloWywolania[1]);
+            // Like editing, deletion uses part [0] of the label name as the section.
+            Form addParam = new AddParameter("Del", zrodloWywolania[0], zrodloWywolania[1]);
             DialogResult dialogResult = addParam.ShowDialog();
 
             if (dialogResult == DialogResult.OK)
@@ -666,7 +666,7 @@ namespace UniversalMod {
             char[] delimiterChars = { '-' };
             string[] zrodloWywolania = AdminPopUp1.SourceControl.Name.Split(delimiterChars);
             string nazwaParametru = zrodloWywolania[1];
-            string wartoscParametru = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
+            string wartoscParametru = inIni.ReadValue(zrodloWywolania[0], nazwaParametru);
             // The parameter line is copied unchanged into Szablony under the same key. An existing
             // template with that key is overwritten.
             inIni.WriteValue("Szablony", nazwaParametru, wartoscParametru, true);
@@ -682,10 +682,11 @@ namespace UniversalMod {
         void zmieńNazwęKrokuToolStripMenuItem_MouseHover(object sender, EventArgs e)
         {
             aktualnieToolStripMenuItem1.Text = SettingsProgram.Trans[218] + inIni.ReadValue("Wizards", aktualnyWizard, 1);
+            toolStripComboBox2.Items.Clear();
             foreach (string istniejacyWizardStep in inIni.ReadSections())
             {
-                // Only section names containing "Krok" are offered as steps. Items are added on
-                // each hover.
+                // Only section names containing "Krok" are offered as steps, filled anew on each
+                // hover.
                 if (istniejacyWizardStep.Contains("Krok")) toolStripComboBox2.Items.Add(istniejacyWizardStep);
             }
         }

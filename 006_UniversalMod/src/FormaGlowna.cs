@@ -330,7 +330,7 @@ namespace UniversalMod
                 przesunNaDolToolStripMenuItem.Visible = true;
                 ustawieniaToolStripMenuItem.Visible = true;
                 zmieńNazwęKrokuToolStripMenuItem.Visible = true;
-
+                ContextMenuStripEnabled = true;
             }
             else
             {

@@ -143,6 +143,7 @@ namespace UniversalMod
 		
 		for(int v_i=1;v_i<pom_v.Length-1;v_i++)//1
 		{//1_p
+		if(pom_v[v_i] == "") continue; // a type written by TypDefForm has no field rectangle
 					
 		//WIDZET=====		
 		string[] separators = { "&" };	

@@ -228,9 +228,9 @@ namespace UniversalMod
             string sections41_menuNr = inini.ReadValue(nazwaSekcji, nazwaWpisu, 1);
             inini.RemoveValue(nazwaSekcji, nazwaWpisu);
             string[] arrayClues41 = inini.ReadKeys(sections41_menuNr);                 //czytamy co jest
-            // Removal is offered whenever ReadKeys returns exactly one element, whatever that
-            // element holds.
-            if (arrayClues41.Length == 1)
+            // Removal is offered while the section still holds keys; a missing section reads as
+            // one empty name.
+            if (arrayClues41[0] != "")
             {
                 System.Windows.Forms.DialogResult dialogResult = MessageBox.Show("Sekcja \"" + sections41_menuNr + "\" z parametrami dla tego typu nadal istnieje. Czy usunąć sekcję?", SettingsProgram.Trans[522], MessageBoxButtons.YesNo);
                 if (dialogResult == System.Windows.Forms.DialogResult.Yes)

@@ -23,7 +23,7 @@ namespace UniversalMod
 		/// </summary>
 		void TypeDefBtnClose_Click(object sender, EventArgs e)
 		{
-            inini.WriteValue("General", "Jednostka", jednostka_combo.Text, true);
+            new CIni(SettingsProgram.iniFileName).WriteValue("General", "Jednostka", jednostka_combo.Text, true);
             inini.WriteValue("General", "AppName", nazwaKreatora_textbox.Text, true);
             // The pair is stored quoted and comma-joined so Load can read it back as items 1 and
             // 2; boxes 800 and 600 give "800","600".

@@ -1,5 +1,6 @@
 // A stand-in for SQL Server CE's SqlCeCommandBuilder: Mono.Data.Sqlite's command builder derives
-// the INSERT and UPDATE statements from the adapter's SELECT (which must return the primary key).
+// the INSERT, UPDATE and DELETE statements from the adapter's SELECT (which must return the
+// primary key).
 using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
@@ -14,6 +15,8 @@ namespace System.Data.SqlServerCe
         {
             this.adapter = adapter;
             inner.DataAdapter = new SqliteDataAdapter(adapter.SelectCommand.Inner);
+            // SQL CE's builder also serves the adapter's deleted rows, which callers leave to it.
+            adapter.DeleteCommand = new SqlCeCommand(inner.GetDeleteCommand(), adapter.SelectCommand.Connection);
         }
 
         public SqlCeCommand GetInsertCommand()

@@ -307,6 +307,7 @@ namespace UniversalMod
     #region Private vairables
     private IniFile.IniSectionCollection collection = null;
     private System.Text.Encoding encoding = null;
+    private long fileStamp;
     #endregion
     /// <summary>
     /// Constructor for the IniFileExtends class.
@@ -341,7 +342,9 @@ namespace UniversalMod
     {
       // Served from memory only when both section and key are loaded; otherwise the file is read
       // through the API. The other ReadValue overloads are not overridden and always read the
-      // file.
+      // file. The memory copy is read again when the file changed since, through another CIni
+      // object, WriteValue(..., int), RemoveValue or a file copy.
+      if (fileStamp != FileStamp()) ReadFileNative();
       if (collection[section] != null && collection[section][key] != null)
       {
         string retValue = collection[section][key].Value;
@@ -434,8 +437,15 @@ namespace UniversalMod
         collection.Add(s);
       }
     }
+    private long FileStamp()
+    {
+      FileInfo info = new FileInfo(IniFile);
+      return info.LastWriteTimeUtc.Ticks + info.Length;
+    }
+
     private void ReadFileNative()
     {
+      fileStamp = FileStamp();
       collection = new IniFile.IniSectionCollection();
       IniFile.IniSectionCollection Sections = collection;
       // The pattern is not anchored, so any line containing [name] anywhere counts as a header. A
