@@ -52,7 +52,7 @@ namespace UniversalMod
             grid.AllowUserToAddRows = updateDT;
             grid.AllowUserToDeleteRows = updateDT;
             saveButton.Visible = updateDT;
-            dt.PrimaryKey = new DataColumn[] { dt.Columns[dtForUpdateId] };
+            dt.Columns[dtForUpdateId].Unique = true;
         }
 
         private void saveButton_Click(object sender, EventArgs e)
