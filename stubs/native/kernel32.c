@@ -149,7 +149,7 @@ static int key_line(const Buf *f, const Line *l, size_t *ka, size_t *kb, size_t 
     *vb = l->b;
     trim(f->data, ka, kb);
     trim(f->data, va, vb);
-    return *kb > *ka;
+    return 1;
 }
 
 /*
@@ -184,6 +184,8 @@ static int profile_get(const char *sec, const char *key, const char *def, const 
         {
             if (key == NULL)
             {
+                if (kb == ka)
+                    continue;
                 buf_add(out, f.data + ka, kb - ka);
                 buf_add(out, "", 1);
             }
