@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Dalmerio;
 using UniversalMod;
@@ -22,9 +21,6 @@ namespace Tests
         private static readonly string Dir = Application.StartupPath;
         private FormaGlowna form;
 
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
         private FormaGlowna Open(string type, string rootList = "TYPY_SZAFEK")
         {
             File.WriteAllText(Path.Combine(Dir, "AdminKreator.ini"), File.ReadAllText(Path.Combine(Dir, "Kreator.ini")).Replace("Root=\"TYPY_SZAFEK\"", "Root=\"" + rootList + "\""));
@@ -33,9 +29,7 @@ namespace Tests
                 .Replace("\"Kreator.ini\"", "\"AdminKreator.ini\"").Replace("\"Parametry.ini\"", "\"AdminParametry.ini\"").Replace("Type=\"User\"", "Type=\"" + type + "\""));
             form = new FormaGlowna();
             Assert.Empty(Run(() => { form.Show(); Application.DoEvents(); }));
-            // No window manager runs here to make the shown window the active one, as a desktop does.
-            IntPtr display = (IntPtr)typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            XSetInputFocus(display, form.Handle, 2, IntPtr.Zero);
+            TestWindows.Focus(form);
             return form;
         }
 

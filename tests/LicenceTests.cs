@@ -113,17 +113,7 @@ namespace Tests
                 ErrorProvider status = Field<ErrorProvider>(form, "licenseErrorProvider");
                 System.Drawing.Icon before = status.Icon;
                 SettingsForm screen = null;
-                Timer close = new Timer { Interval = 200 };
-                close.Tick += delegate
-                {
-                    screen = Application.OpenForms.OfType<SettingsForm>().FirstOrDefault();
-                    if (screen != null)
-                    {
-                        close.Stop();
-                        screen.Close();
-                    }
-                };
-                close.Start();
+                TestWindows.WhenShown(f => f is SettingsForm, f => { screen = (SettingsForm)f; f.Close(); });
                 Field<ToolStripMenuItem>(form, "licencjeToolStripMenuItem").PerformClick();
                 Assert.NotNull(screen);
                 Assert.NotSame(before, status.Icon);

@@ -84,17 +84,7 @@ namespace Tests
             ((IImportPlugin)mm.Importers[0].Instance).RunPlugin(mm.ProgramDataSet, src);
 
             bool shown = false;
-            Timer t = new Timer() { Interval = 100 };
-            t.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name.Contains("MessageBox"));
-                if (box == null)
-                    return;
-                t.Stop();
-                shown = true;
-                box.Close();
-            };
-            t.Start();
+            TestWindows.WhenShown(f => f.GetType().Name.Contains("MessageBox"), box => { shown = true; box.Close(); });
             ((IExportPlugin)mm.Exporters[0].Instance).RunPlugin(mm.ProgramDataSet, dst);
             Assert.True(shown);
             Assert.False(File.Exists(dst));

@@ -85,13 +85,7 @@ namespace Tests
             Assert.NotNull(en.StatusStrip.Image);
             Assert.Contains("1", en.StatusStrip.ToolTipText);
 
-            Timer t = new Timer() { Interval = 100 };
-            t.Tick += delegate
-            {
-                NewData form = Application.OpenForms.OfType<NewData>().FirstOrDefault();
-                if (form != null) { t.Stop(); form.AcceptButton.PerformClick(); }
-            };
-            t.Start();
+            TestWindows.WhenShown(f => f is NewData, f => f.AcceptButton.PerformClick());
             en.Menu.PerformClick();
             DataTable main = mm.ProgramDataSet.Tables["Kody"];
             Assert.Equal(new[] { "A1", "B2" }, main.Rows.Cast<DataRow>().Select(r => r["Pseudo_kod"].ToString()));
@@ -100,13 +94,7 @@ namespace Tests
         }
         static void WhenShown(Func<Form, bool> match, Action<Form> fill)
         {
-            Timer t = new Timer() { Interval = 100 };
-            t.Tick += delegate
-            {
-                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
-                if (f != null) { t.Stop(); fill(f); f.AcceptButton.PerformClick(); }
-            };
-            t.Start();
+            TestWindows.WhenShown(match, f => { fill(f); f.AcceptButton.PerformClick(); });
         }
 
         static void FileDialog(string file)

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using UniversalMod;
 using Xunit;
@@ -18,15 +17,6 @@ namespace Tests
     {
         private readonly string home = Environment.CurrentDirectory;
         private FormaGlowna form;
-
-        [DllImport("libX11")]
-        private static extern IntPtr XOpenDisplay(IntPtr name);
-
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        [DllImport("libX11")]
-        private static extern int XCloseDisplay(IntPtr display);
 
         private void Open(string name, string accessoryMode = "0")
         {
@@ -74,14 +64,11 @@ namespace Tests
         }
 
         /// <summary>
-        /// Next reads Form.ActiveForm; with no window manager Mono takes the window holding the X
-        /// input focus as the active one, so the form gets the focus first.
+        /// Next reads Form.ActiveForm, so the form gets the focus first.
         /// </summary>
         private void Next()
         {
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(display, form.Handle, 1, IntPtr.Zero);
-            XCloseDisplay(display);
+            TestWindows.Focus(form);
             Call("button1_Click", null);
         }
 
