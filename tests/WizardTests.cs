@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +32,11 @@ namespace Tests
             config = config.Replace("objLinkAccessoryMode=\"0\"", "objLinkAccessoryMode=\"" + accessoryMode + "\"");
             File.WriteAllText(Path.Combine(Application.StartupPath, "xunit.ini"), config);
             Environment.CurrentDirectory = dir;
+            Start();
+        }
+
+        private void Start()
+        {
             form = new FormaGlowna();
             form.Show();
             Application.DoEvents();
@@ -70,6 +76,18 @@ namespace Tests
         {
             TestWindows.Focus(form);
             Call("button1_Click", null);
+        }
+
+        [Fact]
+        public void StartingAgainAfterALowerTileWasChosenShowsTheTypesScrolledBackToIt()
+        {
+            Open("scroll");
+            ((FlowLayoutPanel)Find("Flow_typy")).AutoScrollPosition = new Point(0, 150);
+            Choose("AKCESORIA");
+            form.Dispose();
+            Start();
+            Assert.True(form.Visible);
+            Assert.Equal(-150, ((FlowLayoutPanel)Find("Flow_typy")).AutoScrollPosition.Y);
         }
 
         [Fact]

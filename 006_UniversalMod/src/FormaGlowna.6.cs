@@ -568,7 +568,13 @@ namespace UniversalMod
 						if (scrollPosition != "")
 						{
 							int scrollY = -Convert.ToInt32(scrollPosition);
-							this.Flow_typy.AutoScrollPosition = new Point(this.Flow_typy.AutoScrollPosition.X, scrollY);
+							// Under Mono the splash thread's message loop can take the X event that
+							// the scroll waits for, so while it runs (at start) the position is put
+							// back once the form is shown and the splash has closed.
+							if (this._splashScreenThread.IsAlive)
+								this.Shown += delegate { this.Flow_typy.AutoScrollPosition = new Point(this.Flow_typy.AutoScrollPosition.X, scrollY); };
+							else
+								this.Flow_typy.AutoScrollPosition = new Point(this.Flow_typy.AutoScrollPosition.X, scrollY);
 						}
 						bool conditionsMet = true;
 						if (!(conditions == ""))
