@@ -315,24 +315,54 @@ namespace Tests
                 Item("DBAccesoriesItem").PerformClick();
                 DataGridSQL grid = Application.OpenForms.OfType<DataGridSQL>().Single();
                 DataTable table = (DataTable)grid.Controls.OfType<DataGridView>().Single().DataSource;
+                AddRow(grid.Controls.OfType<DataGridView>().Single(), "10.400");
                 table.Select("ART_NO = '07.200'")[0]["NAME"] = "Kosz podwójny";
                 table.Select("ART_NO = '07.100'")[0].Delete();
                 Run(() => grid.Controls.OfType<Button>().Single().PerformClick());
                 grid.Close();
                 Assert.Equal("Kosz podwójny", Query("SELECT NAME FROM tb_Accessory_PEKA WHERE ART_NO = '07.200'"));
                 Assert.Equal("0", Query("SELECT COUNT(*) FROM tb_Accessory_PEKA WHERE ART_NO = '07.100'"));
+                Assert.Equal("1", Query("SELECT COUNT(*) FROM tb_Accessory_PEKA WHERE ART_NO = '10.400'"));
 
                 Button save = Find<Button>(form, "btnSaveDB");
                 Assert.True(save.Visible);
                 Field<DataTable>("dt").Select("ART_NO = '09.300'")[0]["PRICE"] = 35;
+                DataGridView step = Ctl("Flow_Parametry").Controls.OfType<DataGridView>().Single();
+                AddRow(step, "10.500");
                 Run(() => save.PerformClick());
                 Assert.Equal("35", Query("SELECT PRICE FROM tb_Accessory_PEKA WHERE ART_NO = '09.300'"));
+                Assert.Equal("1", Query("SELECT COUNT(*) FROM tb_Accessory_PEKA WHERE ART_NO = '10.500'"));
+
+                // A click on a price cell is no link: the handler goes on to choose the row.
+                step.FirstDisplayedScrollingColumnIndex = step.Columns["PRICE"].Index;
+                Rectangle price = step.GetCellDisplayRectangle(step.Columns["PRICE"].Index, 0, false);
+                Assert.Equal(step.Columns["PRICE"].Index, step.HitTest(price.X + 2, price.Y + 2).ColumnIndex);
+                Run(() => typeof(FormaGlowna).GetMethod("click_DataGridViewBySQLChoose", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { step, new MouseEventArgs(MouseButtons.Left, 1, price.X + 2, price.Y + 2, 0) }));
             }
             finally
             {
                 form.Dispose();
                 File.Copy(db + ".bak", db, true);
             }
+        }
+
+        /// <summary>
+        /// Clicks the grid's new row, types code there and clicks the first row, as a user does.
+        /// </summary>
+        private static void AddRow(DataGridView grid, string code)
+        {
+            Press(grid, grid.GetCellDisplayRectangle(grid.Columns["ART_NO"].Index, grid.NewRowIndex, false));
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = code;
+            Press(grid, grid.GetCellDisplayRectangle(grid.Columns["NAME"].Index, 0, false));
+        }
+
+        private static void Press(DataGridView grid, Rectangle cell)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0);
+            typeof(DataGridView).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
+            typeof(DataGridView).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { e });
         }
 
         private static string Query(string sql)

@@ -123,7 +123,7 @@ namespace UniversalMod
             "StringBar2",
             "PictureBox",
             "MathTextBoxRO",
-            "MathTextBoxROHidden "});
+            "MathTextBoxROHidden"});
             this.AddParametr_combo.Location = new System.Drawing.Point(208, 19);
             this.AddParametr_combo.Name = "AddParametr_combo";
             this.AddParametr_combo.Size = new System.Drawing.Size(176, 21);

@@ -59,9 +59,9 @@ namespace UniversalMod
                 {
                     kod = dgv.Rows[hitCell.RowIndex].Cells[0].Value.ToString();
 
-                    if (hitCell.ColumnIndex == 4)
+                    if (hitCell.ColumnIndex >= 0 && dgv.Columns[hitCell.ColumnIndex] is DataGridViewLinkColumn)
                     {
-                        string linkFoto = dgv.Rows[hitCell.RowIndex].Cells[4].Value.ToString();
+                        string linkFoto = dgv.Rows[hitCell.RowIndex].Cells[hitCell.ColumnIndex].Value.ToString();
                         // TopMost is cleared so the opened file or link is not hidden behind this
                         // window.
                         Form.ActiveForm.TopMost = false;

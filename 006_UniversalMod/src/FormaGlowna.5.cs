@@ -1117,6 +1117,9 @@ namespace UniversalMod
                         Flow_Parametry.Controls.Add(ustawienie);
 
                         ustawienie.MouseClick += click_DataGridViewBySQLChoose;
+                        // Mono's grid moves on to a fresh new row when an edit in its new row
+                        // ends, and fails unless that row has been committed first.
+                        ustawienie.CellEndEdit += delegate (object s, DataGridViewCellEventArgs a) { if (a.RowIndex == ustawienie.NewRowIndex) BindingContext[dt].EndCurrentEdit(); };
                         ustawienie.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                         ustawienie.MultiSelect = false;
                         ustawienie.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;

@@ -792,6 +792,9 @@ namespace UniversalMod {
             if (SettingsProgram.Type == TypeOfRunning.AdministratorDB)
             {
                 btnSaveDB.Visible = true;
+                // Mono leaves a hidden anchored button where the form's autoscaling put it, below
+                // the status strip, so it is lined up with Next once shown.
+                btnSaveDB.Top = btNext.Top;
             }
 
             if (spaceName != "")

@@ -9,7 +9,7 @@ namespace UniversalMod
     /// <summary>
     /// Shows the rows of sqlAdapterQuery from the program database in a grid. With updateDT the
     /// grid is editable and Save writes the changes back; the column at dtForUpdateId identifies
-    /// each row, so two rows cannot share its value.
+    /// each row, and the database's key on it is what the save goes by.
     /// </summary>
     public class DataGridSQL : Form
     {
@@ -52,7 +52,9 @@ namespace UniversalMod
             grid.AllowUserToAddRows = updateDT;
             grid.AllowUserToDeleteRows = updateDT;
             saveButton.Visible = updateDT;
-            dt.Columns[dtForUpdateId].Unique = true;
+            // Mono's grid moves on to a fresh new row when an edit in its new row ends, and fails
+            // unless that row has been committed first.
+            grid.CellEndEdit += delegate (object s, DataGridViewCellEventArgs a) { if (a.RowIndex == grid.NewRowIndex) BindingContext[dt].EndCurrentEdit(); };
         }
 
         private void saveButton_Click(object sender, EventArgs e)
