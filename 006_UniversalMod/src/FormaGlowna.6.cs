@@ -570,7 +570,7 @@ namespace UniversalMod
 							int scrollY = -Convert.ToInt32(scrollPosition);
 							// Under Mono the splash thread's message loop can take the X event that
 							// the scroll waits for, so while it runs (at start) the position is put
-							// back once the form is shown and the splash has closed.
+							// back once the form is shown, after Form1_Load has closed the splash.
 							if (this._splashScreenThread.IsAlive)
 								this.Shown += delegate { this.Flow_typy.AutoScrollPosition = new Point(this.Flow_typy.AutoScrollPosition.X, scrollY); };
 							else
