@@ -67,6 +67,10 @@ namespace Tests
             result.Rows[0]["ILOSC"] = "3";
             mm.ProgramDataSet.Tables.Add(result);
             ((IExportPlugin)mm.Exporters[0].Instance).RunPlugin(mm.ProgramDataSet, dst);
+            // An exporter handed its data set directly needs no module manager.
+            string dst2 = Path.GetTempFileName();
+            new libExport.ExportXml.ExportXML().RunPlugin(mm.ProgramDataSet, dst2);
+            Assert.Equal(File.ReadAllText(dst), File.ReadAllText(dst2));
 
             DataSet back = new DataSet();
             import.RunPlugin(back, dst);

@@ -30,5 +30,17 @@ namespace Tests
             Assert.Equal("Szafa 600 mm", TripleDESEx.decryptTest(key, "abcdefgh", cipher));
             Assert.Throws<System.Exception>(() => TripleDESEx.encryptTest("short", "abcdefgh", "x"));
         }
+
+        [Fact]
+        public void TripleDESExStringDecryptReversesStringEncryptAndAWrongKeyThrows()
+        {
+            string key = "123456789012345678901234";
+            string cipher = TripleDESEx.Encrypt("Szafa ąę 600 mm", key, "abcdefgh", "");
+            Assert.Equal("Szafa ąę 600 mm", TripleDESEx.Decrypt(cipher, key, "abcdefgh", ""));
+            Assert.Equal("Szafa", System.Text.Encoding.UTF8.GetString(TripleDESEx.Decrypt(TripleDESEx.Encrypt("Szafa", key, "abcdefgh"), key, "abcdefgh")));
+
+            TestWindows.WhenShown(f => f.GetType().Name.Contains("MessageBox"), box => box.Close());
+            Assert.ThrowsAny<System.Exception>(() => TripleDESEx.Encrypt("Szafa", "short", "abcdefgh", ""));
+        }
     }
 }

@@ -137,7 +137,7 @@ namespace libExport.ExportXml
 
         public void RunPlugin(DataSet ds)
         {
-            if (!CheckTables())
+            if (!CheckTables(ds))
             {
                 ShowErrorMessage(ext.CXT_NO_DATA);
                 return;
@@ -150,15 +150,15 @@ namespace libExport.ExportXml
             dlgFile.FilterIndex = 0;
             if (dlgFile.ShowDialog() == DialogResult.OK)
                 RunPlugin(ds, dlgFile.FileName);
+            dlgFile.Dispose();
         }
 
-        private bool CheckTables()
+        private bool CheckTables(DataSet ds)
         {
             foreach (string item in usedTable)
             {
-                // CheckTables checks the module manager's data set rather than the ds argument, so
-                // it needs _mm to be set even when ds is passed in directly.
-                if (_mm.ProgramDataSet.Tables[item] == null)
+                // The data set to export is checked, so ds passed in directly needs no module manager.
+                if (ds.Tables[item] == null)
                     return false;
             }
             return true;
@@ -176,7 +176,7 @@ namespace libExport.ExportXml
         /// </summary>
         public void RunPlugin(DataSet ds, string path)
         {
-            if (!CheckTables())
+            if (!CheckTables(ds))
             {
                 ShowErrorMessage(ext.CXT_NO_DATA);
                 return;

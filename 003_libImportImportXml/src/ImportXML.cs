@@ -174,10 +174,14 @@ namespace libImport.ImportXml
             ofd.Filter = SupportedFiles[0];
             ofd.FilterIndex = 0;
             if (ofd.ShowDialog() != DialogResult.OK)
+            {
+                ofd.Dispose();
                 return;
+            }
 
             // Cancelling the dialog returns early, so the data set is left untouched.
             RunPlugin(ds, ofd.FileName);
+            ofd.Dispose();
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace UtilityCrService.TripleDESNamespace
             TripleDESCryptoServiceProvider tdsp = new TripleDESCryptoServiceProvider();
 
             tdsp.Mode = CipherMode.CBC;
-            tdsp.Padding = PaddingMode.Zeros;
+            tdsp.Padding = PaddingMode.PKCS7;
 
             byte[] tmpKey = Encoding.ASCII.GetBytes(sKey);
             byte[] tmpVector = Encoding.ASCII.GetBytes(vector);
@@ -62,12 +62,12 @@ namespace UtilityCrService.TripleDESNamespace
             try
             {
                 byte[] tmpData = Encrypt(plainData, sKey, vector);
-                byte[] tmpResult = Encoding.Convert(Encoding.ASCII, Encoding.UTF8, tmpData);
-                returnStr = Encoding.ASCII.GetString(tmpResult);
+                returnStr = Convert.ToBase64String(tmpData);
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                throw;
             }
 
             return returnStr;
@@ -79,15 +79,15 @@ namespace UtilityCrService.TripleDESNamespace
 
             try
             {
-                byte[] tmpData = Encoding.UTF8.GetBytes(plainData);
-                byte[] staData = Encoding.Convert(Encoding.UTF8, Encoding.ASCII, tmpData);
-                byte[] finData = Decrypt(plainData, sKey, vector);
+                byte[] tmpData = Convert.FromBase64String(plainData);
+                byte[] finData = Decrypt(tmpData, sKey, vector);
 
-                returnStr = Encoding.ASCII.GetString(staData, 0, finData.Length);
+                returnStr = Encoding.UTF8.GetString(finData);
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                throw;
             }
 
             return returnStr;

@@ -76,7 +76,7 @@ namespace XmlParserNamespace
                         }
                     }
                 }
-                catch (Exception e)
+                catch (Exception e) when (!(e is XmlException))
                 {
                     MessageBox.Show("Błąd - XMLParser" + Environment.NewLine + e.Message);
                 }
