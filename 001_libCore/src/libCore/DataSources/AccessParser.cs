@@ -131,8 +131,9 @@ namespace libCore.DataSources
             }
             catch(Exception e)
             {
-                // Failures are caught and dropped, so callers get no sign that the update failed.
+                // Failures go on to the caller, so unsaved changes are not taken as saved.
                 string msg = e.Message;
+                throw;
             }
             finally
             {

@@ -145,8 +145,8 @@ namespace libCore.DataSources
                 // single prompt.
                 switch (GetDoubleTableOpinion())
 			    {
-                    // With no answer, or after Cancel, the existing table is replaced, the same as
-                    // Yes.
+                    // With no answer the existing table is replaced, the same as Yes; after Cancel
+                    // (no case below) it is left as it is.
                     case Xml2DataSetWarningStatus.NotAsk:
                         AddTable(DestinationObject.Tables[dtColumnString.TableName], dtColumnString, true);
                         break;
@@ -219,9 +219,11 @@ namespace libCore.DataSources
         {
             if (clearTarget)
             {
-                // Clear removes the rows but keeps the columns; rows are copied by position, so a
-                // source with a different column layout misplaces or rejects values.
+                // Rows are copied by position, so the target takes the source's columns too.
                 target.Clear();
+                target.Columns.Clear();
+                foreach (DataColumn c in source.Columns)
+                    target.Columns.Add(c.ColumnName).ReadOnly = c.ReadOnly;
             }
             foreach (DataRow r in source.Rows)
             {
@@ -239,9 +241,9 @@ namespace libCore.DataSources
                 switch (MessageBox.Show("Znaleziono duplikaty importowanych tabel\nCzy chcesz je zastąpić? Przy wyborze \"nie\" dane zostaną dodane do istniejących", "Pytanie", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation))
                 {
                     case DialogResult.Cancel:
-                        // Cancel leaves the status at NotAsk, so the next duplicate table prompts
+                        // Cancel keeps every existing table of this import as it is, without asking
                         // again.
-                        stat = Xml2DataSetWarningStatus.NotAsk;
+                        stat = Xml2DataSetWarningStatus.Cancel;
                         break;
                     case DialogResult.No:
                         stat = Xml2DataSetWarningStatus.Add;
@@ -271,7 +273,10 @@ namespace libCore.DataSources
                     // children than defined columns makes Rows.Add throw.
                     colValues.Add(n13.InnerText);
                 }
-                // The element name goes last to land in the "~~NodeName" column.
+                // Missing values are left empty, so the element name goes last and lands in the
+                // "~~NodeName" column.
+                while (colValues.Count < dtDane.Columns.Count - 1)
+                    colValues.Add("");
                 colValues.Add(n12.Name);
                 dtDane.Rows.Add(colValues.ToArray());
             }
@@ -428,6 +433,9 @@ namespace libCore.DataSources
                 XmlAttribute xA = xDoc.CreateAttribute("atr");              
                 xA.Value = workTable.Rows[i]["data_Column_Atr"].ToString();
                 cnode.Attributes.Append(xA);
+                // The optional "extend" attribute read by GetColumnData is written back.
+                if (!string.IsNullOrEmpty(workTable.Rows[i]["data_ExtenstionData"].ToString()))
+                    cnode.Attributes.Append(xDoc.CreateAttribute("extend")).Value = workTable.Rows[i]["data_ExtenstionData"].ToString();
 
                 columnData.AppendChild(cnode);
             }

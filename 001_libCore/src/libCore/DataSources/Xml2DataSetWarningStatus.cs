@@ -7,6 +7,7 @@ namespace libCore.DataSources
     {
         NotAsk,
         Add,
-        Replace
+        Replace,
+        Cancel
     }
 }

@@ -176,11 +176,9 @@ namespace libCore.Settings
             try
             {
                 XmlSerializer s = new XmlSerializer(typeof(ProgramSettings));
-                // The writer is closed only on success; if Serialize throws, the file stays open
-                // until collected.
-                TextWriter w = new StreamWriter(fileName);
-                s.Serialize(w, ProgramSettings.Data);
-                w.Close();
+                // The writer is closed also when Serialize throws.
+                using (TextWriter w = new StreamWriter(fileName))
+                    s.Serialize(w, ProgramSettings.Data);
             }
             catch (Exception e)
             {

@@ -47,9 +47,10 @@ namespace libCore.Settings
         public ProgramSettingsGroup(SerializationInfo info, StreamingContext ctxt)
         {
             _groupName = (string)info.GetValue("GroupName", typeof(string));
-            // The stored attribute list is read but discarded, so after deserialization the list
-            // and properties start empty.
+            // The stored attribute names are put back into the list; property values are not
+            // stored, so the properties start empty.
             string tValue = (string)info.GetValue("CurrentAttributes", typeof(string));     
+            _attributesGroup.AddRange(tValue.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
         public ProgramSettingsGroup(string groupName)

@@ -99,8 +99,8 @@ namespace libCore.Translation
         {
             System.IO.FileInfo f = new System.IO.FileInfo(file);
             TranslatorBase.SourceType t = TranslatorBase.SourceType.XML;
-            // The extension match is case-sensitive, so ".XML" is rejected.
-            switch (f.Extension)
+            // The extension match ignores case, so ".XML" is read like ".xml".
+            switch (f.Extension.ToLowerInvariant())
             {
                 case ".xml":
                     t = TranslatorBase.SourceType.XML;

@@ -111,17 +111,23 @@ namespace PRIRONOR.WindowsUI.NavigationPane
             // Width is measured with the dialog font but the text is drawn at size 8 of the same
             // face, so the right-aligned position may be off slightly.
             int strSize = (int)g.MeasureString(Caption, SystemFonts.DialogFont).Width;
+            Font font = new Font(SystemFonts.DialogFont.Name, 8, FontStyle.Regular);
+            Brush brush = new SolidBrush(navigateBar.NavigateBarColorTable.TextColor);
             g.DrawString(Caption,
-                new Font(SystemFonts.DialogFont.Name, 8, FontStyle.Regular),
-                new SolidBrush(navigateBar.NavigateBarColorTable.TextColor),
+                font,
+                brush,
                 (this.NavigateBar.RightToLeft == System.Windows.Forms.RightToLeft.Yes) ? this.Width - strSize - 8 : 8,
                 (this.Height - SystemFonts.DialogFont.Height) / 2);
+            font.Dispose();
+            brush.Dispose();
 
 
             // BORDER
+            Pen pen = new Pen(navigateBar.NavigateBarColorTable.BorderColor);
             g.DrawRectangle(
-                new Pen(navigateBar.NavigateBarColorTable.BorderColor),
+                pen,
                 new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+            pen.Dispose();
         }
 
         #endregion

@@ -72,11 +72,16 @@ namespace PRIRONOR.WindowsUI.NavigationPane
 				x += offset + 1;
 			}
 
+			brush.Dispose();
+
+			brush1.Dispose();
+
 			// DrawRectangle spans Width+1 pixels, so this keeps the right border inside the
 			// control.
 			clientRectangle.Width -= 1;
 
-			e.Graphics.DrawRectangle(new Pen(navigateBar.NavigateBarColorTable.BorderColor), clientRectangle);
+			using (Pen pen = new Pen(navigateBar.NavigateBarColorTable.BorderColor))
+				e.Graphics.DrawRectangle(pen, clientRectangle);
 		}
 
 		private int splitterPointCount = 5;

@@ -179,7 +179,8 @@ namespace libCore.Forms.TreeViewEx
                     if (node.NodeType == TreeNodeEx.TreeNodeType.Catalogue)
                     {
                         // Catalogue nodes with a sum column show ExtendText instead of their Text.
-                        e.Graphics.DrawString(node.ExtendText, this.Font, new SolidBrush(node.ForeColor), e.Bounds.Location);
+                        using (SolidBrush brush = new SolidBrush(node.ForeColor))
+                            e.Graphics.DrawString(node.ExtendText, this.Font, brush, e.Bounds.Location);
                     }
                     else
                     {
@@ -189,12 +190,19 @@ namespace libCore.Forms.TreeViewEx
                             textColor = Color.White;
                             SizeF textSize = e.Graphics.MeasureString(node.ExtendText, this.Font);
                             // Highlight is only as wide as the measured text, not the full row.
-                            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(51, 153, 255)),
-                                new Rectangle(e.Bounds.Location, new Size((int)textSize.Width, e.Bounds.Height)));
+                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(51, 153, 255)))
+                                e.Graphics.FillRectangle(brush,
+                                    new Rectangle(e.Bounds.Location, new Size((int)textSize.Width, e.Bounds.Height)));
                         }
-                        e.Graphics.DrawString(node.ExtendText, this.Font, new SolidBrush(textColor), e.Bounds.Location);
+                        using (SolidBrush brush = new SolidBrush(textColor))
+                            e.Graphics.DrawString(node.ExtendText, this.Font, brush, e.Bounds.Location);
                     }
                 }
+            }
+            else
+            {
+                // Plain nodes (the "DANE" roots and the row nodes) are drawn as usual.
+                e.DrawDefault = true;
             }
         }
 
@@ -349,8 +357,8 @@ namespace libCore.Forms.TreeViewEx
 
         private void OnChangeDataSource(object sender, EventArgs e)
         {
-            if (_dt == null) return;
             Nodes.Clear();
+            if (_dt == null) return;
             DrawDataTable(_dt);
         }
 

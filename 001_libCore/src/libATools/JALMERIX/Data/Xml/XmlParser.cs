@@ -204,11 +204,14 @@ namespace libATools.JALMERIX.Data.Xml
 
                 if (xn == null)
                     return null;
-                // A top-level segment with no match goes under the root element.
+                // A top-level segment with no match goes under the root element, or becomes the
+                // root element of a document that has none yet.
                 if (parent != null)
                     parent.AppendChild(xn);
                 else if (xdDocument.DocumentElement != null)
                     xdDocument.DocumentElement.AppendChild(xn);
+                else
+                    xdDocument.AppendChild(xn);
                 return xn;
             }
         }
