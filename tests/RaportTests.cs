@@ -61,12 +61,27 @@ namespace Tests
             ModuleMenager mm = Setup(true);
             ChangeCodes cc = new ChangeCodes();
             cc.SetParentModuleMenager(mm);
+            // A click on the result node before any run computes and shows the result.
+            TreeView tree = ((ChangeCodePreview)cc.ControlView).Tree;
+            Call(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes["resultData"], MouseButtons.Left, 1, 0, 0));
+            Assert.NotNull(mm.ProgramDataSet.Tables["dtResult"]);
+            Assert.Same(mm.ProgramDataSet.Tables["dtResult"], ((ChangeCodePreviewData)cc.Control).Data.DataSource);
             cc.RunPlugin(mm.ProgramDataSet, false);
             DataTable res = mm.ProgramDataSet.Tables["dtResult"];
             Assert.Equal(new[] { "K-100", "", "" }, res.Rows.Cast<DataRow>().Select(r => r["Kod"].ToString()));
             Assert.Equal(new[] { "30", "40", "60" }, res.Rows.Cast<DataRow>().Select(r => r["Razem"].ToString()));
             DataTable nd = mm.ProgramDataSet.Tables["dtNewData"];
             Assert.Equal(new object[] { 8, "B2", "", "Półka" }, Assert.Single(nd.Rows.Cast<DataRow>()).ItemArray);
+
+            // A formula may write the aggregate in lower case; a column that is another pair's
+            // Target still gets its own value in a new row.
+            mm = Setup(true);
+            File.WriteAllText(ProgramSettings.Data["General"]["DefaultTaskFile"].ToString(),
+                TaskXml.Replace("SUMA(", "Suma(").Replace("<c>s->Nazwa:t->Nazwa</c>", "<c>s->Kod:t->Nazwa</c><c>s->Nazwa:t->Nazwa</c>"));
+            cc.SetParentModuleMenager(mm);
+            cc.RunPlugin(mm.ProgramDataSet, false);
+            Assert.Equal(new[] { "30", "40", "60" }, mm.ProgramDataSet.Tables["dtResult"].Rows.Cast<DataRow>().Select(r => r["Razem"].ToString()));
+            Assert.Equal(new object[] { 8, "B2", "Półka", "Półka" }, Assert.Single(mm.ProgramDataSet.Tables["dtNewData"].Rows.Cast<DataRow>()).ItemArray);
 
             mm = Setup(false);
             cc.RunPlugin(mm.ProgramDataSet, false);

@@ -82,11 +82,11 @@ namespace libRaport.ChangeCode
 					
 					DataTable dr = _mm.ProgramDataSet.Tables[rTbl];
 					
-					if(dr != null)
+					if(dr != null || _mm.ProgramDataSet.Tables[requireTableData] != null)
 					{
-						// Clicking the result node recomputes the tables first, so the table is
-						// looked up again afterwards because RunPlugin replaces it with a new
-						// instance.
+						// Clicking the result node computes the tables first (also when no result
+						// exists yet), so the table is looked up again afterwards because RunPlugin
+						// replaces it with a new instance.
 						RunPlugin(_mm.ProgramDataSet, false);
 						
 						dr = _mm.ProgramDataSet.Tables[rTbl];

@@ -171,6 +171,8 @@ namespace libRaport.EditNewData
 					ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()
 				                         ].Clear();
 			}
+			
+			ND.Dispose();
 		}
 
 		public ToolStripItem StatusStrip

@@ -114,9 +114,8 @@ namespace libRaport.ChangeCode.Data
                             // Values are collected in sourceTable column order, as Rows.Add
                             // expects for a table cloned from sourceTable.
                             List<object> vals = new List<object>();
-                            // Unmapped columns get a default value; a mapped column whose name is
-                            // only the Target of its pair adds nothing, which shifts later values
-                            // in the array.
+                            // Unmapped columns get a default value; a mapped column takes its
+                            // pair's Target value from destTable.
                             foreach (DataColumn col in sourceTable.Columns)
                             {
                                 ColumnPair cd = GetDefinitionFor(col.ColumnName);
@@ -266,7 +265,7 @@ namespace libRaport.ChangeCode.Data
                 {
                     if (m.Groups.Count == 4)
                     {
-                        wchatToDo = m.Groups[1].Value;
+                        wchatToDo = m.Groups[1].Value.ToUpperInvariant();
                         colName = m.Groups[2].Value;
                         colvalue = m.Groups[3].Value;
                         // Each token is replaced by the aggregate as text, and every equal
@@ -352,14 +351,14 @@ namespace libRaport.ChangeCode.Data
                 return calcVal.ToString() ;
         }
         /// <summary>
-        /// A generic pair matches a column by either its Source or its Target name; the first pair
-        /// in the list wins.
+        /// A generic pair matches a source column by its Source name; the first pair in the list
+        /// wins.
         /// </summary>
         private ColumnPair GetDefinitionFor(string p)
         {
             foreach (ColumnPair item in genericCols)
             {
-                if ((p == item.Source) || (p == item.Target)) return item;
+                if (p == item.Source) return item;
             }
             return null;
         }
