@@ -159,6 +159,53 @@ namespace Tests
         }
 
         [Fact]
+        public void DataOrgMenusFollowTheClickedNodeAndGroupsFollowNewData()
+        {
+            TreeView data;
+            ToolStrip bar;
+            ModuleMenager mm = Setup(true);
+            DataOrg org = Org(mm, out data, out bar);
+            Drop(org, "Kolor: biały");
+            Drop(org, "Nazwa: Drzwi");
+            DataOrganizationView dov = (DataOrganizationView)org.ControlView;
+            TreeViewExtend view = dov.Data;
+            view.SelectedNode = view.Nodes[0];
+            Call(view, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(view.Nodes[0].Nodes[0], MouseButtons.Right, 1, 0, 0));
+            Assert.Equal("Drzwi,Półka", string.Join(",", dov.AvaibleValues.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text)));
+
+            // A colour new to the data is grouped by both levels as well.
+            mm.ProgramDataSet.Tables["planit/DANE"].Rows.Add("C3", "Blat", "1", "zielony", "", "");
+            org.RunPlugin(mm.ProgramDataSet);
+            Assert.Contains("Kolor: zielony(Nazwa: Blat(Pseudo_kod: C3", Dump(data.Nodes));
+
+            // Without a manager the given data set is used.
+            DataOrg org2 = new DataOrg();
+            org2.RunPlugin(mm.ProgramDataSet);
+            Assert.Equal(4, ((DataOrganizationData)org2.Control).Tree.Nodes.Count);
+        }
+
+        [Fact]
+        public void DataOrgAssignsAGroupToTheOtherBranches()
+        {
+            TreeView data;
+            ToolStrip bar;
+            DataOrg org = Org(Setup(true), out data, out bar);
+            Drop(org, "Kolor: biały");
+            ((DataOrganizationData)org.Control).ViewTypeContiner.SelectedIndex = 1;
+            DataOrganizationView dov = (DataOrganizationView)org.ControlView;
+            TreeViewExtend view = dov.Data;
+            view.SelectedNode = view.Nodes[0];
+            Call(dov, "assiagnToOtherToolStripMenuItem_Click", null, null);
+            view.Nodes[0].Nodes[0].Nodes.Add(new TreeNodeEx("Nazwa", 1, 1));
+            view.Nodes[0].Nodes[1].Nodes.Add(new TreeNodeEx("Pseudo_kod", 1, 1));
+            Call(org, "OnNeedRecreateData", null, null);
+            view.SelectedNode = view.Nodes[0].Nodes[0].Nodes[0];
+            Call(dov, "assiagnToOtherToolStripMenuItem_Click", null, null);
+            Assert.Equal("Kolor(biały(Nazwa(Drzwi,Półka)),czarny(Nazwa(Półka(Pseudo_kod(B2)))))", Dump(view.Nodes));
+            Assert.Contains("Kolor: czarny(Nazwa: Półka(Pseudo_kod: B2(", Dump(data.Nodes));
+        }
+
+        [Fact]
         public void DataOrgFilterKeepsMatchingRowsAndMarksNewOnes()
         {
             TreeView data;

@@ -151,6 +151,8 @@ namespace libRaport.DataOrganization
 
             if (e.Button == MouseButtons.Right)
             {
+                // A right click does not select the node by itself; the menus act on the clicked one.
+                ((TreeView)dov.Data).SelectedNode = e.Node;
                 dov.AvaibleValues.DropDownItems.Clear();
                 if (_typeView == DataOrganizationViewType.Simple)
                 {

@@ -75,21 +75,21 @@ namespace libRaport.DataOrganization
                 throw new Exception(dot.DOT_CANNOT_READ_TASK_DATA);
             }
 
-            System.Data.DataTable rt = _mm.ProgramDataSet.Tables[requireTableData].Copy();
+            System.Data.DataTable rt = ds.Tables[requireTableData].Copy();
             rt.TableName = rTbl;
 
-            System.Data.DataTable ndt = _currentTask.Process(_mm.ProgramDataSet.Tables[dbn], _mm.ProgramDataSet.Tables[requireTableData], rt);
+            System.Data.DataTable ndt = _currentTask.Process(ds.Tables[dbn], ds.Tables[requireTableData], rt);
             ndt.TableName = nTbl;
 
             // Old tables are removed by name before adding, because a DataSet rejects a second
             // table with the same name.
-            if (_mm.ProgramDataSet.Tables.Contains(rTbl))
-                _mm.ProgramDataSet.Tables.Remove(rTbl);
-            _mm.ProgramDataSet.Tables.Add(rt);
+            if (ds.Tables.Contains(rTbl))
+                ds.Tables.Remove(rTbl);
+            ds.Tables.Add(rt);
 
-            if (_mm.ProgramDataSet.Tables.Contains(nTbl))
-                _mm.ProgramDataSet.Tables.Remove(nTbl);
-            _mm.ProgramDataSet.Tables.Add(ndt);
+            if (ds.Tables.Contains(nTbl))
+                ds.Tables.Remove(nTbl);
+            ds.Tables.Add(ndt);
 
             // Wykonanie filtrów
             if (filtrCollection.Count > 0 || filtrCollection.ShowOnlyNew)
@@ -116,7 +116,8 @@ namespace libRaport.DataOrganization
                 switch(_typeView)
                 {
                     case DataOrganizationViewType.Simple:
-                        dod.Tree.SetGroupNodes((TreeView)_extendView);
+                        // Rebuilt from the chain, so every value of the new data gets all levels.
+                        PrepareGroups();
                         break;
                     case DataOrganizationViewType.Extend:
                         dod.Tree.SetGroupNodes((TreeView)dov.Data);

@@ -45,6 +45,8 @@ namespace libRaport.DataOrganization
             {
                 components.Dispose();
             }
+            if (disposing && tran != null)
+                tran.EndChangeTranslation -= new EventHandler(OnEndChangeTranslation);
             base.Dispose(disposing);
         }
 
@@ -322,11 +324,12 @@ namespace libRaport.DataOrganization
         {
             if (Data.SelectedNode != null)
             {
-                if (Data.SelectedNode is TreeNodeEx && ((TreeNodeEx)Data.SelectedNode).NodeType == TreeNodeEx.TreeNodeType.Group)
+                if (Data.SelectedNode is TreeNodeEx && ((TreeNodeEx)Data.SelectedNode).NodeType == TreeNodeEx.TreeNodeType.Group
+                  && Data.SelectedNode.Parent != null && Data.SelectedNode.Parent.Parent != null)
                 {
                     // Copies go to every child of the grandparent, meaning the selected group's
-                    // parent and its siblings. The parent's own branch already holds a node with
-                    // this text, so the check below skips it.
+                    // parent and its siblings (a group without a grandparent has none). The parent's
+                    // own branch already holds a node with this text, so the check below skips it.
                     foreach (TreeNode node in Data.SelectedNode.Parent.Parent.Nodes)
                     {
                         // A branch that already has a direct child with the same text is left
@@ -346,12 +349,18 @@ namespace libRaport.DataOrganization
                             node.Nodes.CopyTo(backup, 0);
                             node.Nodes.Clear();
                             node.Nodes.Add(newGroup);
+                            // The new group gets a value node for each value in this branch's rows,
+                            // so the old children have somewhere to go; each value takes a copy.
+                            DataTable rows = node is TreeNodeEx ? ((TreeNodeEx)node).DataTable : null;
+                            if (rows != null && rows.Columns.Contains(newGroup.Text))
+                                foreach (string value in rows.Rows.Cast<DataRow>().Select(r => r[newGroup.Text].ToString()).Distinct())
+                                    newGroup.Nodes.Add(new TreeNodeEx(value, 2, 2) { NodeType = TreeNodeEx.TreeNodeType.Field });
                             foreach (TreeNode node1 in node.Nodes[0].Nodes)
                             {
                                 foreach (TreeNode node2 in backup)
                                 {
                                     node2.Nodes.Clear();
-                                    node1.Nodes.Add(node2);
+                                    node1.Nodes.Add((TreeNode)node2.Clone());
                                 }
                             }
                         }
