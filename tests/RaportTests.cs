@@ -73,14 +73,15 @@ namespace Tests
             DataTable nd = mm.ProgramDataSet.Tables["dtNewData"];
             Assert.Equal(new object[] { 8, "B2", "", "Półka" }, Assert.Single(nd.Rows.Cast<DataRow>()).ItemArray);
 
-            // A formula may write the aggregate in lower case; a column that is another pair's
-            // Target still gets its own value in a new row.
+            // A formula may write the aggregate in lower case and sum a decimal quantity; a column
+            // that is another pair's Target still gets its own value in a new row.
             mm = Setup(true);
             File.WriteAllText(ProgramSettings.Data["General"]["DefaultTaskFile"].ToString(),
                 TaskXml.Replace("SUMA(", "Suma(").Replace("<c>s->Nazwa:t->Nazwa</c>", "<c>s->Kod:t->Nazwa</c><c>s->Nazwa:t->Nazwa</c>"));
+            mm.ProgramDataSet.Tables["planit/DANE"].Rows[0]["Ilosc"] = "2.5";
             cc.SetParentModuleMenager(mm);
             cc.RunPlugin(mm.ProgramDataSet, false);
-            Assert.Equal(new[] { "30", "40", "60" }, mm.ProgramDataSet.Tables["dtResult"].Rows.Cast<DataRow>().Select(r => r["Razem"].ToString()));
+            Assert.Equal(new[] { "35.5", "40.5", "60.5" }, mm.ProgramDataSet.Tables["dtResult"].Rows.Cast<DataRow>().Select(r => r["Razem"].ToString()));
             Assert.Equal(new object[] { 8, "B2", "Półka", "Półka" }, Assert.Single(mm.ProgramDataSet.Tables["dtNewData"].Rows.Cast<DataRow>()).ItemArray);
 
             mm = Setup(false);

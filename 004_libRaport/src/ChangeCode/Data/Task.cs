@@ -7,6 +7,7 @@ using libATools.JALMERIX.Data.Xml;
 using System.Windows.Forms;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using libCore.Basic;
 
 namespace libRaport.ChangeCode.Data
@@ -330,18 +331,18 @@ namespace libRaport.ChangeCode.Data
                 foreach (DataRow dr in rows)
                 {
                     temp =dr[colName].ToString();
-                    // Dots become commas before parsing, so "2.5" parses as 2.5 only where the
-                    // current culture uses a comma decimal separator.
-                    temp = temp.Replace(".", ",");
+                    // Commas become dots and the text is parsed invariantly, so "2.5" and "2,5"
+                    // both parse as 2.5 whatever the current culture.
+                    temp = temp.Replace(",", ".");
 
                     switch (whatToDo)
                     {
                         case "SUMA":
-                            if (!decimal.TryParse(temp, out tempDecimal)) continue;
+                            if (!decimal.TryParse(temp, NumberStyles.Number, CultureInfo.InvariantCulture, out tempDecimal)) continue;
                             calcVal += tempDecimal;
                             break;
                         case "ILOCZYN":
-                            if (decimal.TryParse(temp, out tempDecimal))
+                            if (decimal.TryParse(temp, NumberStyles.Number, CultureInfo.InvariantCulture, out tempDecimal))
                                 calcVal *= tempDecimal;
                             break;
                         default:
