@@ -107,6 +107,14 @@ namespace Tests
             Assert.Equal(new[] { "A1", "B2" }, main.Rows.Cast<DataRow>().Select(r => r["Pseudo_kod"].ToString()));
             Assert.Empty(mm.ProgramDataSet.Tables["dtNewData"].Rows);
             Assert.Null(en.StatusStrip.Image);
+
+            // Without a manager the given data set is used.
+            mm = Setup(true);
+            cc.SetParentModuleMenager(mm);
+            cc.RunPlugin(mm.ProgramDataSet, false);
+            TestWindows.WhenShown(f => f is NewData, f => f.AcceptButton.PerformClick());
+            new EditNewDataRow().RunPlugin(mm.ProgramDataSet);
+            Assert.Equal(2, mm.ProgramDataSet.Tables["Kody"].Rows.Count);
         }
         static void WhenShown(Func<Form, bool> match, Action<Form> fill)
         {

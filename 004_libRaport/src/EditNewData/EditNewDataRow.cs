@@ -112,21 +112,21 @@ namespace libRaport.EditNewData
 				return;
 			}
 			
-			if(_mm.ProgramDataSet.Tables[ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()]==null)
+			if(ds.Tables[ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()]==null)
 			{
 				MessageBox.Show(endt.END_NO_NEW_ROW_TABLE);
 				
 				return;
 			}
 			
-			if(_mm.ProgramDataSet.Tables[ProgramSettings.Data["EditNewDataRow"]["PlanitDane"].ToString()]==null)
+			if(ds.Tables[ProgramSettings.Data["EditNewDataRow"]["PlanitDane"].ToString()]==null)
 			{
 				MessageBox.Show(endt.END_NO_XML_DATA_TABLE);
 				
 				return;
 			}
 			
-			if(_mm.ProgramDataSet.Tables[ProgramSettings.Data["General"]["MainDatabaseName"].ToString()]==null)
+			if(ds.Tables[ProgramSettings.Data["General"]["MainDatabaseName"].ToString()]==null)
 			{
 				MessageBox.Show(endt.END_NO_ACCESS_DATA_TABLE);
 				
@@ -134,19 +134,19 @@ namespace libRaport.EditNewData
 			}
 			
 			// An empty new-entry table means nothing to review, so the dialog is not opened.
-			int count = _mm.ProgramDataSet.Tables[ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()].Rows.Count;
+			int count = ds.Tables[ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()].Rows.Count;
 			
 			if(count==0)
 			{
 				return;
 			}
 			
-			NewData ND = new NewData(_currentTask.MaskColumns, _mm.ProgramDataSet.Tables[ProgramSettings.Data["EditNewDataRow"]["PlanitDane"].ToString()]);
+			NewData ND = new NewData(_currentTask.MaskColumns, ds.Tables[ProgramSettings.Data["EditNewDataRow"]["PlanitDane"].ToString()]);
 			
-			ND.Data.DataSource = _mm.ProgramDataSet.Tables[
+			ND.Data.DataSource = ds.Tables[
 				ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()
 			                                              ];
-			ND.CurrentDatabase.DataSource = _mm.ProgramDataSet.Tables[
+			ND.CurrentDatabase.DataSource = ds.Tables[
 				ProgramSettings.Data["General"]["MainDatabaseName"].ToString()
 			                                                         ];
 			
@@ -160,14 +160,14 @@ namespace libRaport.EditNewData
 				
 				foreach(DataRow row in dt.Rows)
 				{
-					_mm.ProgramDataSet.Tables[
+					ds.Tables[
 						ProgramSettings.Data["General"]["MainDatabaseName"].ToString()
 					                         ].Rows.Add((object[])row.ItemArray.Clone());
 				}
 				
 				// Cleared only after every row is copied; a cancelled dialog leaves the pending
 				// entries in place.
-				_mm.ProgramDataSet.Tables[
+				ds.Tables[
 					ProgramSettings.Data["EditNewDataRow"]["UsedTable"].ToString()
 				                         ].Clear();
 			}
