@@ -61,12 +61,28 @@ namespace Tests
             ModuleMenager mm = Setup(true);
             ChangeCodes cc = new ChangeCodes();
             cc.SetParentModuleMenager(mm);
+            // A click on the result node before any run computes and shows the result.
+            TreeView tree = ((ChangeCodePreview)cc.ControlView).Tree;
+            Call(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes["resultData"], MouseButtons.Left, 1, 0, 0));
+            Assert.NotNull(mm.ProgramDataSet.Tables["dtResult"]);
+            Assert.Same(mm.ProgramDataSet.Tables["dtResult"], ((ChangeCodePreviewData)cc.Control).Data.DataSource);
             cc.RunPlugin(mm.ProgramDataSet, false);
             DataTable res = mm.ProgramDataSet.Tables["dtResult"];
             Assert.Equal(new[] { "K-100", "", "" }, res.Rows.Cast<DataRow>().Select(r => r["Kod"].ToString()));
             Assert.Equal(new[] { "30", "40", "60" }, res.Rows.Cast<DataRow>().Select(r => r["Razem"].ToString()));
             DataTable nd = mm.ProgramDataSet.Tables["dtNewData"];
             Assert.Equal(new object[] { 8, "B2", "", "Półka" }, Assert.Single(nd.Rows.Cast<DataRow>()).ItemArray);
+
+            // A formula may write the aggregate in lower case and sum a decimal quantity; a column
+            // that is another pair's Target still gets its own value in a new row.
+            mm = Setup(true);
+            File.WriteAllText(ProgramSettings.Data["General"]["DefaultTaskFile"].ToString(),
+                TaskXml.Replace("SUMA(", "Suma(").Replace("<c>s->Nazwa:t->Nazwa</c>", "<c>s->Kod:t->Nazwa</c><c>s->Nazwa:t->Nazwa</c>"));
+            mm.ProgramDataSet.Tables["planit/DANE"].Rows[0]["Ilosc"] = "2.5";
+            cc.SetParentModuleMenager(mm);
+            cc.RunPlugin(mm.ProgramDataSet, false);
+            Assert.Equal(new[] { "35.5", "40.5", "60.5" }, mm.ProgramDataSet.Tables["dtResult"].Rows.Cast<DataRow>().Select(r => r["Razem"].ToString()));
+            Assert.Equal(new object[] { 8, "B2", "Półka", "Półka" }, Assert.Single(mm.ProgramDataSet.Tables["dtNewData"].Rows.Cast<DataRow>()).ItemArray);
 
             mm = Setup(false);
             cc.RunPlugin(mm.ProgramDataSet, false);
@@ -91,6 +107,14 @@ namespace Tests
             Assert.Equal(new[] { "A1", "B2" }, main.Rows.Cast<DataRow>().Select(r => r["Pseudo_kod"].ToString()));
             Assert.Empty(mm.ProgramDataSet.Tables["dtNewData"].Rows);
             Assert.Null(en.StatusStrip.Image);
+
+            // Without a manager the given data set is used.
+            mm = Setup(true);
+            cc.SetParentModuleMenager(mm);
+            cc.RunPlugin(mm.ProgramDataSet, false);
+            TestWindows.WhenShown(f => f is NewData, f => f.AcceptButton.PerformClick());
+            new EditNewDataRow().RunPlugin(mm.ProgramDataSet);
+            Assert.Equal(2, mm.ProgramDataSet.Tables["Kody"].Rows.Count);
         }
         static void WhenShown(Func<Form, bool> match, Action<Form> fill)
         {
@@ -141,6 +165,53 @@ namespace Tests
             Call(view, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
             ((ToolStripMenuItem)view.ContextMenuStrip.Items[0]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Ilosc").PerformClick();
             Assert.Equal("biały [Ilosc: 7]", white.ExtendText);
+        }
+
+        [Fact]
+        public void DataOrgMenusFollowTheClickedNodeAndGroupsFollowNewData()
+        {
+            TreeView data;
+            ToolStrip bar;
+            ModuleMenager mm = Setup(true);
+            DataOrg org = Org(mm, out data, out bar);
+            Drop(org, "Kolor: biały");
+            Drop(org, "Nazwa: Drzwi");
+            DataOrganizationView dov = (DataOrganizationView)org.ControlView;
+            TreeViewExtend view = dov.Data;
+            view.SelectedNode = view.Nodes[0];
+            Call(view, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(view.Nodes[0].Nodes[0], MouseButtons.Right, 1, 0, 0));
+            Assert.Equal("Drzwi,Półka", string.Join(",", dov.AvaibleValues.DropDownItems.Cast<ToolStripItem>().Select(i => i.Text)));
+
+            // A colour new to the data is grouped by both levels as well.
+            mm.ProgramDataSet.Tables["planit/DANE"].Rows.Add("C3", "Blat", "1", "zielony", "", "");
+            org.RunPlugin(mm.ProgramDataSet);
+            Assert.Contains("Kolor: zielony(Nazwa: Blat(Pseudo_kod: C3", Dump(data.Nodes));
+
+            // Without a manager the given data set is used.
+            DataOrg org2 = new DataOrg();
+            org2.RunPlugin(mm.ProgramDataSet);
+            Assert.Equal(4, ((DataOrganizationData)org2.Control).Tree.Nodes.Count);
+        }
+
+        [Fact]
+        public void DataOrgAssignsAGroupToTheOtherBranches()
+        {
+            TreeView data;
+            ToolStrip bar;
+            DataOrg org = Org(Setup(true), out data, out bar);
+            Drop(org, "Kolor: biały");
+            ((DataOrganizationData)org.Control).ViewTypeContiner.SelectedIndex = 1;
+            DataOrganizationView dov = (DataOrganizationView)org.ControlView;
+            TreeViewExtend view = dov.Data;
+            view.SelectedNode = view.Nodes[0];
+            Call(dov, "assiagnToOtherToolStripMenuItem_Click", null, null);
+            view.Nodes[0].Nodes[0].Nodes.Add(new TreeNodeEx("Nazwa", 1, 1));
+            view.Nodes[0].Nodes[1].Nodes.Add(new TreeNodeEx("Pseudo_kod", 1, 1));
+            Call(org, "OnNeedRecreateData", null, null);
+            view.SelectedNode = view.Nodes[0].Nodes[0].Nodes[0];
+            Call(dov, "assiagnToOtherToolStripMenuItem_Click", null, null);
+            Assert.Equal("Kolor(biały(Nazwa(Drzwi,Półka)),czarny(Nazwa(Półka(Pseudo_kod(B2)))))", Dump(view.Nodes));
+            Assert.Contains("Kolor: czarny(Nazwa: Półka(Pseudo_kod: B2(", Dump(data.Nodes));
         }
 
         [Fact]
