@@ -52,6 +52,11 @@ namespace Tests
             Assert.Equal(new[] { "Parametry" }, ini.ReadSections());
             Assert.Equal(new[] { "Wymiary" }, ini.ReadKeys("Parametry"));
             Assert.Equal("[Parametry]\nWymiary=\"800\",\"720\"\n", File.ReadAllText(file));
+
+            string opis = "Dąb " + new string('x', 300);
+            ini.WriteValue("Parametry", "Opis", opis + ",1", false);
+            ini.WriteValue("Parametry", "Opis", "2", 2);
+            Assert.Equal(opis, ini.ReadValue("Parametry", "Opis", 1));
         }
 
         [Fact]
@@ -66,6 +71,27 @@ namespace Tests
             Assert.Equal("Szafa", ini.ReadValue("Wizards", "Krok2", 1));
             Assert.Equal("Szafa", new CIniExtends(file).ReadValue("Wizards", "Krok2", 1));
             Assert.Equal(new[] { "Wizards" }, ini.ReadSections());
+
+            foreach (string krok in new[] { "Sz1", "Sz2", "Sz3" })
+            {
+                ini.WriteValue("Wizards", "Krok2", krok, 1);
+                Assert.Equal(krok, ini.ReadValue("Wizards", "Krok2", 1));
+            }
+            ini.RemoveValue("Wizards", "Krok2");
+            Assert.Equal("", ini.ReadValue("Wizards", "Krok2", 1));
+        }
+
+        [Fact]
+        public void CIniExtendsTakesHeadersAsTheApiDoes()
+        {
+            File.WriteAllText(file, "[Typy]\nOpis=\"Szafka [Dolna]\"\nKolor=\"Biały\"\n[Dolna]\nNazwa=\"D\"\n[Moja sekcja]\nNozki=\"4\"\n[A.B]\nCokol=\"10\"\n");
+            CIniExtends ini = new CIniExtends(file);
+            Assert.Equal("", ini.ReadValue("Dolna", "Kolor", 1));
+            Assert.Equal("Biały", ini.ReadValue("Typy", "Kolor", 1));
+            Assert.Equal("", ini.ReadValue("Dolna", "Nozki", 1));
+            Assert.Equal("", ini.ReadValue("Dolna", "Cokol", 1));
+            Assert.Equal("4", ini.ReadValue("Moja sekcja", "Nozki", 1));
+            Assert.Equal("10", ini.ReadValue("A.B", "Cokol", 1));
         }
     }
 }

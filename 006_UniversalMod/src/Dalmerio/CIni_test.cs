@@ -177,7 +177,9 @@ namespace Dalmerio
     /// <param name="pos">Position in the key value, fe "2,12,32" where 12 is on pos 2.</param>
      public virtual void WriteValue(string section, string key, string value, int pos)
     {
-      string currentValue = getString(section, key, "");
+      // Read as ReadValue reads it (UTF-16), so no element written back loses its non-ANSI
+      // characters or is cut shorter than BufferLen allows.
+      string currentValue = getStringUTF8(section, key, "");
       currentValue = currentValue.Replace(" \" ", "");
       currentValue = currentValue.Replace("\" ", "");
       currentValue = currentValue.Replace(" \"", "");
@@ -203,7 +205,8 @@ namespace Dalmerio
           retString = k2;
         }
       }
-      WritePrivateProfileStringW(section, key, retString, siniFilename);
+      // Written through WriteValue(..., bool), so CIniExtends updates its memory copy as well.
+      WriteValue(section, key, retString, false);
     }
 
     /// <summary>Removes key and its value from the the specified .ini file.</summary>
@@ -343,7 +346,7 @@ namespace UniversalMod
       // Served from memory only when both section and key are loaded; otherwise the file is read
       // through the API. The other ReadValue overloads are not overridden and always read the
       // file. The memory copy is read again when the file changed since, through another CIni
-      // object, WriteValue(..., int), RemoveValue or a file copy.
+      // object, RemoveValue or a file copy.
       if (fileStamp != FileStamp()) ReadFileNative();
       if (collection[section] != null && collection[section][key] != null)
       {
@@ -448,10 +451,9 @@ namespace UniversalMod
       fileStamp = FileStamp();
       collection = new IniFile.IniSectionCollection();
       IniFile.IniSectionCollection Sections = collection;
-      // The pattern is not anchored, so any line containing [name] anywhere counts as a header. A
-      // header holding characters other than letters, digits, '_' or '-' does not match, and the
-      // keys after it are added to the previous section.
-      Regex SectionPattern = new Regex(@"\[([\p{L}0-9_-]*)\]");
+      // As for the API, a header is a line that starts with '[': the name, any characters up to
+      // ']', is trimmed. A "[word]" inside a key's value is no header.
+      Regex SectionPattern = new Regex(@"^\s*\[\s*([^\]]*?)\s*\]");
       // With no encoding given, StreamReader detects a byte order mark and otherwise reads UTF-8.
       // A missing file throws here, inside the constructor.
       using (StreamReader sr = encoding == null ?
