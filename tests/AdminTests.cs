@@ -138,6 +138,39 @@ namespace Tests
 
         private static readonly Action<Form> Cancel = d => d.DialogResult = DialogResult.Cancel;
 
+        /// <summary>
+        /// Answers the file dialog held in field files of the open T: path typed and opened.
+        /// </summary>
+        private static Action<Form> Choose<T>(string files, string path) where T : Form
+        {
+            return d =>
+            {
+                object dialog = typeof(T).GetField(files, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Application.OpenForms.OfType<T>().Single());
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+            };
+        }
+
+        /// <summary>
+        /// A picture in a folder beside the application folder whose name starts with its name.
+        /// </summary>
+        private static string Sibling()
+        {
+            Directory.CreateDirectory(Dir + "_inne");
+            File.Copy(Path.Combine(Dir, "Grafika", "logo.jpg"), Path.Combine(Dir + "_inne", "a.jpg"), true);
+            return Path.Combine(Dir + "_inne", "a.jpg");
+        }
+
+        private static Action<Form> Press(params string[] buttons)
+        {
+            return d => { foreach (string b in buttons) Find<Button>(d, b).PerformClick(); };
+        }
+
+        private static string[] Types(List<Form> dialogs)
+        {
+            return dialogs.Select(f => f.GetType().Name).ToArray();
+        }
+
         [Fact]
         public void MenuOpensOnlyInAdministratorModeWithTheItemsOfTheClickedControl()
         {
@@ -172,6 +205,14 @@ namespace Tests
 
             Click(Ctl("SZAFKA_GORNA"), "edytujToolStripMenuItem", Fill("TypDefFormTextEtykieta", "Szafka wisząca", "TypeDefBtnClose"));
             Assert.Equal("Szafka wisząca", Ctl("SZAFKA_GORNA").Text);
+
+            // A picture beside the application folder is refused; one inside it is kept relative.
+            Assert.Equal("MessageBoxForm", Types(Click(Ctl("SZAFKA_GORNA"), "edytujToolStripMenuItem", Press("TypDefFormBtnOpen2", "TypeDefBtnClose"), Choose<TypDefForm>("TypDefFormOpenFile", Sibling())))[2]);
+            Assert.Equal("MessageBoxForm", Types(Click(Ctl("SZAFKA_GORNA"), "edytujToolStripMenuItem", Press("button1", "TypeDefBtnClose"), Choose<TypDefForm>("TypDefFormOpenFile", Sibling())))[2]);
+            Assert.Equal("Grafika\\UI_typy\\dynKorpus.jpg", Wiz("TYPY_SZAFEK", "SZAFKA_GORNA", 2));
+            Assert.Equal("", Wiz("TYPY_SZAFEK", "SZAFKA_GORNA", 5));
+            Click(Ctl("SZAFKA_GORNA"), "edytujToolStripMenuItem", Press("button1", "TypeDefBtnClose"), Choose<TypDefForm>("TypDefFormOpenFile", Path.Combine(Dir, "Grafika", "logo.jpg")));
+            Assert.Equal(Path.Combine("Grafika", "logo.jpg"), Wiz("TYPY_SZAFEK", "SZAFKA_GORNA", 5));
 
             Click(Ctl("SLUPEK"), "usuńToolStripMenuItem", Fill("TypeDefBtnDel"), d => d.DialogResult = DialogResult.Yes);
             Assert.Equal(before.Where(n => n != "SLUPEK").Concat(new[] { "FRONTY" }), Names("Flow_typy"));
@@ -251,6 +292,14 @@ namespace Tests
             Assert.Equal("Liczba szuflad", Ctl("SZAFKA_DOLNA-Numeric_1-_label").Text);
             Click(Ctl("SZAFKA_DOLNA-Numeric_1-_label"), "dodajDoSzablonówToolStripMenuItem");
             Assert.Equal("Liczba szuflad", Wiz("Szablony", "Numeric_1"));
+
+            // In Edit a template fills the fields but the entry keeps its key; a cancelled or a
+            // refused picture leaves the picture field as it was.
+            Click(Ctl("SZAFKA_DOLNA-Kolor-_label"), "EdytujParametrToolStripMenuItem", d => { Find<ListBox>(d, "addParameter_listBox1").SelectedItem = "Numeric_1"; Find<Button>(d, "TypeDefBtnClose").PerformClick(); });
+            Assert.Equal("Liczba szuflad", Wiz("SZAFKA_DOLNA", "Kolor"));
+            Assert.Equal(new[] { "AddParameter", "DialogForm" }, Types(Click(Ctl("SZAFKA_DOLNA-Kolor-_label"), "EdytujParametrToolStripMenuItem", Press("button1", "TypeDefBtnClose"), Cancel)));
+            Assert.Equal("MessageBoxForm", Types(Click(Ctl("SZAFKA_DOLNA-Kolor-_label"), "EdytujParametrToolStripMenuItem", Press("button1", "TypeDefBtnClose"), Choose<AddParameter>("AddParameter_FormOpenFile", Sibling())))[2]);
+            Assert.Equal("", Wiz("SZAFKA_DOLNA", "Kolor", 8));
 
             Click(Ctl("WYMIARY-Plyta-_label"), "usuńIstniejacyParametrToolStripMenuItem", Fill("TypeDefBtnDel"));
             Assert.Equal("", Wiz("WYMIARY", "Plyta"));

@@ -118,17 +118,17 @@ namespace UniversalMod
 
         private void button1_Click(object sender, EventArgs e)
         {
-            AddParameter_FormOpenFile.ShowDialog();
+            if (AddParameter_FormOpenFile.ShowDialog() != DialogResult.OK) return;
             String wybranaSciezka = AddParameter_FormOpenFile.FileName.ToString();
             String startupPath = Application.StartupPath.ToString();
             // The preview shows the chosen file whatever the outcome of the path check below.
             TypDefFormTTBitmapa.ImageLocation = wybranaSciezka;
 
-            if (wybranaSciezka.ToLower().Contains(startupPath.ToLower()) == true)
+            if (wybranaSciezka.ToLower().StartsWith(startupPath.ToLower() + System.IO.Path.DirectorySeparatorChar) == true)
             {
                 // The stored image path is relative, so Load can rebuild it from StartupPath. For
                 // example, with StartupPath C:\App, the file C:\App\Grafika\a.jpg becomes
-                // Grafika\a.jpg. The Contains test ignores case.
+                // Grafika\a.jpg. The prefix test ignores case.
                 wybranaSciezka = wybranaSciezka.Remove(0, (Application.StartupPath + "\\").Length);
                 TypDefFormTextTTBitmapa.Text = wybranaSciezka;
             }
@@ -260,12 +260,13 @@ namespace UniversalMod
 
         /// <summary>
         /// Templates are read from the Szablony section. The template's key is copied into the
-        /// entry key, and the action field (index 10) is not loaded.
+        /// entry key unless that is read-only (Edit keeps its key), and the action field (index
+        /// 10) is not loaded.
         /// </summary>
         private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             String temp = addParameter_listBox1.SelectedItem.ToString();
-            AddParametr_wpisIni_textbox.Text=temp;
+            if (!AddParametr_wpisIni_textbox.ReadOnly) AddParametr_wpisIni_textbox.Text=temp;
             AddParametr_etykieta_textbox.Text= inini.ReadValue("Szablony", temp, 1);
             AddParametr_combo.Text = inini.ReadValue("Szablony", temp, 2);
             AddParametr_default_textbox.Text = inini.ReadValue("Szablony", temp, 3);

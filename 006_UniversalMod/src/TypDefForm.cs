@@ -124,7 +124,7 @@ namespace UniversalMod
             string appdir = System.Windows.Forms.Application.StartupPath.ToString();
             // The preview shows the chosen file even when it is rejected below.
             TypDefFormBitmapa.ImageLocation = wskazanyplik;
-            if (wskazanyplik.ToLower().Contains(appdir.ToLower()))
+            if (wskazanyplik.ToLower().StartsWith(appdir.ToLower() + System.IO.Path.DirectorySeparatorChar))
             {
                 // The stored path is relative to the application folder, so
                 // "<StartupPath>\Grafika\a.jpg" becomes "Grafika\a.jpg". The Load handler rebuilds
@@ -265,7 +265,7 @@ namespace UniversalMod
             string wskazanyplik = TypDefFormOpenFile.FileName.ToString();
             string appdir = System.Windows.Forms.Application.StartupPath.ToString();
             TypDefFormTTBitmapa.ImageLocation = wskazanyplik;
-            if (wskazanyplik.ToLower().Contains(appdir.ToLower()))
+            if (wskazanyplik.ToLower().StartsWith(appdir.ToLower() + System.IO.Path.DirectorySeparatorChar))
             {
                 wskazanyplik = wskazanyplik.Remove(0, (System.Windows.Forms.Application.StartupPath + "\\").Length);
                 TypDefFormTextTTBitmapa.Text = wskazanyplik;
