@@ -71,10 +71,10 @@ namespace UniversalMod
 		//pola
 		rect= new Rectangle(ws_x+x*faktor/100,this.Height-(ws_y+(y+h)*faktor/100),w*faktor/100,h*faktor/100);
 		pe.Graphics.FillRectangle(brush, rect);				
+		brush.Dispose(); pen.Dispose();
 		
-		// Only pe.ClipRectangle is framed, so a partial repaint draws the border around the
-		// repainted area rather than around the whole control.
-		ControlPaint.DrawBorder(pe.Graphics, pe.ClipRectangle, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid,  BorderColor, valBorderWidth, ButtonBorderStyle.Solid); 
+		// The whole control is framed, also when only part of it is repainted.
+		ControlPaint.DrawBorder(pe.Graphics, this.ClientRectangle, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid,  BorderColor, valBorderWidth, ButtonBorderStyle.Solid); 
 		
 		}
 		
@@ -227,8 +227,8 @@ namespace UniversalMod
 					if(kolor.ToLower().Contains("alternat"))
 					{
 						dt_loc1=new PointF(szer/2,this.Height-(ws_y+(y+h)*faktor/100)+h*faktor/100/2+10);
-						pe.Graphics.DrawString("PRZESTRZEŃ POŁĄCZONA",new Font("Arial", 6,
-          				FontStyle.Regular),new SolidBrush(Color.DarkSlateBlue),dt_loc1,sf);
+						using (Font font = new Font("Arial", 6,
+          				FontStyle.Regular)) pe.Graphics.DrawString("PRZESTRZEŃ POŁĄCZONA",font,Brushes.DarkSlateBlue,dt_loc1,sf);
 					}
 				}
 				else
@@ -292,8 +292,8 @@ namespace UniversalMod
 					dt_loc1=new PointF(ws_x+x2*faktor/100+w2*faktor/100/2,this.Height-(ws_y+(y2+h2)*faktor/100)+h2*faktor/100-10);//(-10 bo zaistnieje obramowanie korpusu
     					
 					
-					pe.Graphics.DrawString(dt1,new Font("Arial", 7,
-          			FontStyle.Regular),new SolidBrush(Color.DarkRed),dt_loc1,sf);
+					using (Font font = new Font("Arial", 7,
+          			FontStyle.Regular)) pe.Graphics.DrawString(dt1,font,Brushes.DarkRed,dt_loc1,sf);
 					
          			
 				}
@@ -356,8 +356,8 @@ namespace UniversalMod
 				//DRAWING TOOLLL============	
 				dt_loc1 = new PointF(szer/2,this.Height-10);								    	
 				
-				pe.Graphics.DrawString("L-Corner",new Font("Arial", 7,
-          			FontStyle.Regular),new SolidBrush(Color.DarkRed),dt_loc1,sf);
+				using (Font font = new Font("Arial", 7,
+          			FontStyle.Regular)) pe.Graphics.DrawString("L-Corner",font,Brushes.DarkRed,dt_loc1,sf);
 				
 				break;
 			}
@@ -403,8 +403,8 @@ namespace UniversalMod
 				//DRAWING TOOLLL============	
 				dt_loc1 = new PointF(szer/2,this.Height-10);								    	
 				
-				pe.Graphics.DrawString("D-Corner",new Font("Arial", 7,
-          			FontStyle.Regular),new SolidBrush(Color.DarkRed),dt_loc1,sf);
+				using (Font font = new Font("Arial", 7,
+          			FontStyle.Regular)) pe.Graphics.DrawString("D-Corner",font,Brushes.DarkRed,dt_loc1,sf);
 				
 				break;
 			}
@@ -414,13 +414,15 @@ namespace UniversalMod
 				break;
 			}
 		}
+		brush1.Dispose(); brush2.Dispose(); brush3.Dispose(); pen.Dispose(); pen1.Dispose(); dt_pen1.Dispose();
 	            	
 		}//1_p_end	
 			
 		//DRAWING TOOLLL============	
-		pe.Graphics.DrawString(dt,new Font("Arial", 7,FontStyle.Regular),new SolidBrush(Color.Black),dt_loc,sf);
+		using (Font font = new Font("Arial", 7,FontStyle.Regular)) pe.Graphics.DrawString(dt,font,Brushes.Black,dt_loc,sf);
+		sf.Dispose();
 					
-		ControlPaint.DrawBorder(pe.Graphics, pe.ClipRectangle, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid,  BorderColor, valBorderWidth, ButtonBorderStyle.Solid); 
+		ControlPaint.DrawBorder(pe.Graphics, this.ClientRectangle, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid,  BorderColor, valBorderWidth, ButtonBorderStyle.Solid); 
 		
 		}
 		
@@ -500,6 +502,7 @@ namespace UniversalMod
 					ContextMenuStrip cms = new ContextMenuStrip();
             		cms.AutoClose=true;
 					cms.AutoSize=true;
+					cms.Closed += delegate { BeginInvoke((MethodInvoker)cms.Dispose); }; // with its WarnUC
 					WarnUC wUC = new WarnUC();
 					wUC.text = "Kliknij klaiwsz [OK], aby przejść na stronę producenta z informacją o wybranym artykule.";
 					wUC.title = "Link www";
@@ -524,6 +527,7 @@ namespace UniversalMod
 					ContextMenuStrip cms = new ContextMenuStrip();
             		cms.AutoClose=true;
 					cms.AutoSize=true;
+					cms.Closed += delegate { BeginInvoke((MethodInvoker)cms.Dispose); }; // with its WarnUC
 					WarnUC wUC = new WarnUC();
 					wUC.title = "Dodatkowe uwagi montażowe";
 					wUC.icon = Application.StartupPath.ToString()+"\\Grafika\\msg_icon.png";
@@ -538,13 +542,13 @@ namespace UniversalMod
 			}
 			}
 			
-			// The animation popup opens whether or not anim is "True", while its icon is drawn
-			// only when it is.
-			if((e.X>28 && e.X<50 && e.Y<this.ClientSize.Height && e.Y>this.ClientSize.Height-30))
+			// The animation popup opens only when anim is "True", as its icon is drawn only then.
+			if(anim=="True" && (e.X>28 && e.X<50 && e.Y<this.ClientSize.Height && e.Y>this.ClientSize.Height-30))
 			{
 					ContextMenuStrip cms = new ContextMenuStrip();
             		cms.AutoClose=true;
 					cms.AutoSize=true;
+					cms.Closed += delegate { BeginInvoke((MethodInvoker)cms.Dispose); }; // with its WarnUC
                     WarnUC wUC = new WarnUC();
                     wUC.text = "Wskazany artykuł posiada skonfigurowaną kinematykę otwierania i jest gotowy do tworzenia animacji.";
                     wUC.title = "Animacja";
@@ -613,27 +617,27 @@ namespace UniversalMod
 				{
 					Rectangle rect = new Rectangle(5,5,this.Size.Width-12,4);
 					SolidBrush brush_belka1 = new SolidBrush(Color.FromArgb(199,199,199));
-					pe.Graphics.FillRectangle(brush_belka1, rect);
+					using (brush_belka1) pe.Graphics.FillRectangle(brush_belka1, rect);
 					
 					Rectangle rect1 = new Rectangle(5,40,160,60);
 					Color cl= Color.FromArgb(31,26,23);
 					SolidBrush brush1 = new SolidBrush(cl);
-					pe.Graphics.DrawString(price,new Font("Arial",8,FontStyle.Bold),brush1,rect1);//wartość			
+					using (brush1) using (Font font = new Font("Arial",8,FontStyle.Bold)) pe.Graphics.DrawString(price,font,brush1,rect1);//wartość			
 							
 					Color cl1= Color.FromArgb(79,173,185);
 					SolidBrush brush2 = new SolidBrush(cl1);
-					pe.Graphics.DrawString(cname_black,new Font("Arial",12,FontStyle.Bold),brush2,new PointF(5,15));//center
+					using (brush2) using (Font font = new Font("Arial",12,FontStyle.Bold)) pe.Graphics.DrawString(cname_black,font,brush2,new PointF(5,15));//center
 					
 					
 					Rectangle rect2 = new Rectangle(0,this.Size.Height-18,90,18);
-					SolidBrush brush3 = new SolidBrush(Color.FromArgb(100,100,100));
+					SolidBrush brush3 = new SolidBrush(Color.FromArgb(100,100,100)); brush3.Dispose();
 					
 					//OBSLUGA POWIAZAN
 					string img_path;
 					try
 					{
 						img_path=Application.StartupPath.ToString()+"\\Grafika\\www.png";
-    					Image imgx = Image.FromFile(img_path);
+    					using (Image imgx = Image.FromFile(img_path))
 					
 						pe.Graphics.DrawImage(imgx, new PointF(5,this.Size.Height-28));
 					}catch(Exception ex){}
@@ -641,14 +645,14 @@ namespace UniversalMod
 					{
 						//ikonka animacji
 						img_path=Application.StartupPath.ToString()+"\\Grafika\\anim.png";
-    					Image imgx = Image.FromFile(img_path);
+    					using (Image imgx = Image.FromFile(img_path))
 						pe.Graphics.DrawImage(imgx, new PointF(28,this.Size.Height-28));
 					}
 					if(this.msg!="" && this.msg!="Null") 
 					{
 						//ikonka MSGA wyrozniajacego
 						img_path=Application.StartupPath.ToString()+"\\Grafika\\msg.png";
-    					Image imgx = Image.FromFile(img_path);
+    					using (Image imgx = Image.FromFile(img_path))
 						pe.Graphics.DrawImage(imgx, new PointF(50,this.Size.Height-28));
 					}
 					
@@ -667,20 +671,20 @@ namespace UniversalMod
 					Rectangle rect = new Rectangle(5,5,this.Size.Width-12,4);
 					Rectangle rect1 = new Rectangle(5,15,this.Size.Width-100,this.Size.Height-30);					
 					SolidBrush brush_belka1 = new SolidBrush(Color.FromArgb(199,199,199));
-					pe.Graphics.FillRectangle(brush_belka1, rect);
+					using (brush_belka1) pe.Graphics.FillRectangle(brush_belka1, rect);
 					
 							
 					Color cl1= Color.FromArgb(79,173,185);
 					SolidBrush brush2 = new SolidBrush(cl1);
-					pe.Graphics.DrawString(Text.Replace("nothing://",""),new Font("Arial",12,FontStyle.Bold),brush2,rect1);//center
+					using (brush2) using (Font font = new Font("Arial",12,FontStyle.Bold)) pe.Graphics.DrawString(Text.Replace("nothing://",""),font,brush2,rect1);//center
 				
 				}else
 				{		
-					pe.Graphics.DrawString(Text,new Font("Arial",8),Brushes.Black,new PointF(5,this.Size.Height-18));
+					using (Font font = new Font("Arial",8)) pe.Graphics.DrawString(Text,font,Brushes.Black,new PointF(5,this.Size.Height-18));
 				}
 			}
 			
-		    ControlPaint.DrawBorder(pe.Graphics, pe.ClipRectangle, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid,  BorderColor, valBorderWidth, ButtonBorderStyle.Solid);
+		    ControlPaint.DrawBorder(pe.Graphics, this.ClientRectangle, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid, BorderColor, valBorderWidth, ButtonBorderStyle.Solid,  BorderColor, valBorderWidth, ButtonBorderStyle.Solid);
 		
 		}
 	
