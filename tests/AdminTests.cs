@@ -205,6 +205,7 @@ namespace Tests
 
             Click(Ctl("SZAFKA_GORNA"), "edytujToolStripMenuItem", Fill("TypDefFormTextEtykieta", "Szafka wisząca", "TypeDefBtnClose"));
             Assert.Equal("Szafka wisząca", Ctl("SZAFKA_GORNA").Text);
+            Assert.Equal("600;1400;600;700;160;160;2400;2100;SZAFKA_GORNA;Normal;0;0;0;0@0;0;&", Wiz("TYPY_SZAFEK", "SZAFKA_GORNA", 8));
 
             // A picture beside the application folder is refused; one inside it is kept relative.
             Assert.Equal("MessageBoxForm", Types(Click(Ctl("SZAFKA_GORNA"), "edytujToolStripMenuItem", Press("TypDefFormBtnOpen2", "TypeDefBtnClose"), Choose<TypDefForm>("TypDefFormOpenFile", Sibling())))[2]);

@@ -65,8 +65,11 @@ namespace UniversalMod
                 stringTTBitmapa = TypDefFormTextTTBitmapa.Text;
 
                 // Edit keeps the existing key nazwaWpisu and rewrites only its value, so changing
-                // the link text never renames the entry.
-                inini.WriteValue(nazwaSekcji, nazwaWpisu, "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"", false);
+                // the link text never renames the entry. The fields after the fifth (conditions,
+                // unit map, door text) are kept as they are.
+                string reszta = "";
+                for (int i = 6; i <= inini.ReadValue(nazwaSekcji, nazwaWpisu).Split(',').Length; i++) reszta += ",\"" + inini.ReadValue(nazwaSekcji, nazwaWpisu, i) + "\"";
+                inini.WriteValue(nazwaSekcji, nazwaWpisu, "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"" + reszta, false);
                 sklejonyway = stringKlucz;
             }
 
