@@ -302,6 +302,11 @@ namespace Tests
             Assert.Equal("MessageBoxForm", Types(Click(Ctl("SZAFKA_DOLNA-Kolor-_label"), "EdytujParametrToolStripMenuItem", Press("button1", "TypeDefBtnClose"), Choose<AddParameter>("AddParameter_FormOpenFile", Sibling())))[2]);
             Assert.Equal("", Wiz("SZAFKA_DOLNA", "Kolor", 8));
 
+            string kolory = string.Join("^", Enumerable.Range(1, 100).Select(i => "Kolor " + i));
+            Field<CIni>("inIni").WriteValue("SZAFKA_DOLNA", "Nozki", "Nóżki\",\"Lista\",\"" + kolory + "\",\"{Nozki}\",\"2", true);
+            Click(Ctl("SZAFKA_DOLNA-Nozki-_label"), "EdytujParametrToolStripMenuItem", Fill("TypeDefBtnClose"));
+            Assert.Equal(kolory, Field<CIni>("inIni").ReadValue("SZAFKA_DOLNA", "Nozki", 3));
+
             Click(Ctl("WYMIARY-Plyta-_label"), "usuńIstniejacyParametrToolStripMenuItem", Fill("TypeDefBtnDel"));
             Assert.Equal("", Wiz("WYMIARY", "Plyta"));
             Assert.DoesNotContain("WYMIARY-Plyta-_label", Names("Flow_Parametry"));

@@ -169,6 +169,7 @@ namespace UniversalMod
             // inini is created here, not in the constructor, so save, delete and template reads
             // work only after Load has run.
             inini = new CIni(Application.StartupPath + "\\" + inIniFilename);
+            inini.BufferLen = 32767;
 
             if (mode == "New")
             {
