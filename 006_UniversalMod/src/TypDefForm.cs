@@ -65,8 +65,11 @@ namespace UniversalMod
                 stringTTBitmapa = TypDefFormTextTTBitmapa.Text;
 
                 // Edit keeps the existing key nazwaWpisu and rewrites only its value, so changing
-                // the link text never renames the entry.
-                inini.WriteValue(nazwaSekcji, nazwaWpisu, "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"", false);
+                // the link text never renames the entry. The fields after the fifth (conditions,
+                // unit map, door text) are kept as they are.
+                string reszta = "";
+                for (int i = 6; i <= inini.ReadValue(nazwaSekcji, nazwaWpisu).Split(',').Length; i++) reszta += ",\"" + inini.ReadValue(nazwaSekcji, nazwaWpisu, i) + "\"";
+                inini.WriteValue(nazwaSekcji, nazwaWpisu, "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"" + reszta, false);
                 sklejonyway = stringKlucz;
             }
 
@@ -124,7 +127,7 @@ namespace UniversalMod
             string appdir = System.Windows.Forms.Application.StartupPath.ToString();
             // The preview shows the chosen file even when it is rejected below.
             TypDefFormBitmapa.ImageLocation = wskazanyplik;
-            if (wskazanyplik.ToLower().Contains(appdir.ToLower()))
+            if (wskazanyplik.ToLower().StartsWith(appdir.ToLower() + System.IO.Path.DirectorySeparatorChar))
             {
                 // The stored path is relative to the application folder, so
                 // "<StartupPath>\Grafika\a.jpg" becomes "Grafika\a.jpg". The Load handler rebuilds
@@ -265,7 +268,7 @@ namespace UniversalMod
             string wskazanyplik = TypDefFormOpenFile.FileName.ToString();
             string appdir = System.Windows.Forms.Application.StartupPath.ToString();
             TypDefFormTTBitmapa.ImageLocation = wskazanyplik;
-            if (wskazanyplik.ToLower().Contains(appdir.ToLower()))
+            if (wskazanyplik.ToLower().StartsWith(appdir.ToLower() + System.IO.Path.DirectorySeparatorChar))
             {
                 wskazanyplik = wskazanyplik.Remove(0, (System.Windows.Forms.Application.StartupPath + "\\").Length);
                 TypDefFormTextTTBitmapa.Text = wskazanyplik;
