@@ -22,11 +22,11 @@ namespace UniversalMod
         {
 
             int d1 = defIni.ReadKeys(nazwaSchematu).Length;
-            // With three keys pc is 33.33 and each row adds (int)33 to c, giving 33, 66, 99, so
-            // the bar ends just under 100. With no keys the loop never runs, so dividing by zero
-            // here is never used.
+            // With three keys pc is 33.33 and each row adds it to c, so the bar shows 33, 66 and
+            // about 100; with more than 100 keys each row still moves it. With no keys the loop
+            // never runs, so dividing by zero here is never used.
             float pc = 100f / d1;
-            int c = 0;
+            float c = 0;
             bool czyOffset = false;
             // Records which of the 14 fields of the current row contain "Offset". Those fields
             // skip formula evaluation below and are written as read. Every entry is overwritten
@@ -59,9 +59,9 @@ namespace UniversalMod
                 {
                     // The text passed to SetProgress is capped at 100 so rounding cannot push it
                     // past the end.
-                    c += (int)pc;
+                    c += pc;
                     if (ss != null && !ss.IsWasDispose())
-                        ss.SetProgress(GetTranslation("*Zapis danych do pliku...", 50005), c > 100 ? 100 : c);
+                        ss.SetProgress(GetTranslation("*Zapis danych do pliku...", 50005), c > 100 ? 100 : (int)c);
                 }
 
                 string param1 = defIni.ReadValue(nazwaSchematu, item, 1);
@@ -513,11 +513,13 @@ namespace UniversalMod
                 {
                     if (param1.Contains("def:"))
                     {
-                        tempDefNr++;
+                        // The number is kept, as the nested call raises tempDefNr again for its
+                        // own nested rows.
+                        int nrDef = ++tempDefNr;
 
                         string nazwaDef = param1.Replace("def:", "");
 
-                        PrepareDefinition(nazwaDef, tempDefNr, string.Empty, string.Empty, string.Empty);
+                        PrepareDefinition(nazwaDef, nrDef, string.Empty, string.Empty, string.Empty);
 
                         // The first row of section 0 always points to TEMP_DEF_1, whatever number
                         // the nested call used.
@@ -526,7 +528,7 @@ namespace UniversalMod
                             param1 = param1.Replace(nazwaDef, "TEMP_DEF_1");
                         }
                         else
-                            param1 = param1.Replace(nazwaDef, "TEMP_DEF_" + tempDefNr.ToString());
+                            param1 = param1.Replace(nazwaDef, "TEMP_DEF_" + nrDef.ToString());
 
                     }
 

@@ -40,6 +40,8 @@ namespace UniversalMod
                 contextMenuStrip.Items.Add(ucControlHost);
                 // Mono's Show(control, point) leaves SourceControl empty, so the grid rides along here.
                 contextMenuStrip.Tag = dgv;
+                // Once closed, the menu and the hosted control go, after the event that closed it.
+                contextMenuStrip.Closed += delegate { BeginInvoke(new MethodInvoker(contextMenuStrip.Dispose)); };
 
                 contextMenuStrip.Show(dgv, e.Location);
                 ucFilter.Controls["textBox1"].Focus();        
@@ -63,15 +65,15 @@ namespace UniversalMod
                     {
                         string linkFoto = dgv.Rows[hitCell.RowIndex].Cells[hitCell.ColumnIndex].Value.ToString();
                         // TopMost is cleared so the opened file or link is not hidden behind this
-                        // window.
+                        // window. An empty link cell opens nothing.
                         Form.ActiveForm.TopMost = false;
-                        System.Diagnostics.Process.Start(linkFoto);
+                        if (linkFoto != "") System.Diagnostics.Process.Start(linkFoto);
                     }
                     if (hitCell.ColumnIndex == 22) // catalogue Link
                     {
                         string linkKat = dgv.Rows[hitCell.RowIndex].Cells[22].Value.ToString();
                         Form.ActiveForm.TopMost = false;
-                        System.Diagnostics.Process.Start(linkKat);
+                        if (linkKat != "") System.Diagnostics.Process.Start(linkKat);
                     }
                 }
 
@@ -164,14 +166,9 @@ namespace UniversalMod
                         // giving 1575 after Round. An "x" or "X" in the multiplier is turned into
                         // "*".
                         string formula = price + "*100*" + korektaMnoznik_Value.ToUpper().Replace("X", "*") + "+" + korektaStale_Value;
-                        try
-                        {
-                            // If evaluation fails, price becomes the unevaluated formula text
-                            // instead of a number.
-                            formula = Oblicz("Round(" + formula.Replace(",", ".") + ")");
-                        }
-                        catch (Exception)
-                        {}
+                        // If evaluation fails, the error is shown at step 3 below and nothing is
+                        // written.
+                        formula = Oblicz("Round(" + formula.Replace(",", ".") + ")");
 
                         price = formula;
 
@@ -233,12 +230,12 @@ namespace UniversalMod
                         String doorMirror_Direction_Rotation_F;
 
                         char[] delimiter3 = new char[] { '@' };
-                        // The mirror field must contain '@'; otherwise index 1 is missing and step
-                        // 7 fails.
+                        // As in the loop below, a mirror field without '@' is the side number
+                        // alone and its mod string defaults to "0".
                         String[] operacje_pozioma_mirror = doorMirror_Direction.Split(delimiter3);
                         {
                             doorMirror_Direction_Rotation_B = System.Convert.ToInt16(operacje_pozioma_mirror[0]);
-                            doorMirror_Direction_Rotation_F = operacje_pozioma_mirror[1];
+                            doorMirror_Direction_Rotation_F = operacje_pozioma_mirror.Length > 1 ? operacje_pozioma_mirror[1] : "0";
                         }
 
                         // The arrays are sized to all segments. The loop stops one short, so the
@@ -297,6 +294,7 @@ namespace UniversalMod
                             DialogResult dialogResult = promptBox.ShowDialog();
 
                             if (dialogResult == DialogResult.OK) doorOffset = promptBox.offset.ToString();
+                            promptBox.Dispose();
                         }
  
 
@@ -496,13 +494,13 @@ namespace UniversalMod
                                                 komenda.Parameters.AddWithValue("@sourceNo", doorRemoveDrawingString);
 
                                                 // DBNull means there is no entry for this front
-                                                // type. BRAK_DANYCH and BEZ_ZMIANY also keep the
-                                                // original name.
+                                                // type, and no row gives null. Both, BRAK_DANYCH
+                                                // and BEZ_ZMIANY keep the original name.
                                                 if (!System.DBNull.Value.Equals(komenda.ExecuteScalar())) {
                                                     addonDoorReplacment = (String)komenda.ExecuteScalar();
                                                 }
 
-                                                if (addonDoorReplacment != "BRAK_DANYCH" && addonDoorReplacment != "BEZ_ZMIANY") doorRemoveDrawingString = addonDoorReplacment;
+                                                if (!String.IsNullOrEmpty(addonDoorReplacment) && addonDoorReplacment != "BRAK_DANYCH" && addonDoorReplacment != "BEZ_ZMIANY") doorRemoveDrawingString = addonDoorReplacment;
                                             }
                                             catch (Exception)
                                             {}

@@ -51,10 +51,8 @@ namespace UniversalMod
 
                     SqlCeCommand cmd = new SqlCeCommand("SELECT [PRICE] FROM [tb_Accessory_PEKA] WHERE [ART_NO]=@artNo", connSdf);
                     cmd.Parameters.AddWithValue("@artNo", z);
-                    // Calling ToString on the scalar throws when no row matches the article
-                    // number. The exception reaches the rethrow below before the connection is
-                    // closed.
-                    price = cmd.ExecuteScalar().ToString();
+                    // When no row matches the article number the price stays "0".
+                    price = (cmd.ExecuteScalar() ?? price).ToString();
 
 
                     string s_stalaKorekcja = "SELECT Value FROM [tb__Settings] WHERE SettingName = 'KorekcjaCeny_stala'";
@@ -98,17 +96,10 @@ namespace UniversalMod
                     // rounds to 1800. The result is the price in hundredths. A multiplier written
                     // as "x1.2" becomes "*1.2" after upper-casing and replacing X.
                     string priceTmp = price + "*100*" + mnoznikKorekcja.ToUpper().Replace("X", "*") + "+" + stalaKorekcja;
-                    try
-                    {
-                        // Commas are turned into dots so values entered with a decimal comma still
-                        // evaluate. If evaluation throws, priceTmp keeps the unevaluated
-                        // expression text and that text is written as the price.
-                        priceTmp = Oblicz("Round(" + priceTmp.Replace(",", ".") + ")");
-                    }
-                    catch (Exception)
-                    {
-                       
-                    }
+                    // Commas are turned into dots so values entered with a decimal comma still
+                    // evaluate. If evaluation throws, the selection fails like any other error
+                    // below, and no price is written.
+                    priceTmp = Oblicz("Round(" + priceTmp.Replace(",", ".") + ")");
                     price = priceTmp;
 
                     // The article number is part of the table name, so it cannot be a parameter.
@@ -214,6 +205,7 @@ namespace UniversalMod
 
                         DialogResult dialogResult = promptWindow.ShowDialog();
                         if (dialogResult == DialogResult.OK) visualPartsCorrection = promptWindow.offset.ToString();
+                        promptWindow.Dispose();
                     }
 
                     int ix = 0;
@@ -360,13 +352,12 @@ namespace UniversalMod
                                 SqlCeCommand cmdFronts = new SqlCeCommand(frontQry, connSdf);
                                 cmdFronts.Parameters.AddWithValue("@sourceNo", kolorFrontu);
                                 // The query runs twice, once for the DBNull check and once for the
-                                // value. No row gives null, which passes the check and casts to a
-                                // null colour.
+                                // value. No row gives null, which keeps the original colour too.
                                 if (!DBNull.Value.Equals(cmdFronts.ExecuteScalar()))
                                 {
                                     newFrontKolor = (string)cmdFronts.ExecuteScalar();
                                 }
-                                if (newFrontKolor != "BRAK_DANYCH" && newFrontKolor != "BEZ_ZMIANY") kolorFrontu = newFrontKolor;
+                                if (!string.IsNullOrEmpty(newFrontKolor) && newFrontKolor != "BRAK_DANYCH" && newFrontKolor != "BEZ_ZMIANY") kolorFrontu = newFrontKolor;
                             }
                         }
 
@@ -390,9 +381,13 @@ namespace UniversalMod
 
                     throw;
                 }
-                // Close is reached only on success. Any exception is rethrown before this line and
-                // leaves the connection open, so the next Open on it would fail.
-                connSdf.Close();
+                finally
+                {
+                    // The reader and connection are closed on an exception as well, so the next
+                    // Open works.
+                    if (rdr != null) rdr.Close();
+                    connSdf.Close();
+                }
             }
             SelectedPictureBox.Invalidate();
         }

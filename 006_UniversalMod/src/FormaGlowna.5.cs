@@ -1236,9 +1236,9 @@ namespace UniversalMod
                         toolStripStatusWyniki.Text = "    Wyników wyszukiwania: " + CountRows;
 
                         krok = "5";
-                        // The last row is skipped because it is the grid's empty new-row line
-                        // while adding rows is allowed.
-                        for (int i = 0; i < CountRows - 1; i++)
+                        // The loop stops at the grid's empty new-row line, which only an
+                        // editable grid shows, as the last row.
+                        for (int i = 0; i < CountRows && !ustawienie.Rows[i].IsNewRow; i++)
                         {
                             string ImageLocation = "";
                             try

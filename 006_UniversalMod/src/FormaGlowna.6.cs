@@ -310,6 +310,7 @@ namespace UniversalMod
 											correctionY = correctionY.Replace(oldValue, newValue);
 										}
 									}
+									parametersReader.Close();
 									step = "8";
 									// Each unit parameter key is written in formulas as "[#key]".
 									// For example, a key "H1" replaces "[#H1]" with its value from
@@ -363,6 +364,8 @@ namespace UniversalMod
 											dimZFrontArray[index] = dimZFrontArray[index].Replace(oldValue, newValue).Replace(",", ".");
 										correctionY = correctionY.Replace(oldValue, newValue);
 									}
+									valuesReader.Close();
+									parametersCommand.Dispose();
 									step = "10";
 									if (pos1.Contains("#"))
 										MessageBox.Show("poz1 zawiera znak #: " + pos1);
@@ -492,6 +495,7 @@ namespace UniversalMod
 									this.inIni.WriteValue("Wizards", spaceReader.GetString(0), "\"CLOSE\", \"\", \"Root\"", false);
 									step = "Zapisano (" + unitType + "," + spaceReader.GetString(0) + ")";
 								}
+								spaceReader.Close();
 							}
 							else
 							{
@@ -507,6 +511,8 @@ namespace UniversalMod
 						}
 						catch (Exception ex)
 						{
+							// The connection is closed here too, so the next Open on it works.
+							this.connSdf.Close();
 							MessageBox.Show("Obliczanie przestrzeni: " + step + " \n" + ex.ToString());
 						}
 					}

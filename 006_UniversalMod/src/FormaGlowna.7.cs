@@ -28,6 +28,7 @@ namespace UniversalMod
 			}
 			catch(Exception  ex)
 			{
+				reader.Close();
 				MessageBox.Show("Błąd przy odczycie pliku "+ex.Message, "Edytor graficzny", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
 				Close();
 				return;
@@ -140,6 +141,7 @@ namespace UniversalMod
 			}
 			catch(Exception  ex)
 			{
+				reader_next.Close();
 				MessageBox.Show("Błąd przy odczycie pliku "+ex.Message, "Edytor graficzny", MessageBoxButtons.OKCancel, MessageBoxIcon.Hand);
 				Close();
 				return;

@@ -256,16 +256,16 @@ namespace UniversalMod {
             string wybranyPlik = openFileDialogKreator.FileName.ToString();
             if (wybranyPlik != "")
             {
-                string pathApp = System.Windows.Forms.Application.StartupPath.ToString();
+                string pathApp = System.Windows.Forms.Application.StartupPath.ToString() + System.IO.Path.DirectorySeparatorChar;
                 // Only files under the application folder are accepted, compared without regard to
                 // case. The stored path is relative to that folder, e.g. "<app>\Grafika\logo.png"
                 // is stored as "Grafika\logo.png".
-                if (wybranyPlik.ToLower().Contains(pathApp.ToLower()))
+                if (wybranyPlik.ToLower().StartsWith(pathApp.ToLower()))
                 {
                     logoFirmy.ImageLocation = wybranyPlik;
-                    // The prefix length includes the trailing backslash, so the stored value does
-                    // not start with one.
-                    wybranyPlik = wybranyPlik.Remove(0, (System.Windows.Forms.Application.StartupPath + @"\").Length);
+                    // The prefix includes the trailing separator, so the stored value does not
+                    // start with one.
+                    wybranyPlik = wybranyPlik.Remove(0, pathApp.Length);
                     confIni.WriteValue("General", "Logo", wybranyPlik, true);
                 }
                 else

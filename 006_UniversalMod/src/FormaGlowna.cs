@@ -71,7 +71,7 @@ namespace UniversalMod
 
         protected DateTime dtStart, dtEnd;
 
-        protected SplashScreen ss = null;
+        protected volatile SplashScreen ss = null;
         protected Thread _splashScreenThread = null;
         protected int iTempParam = 0;
 
@@ -182,6 +182,8 @@ namespace UniversalMod
             _splashScreenThread = new Thread(new ThreadStart(ShowSplashScreen));
             _splashScreenThread.IsBackground = true;
             _splashScreenThread.Start();
+            // Form1_Load reports to the splash and closes it, so ss is waited for here.
+            while (ss == null) Thread.Sleep(1);
             AddLog("Nowe okno utworzone");
 
             AddLog("Inicjalizacja komponentów");
@@ -289,8 +291,8 @@ namespace UniversalMod
             SettingsProgram.NeedCloseApp += new SettingProgramNotify(SettingsProgram_NeedCloseApp);
             SettingsProgram.Initialize(lang);
 
-            // ss is created on the splash thread, so it may still be null here. Each progress
-            // update is skipped until that thread has built the window.
+            // ss is created on the splash thread, which the constructor waited for. A progress
+            // update before the window is shown goes straight to its controls.
             if (ss != null)
                 ss.SetProgress(GetTranslation("*Inicjalizacja programu...", 50000), 3);
 
@@ -449,8 +451,8 @@ namespace UniversalMod
 
             Debug.WriteLine("Time needed to loading data : " + elapsedSpan);
 
-            // The splash window is closed here only when it already exists. If the thread has not
-            // created it yet, it stays open.
+            // The splash window exists, as the constructor waited for it. If it is not shown yet,
+            // it closes as soon as it is.
             if (ss != null)
             {
                 ss.CloseWindow();
@@ -547,11 +549,13 @@ namespace UniversalMod
                     outIni.WriteValue("Opcje", "Schemat_origin", stOstatnioWybrany, true);
 
                     // The splash thread is started again to show progress while the output file is
-                    // written. ss may still refer to the window from startup, which is why
-                    // IsWasDispose is checked.
+                    // written. ss is cleared and waited for, so the progress and the close below
+                    // reach this new window, not the one from startup.
+                    ss = null;
                     _splashScreenThread = new Thread(new ThreadStart(ShowSplashScreen));
                     _splashScreenThread.IsBackground = true;
                     _splashScreenThread.Start();
+                    while (ss == null) Thread.Sleep(1);
                     
                     if (ss != null&& !ss.IsWasDispose()) 
                         ss.SetProgress(GetTranslation("*Zapis danych do pliku...", 50005), 3);
