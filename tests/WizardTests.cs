@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -76,6 +77,49 @@ namespace Tests
         {
             TestWindows.Focus(form);
             Call("button1_Click", null);
+        }
+
+        /// <summary>
+        /// Runs sql on the wizard's copy of the database.
+        /// </summary>
+        private static void Sql(string sql)
+        {
+            using (var conn = new System.Data.SqlServerCe.SqlCeConnection("Data Source=UniversalMod.sdf"))
+            {
+                conn.Open();
+                new System.Data.SqlServerCe.SqlCeCommand(sql, conn).ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Runs act, closing each modal window it opens; returns the texts of the windows closed.
+        /// </summary>
+        private static List<string> Dismissed(Action act)
+        {
+            List<string> seen = new List<string>();
+            using (Timer t = new Timer { Interval = 50 })
+            {
+                t.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(d => d.Modal && d.Visible);
+                    if (f != null) { seen.Add(f.Controls.Cast<Control>().Aggregate(f.Text, (a, c) => a + " " + c.Text)); f.DialogResult = DialogResult.OK; }
+                };
+                t.Start();
+                act();
+            }
+            return seen;
+        }
+
+        /// <summary>
+        /// Left-clicks the cell of column in row of the grid, through the form's grid handler.
+        /// </summary>
+        private void Click(DataGridView grid, int column, int row)
+        {
+            grid.FirstDisplayedScrollingColumnIndex = column;
+            Rectangle cell = grid.GetCellDisplayRectangle(column, row, false);
+            TestWindows.Focus(form);
+            typeof(FormaGlowna).GetMethod("click_DataGridViewBySQLChoose", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { grid, new MouseEventArgs(MouseButtons.Left, 1, cell.X + 2, cell.Y + 2, 0) });
         }
 
         [Fact]
@@ -165,6 +209,62 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAccessoryMissingFromTheTablesKeepsItsFrontAndCostsNothing()
+        {
+            Open("accessorymissing", "1");
+            Choose("AKCESORIA");
+            Next();
+            // With no replacement for the space's front FRONT_D1 (a null or no row) it stays.
+            Sql("UPDATE tb_CatalogueDoors_1 SET NEW_SZ = NULL WHERE SOURCE_NO = 'FRONT_D1'");
+            Call("wybranyPictureBoxMultiChoice", Find("WNEKA-Akc_1"));
+            Assert.Contains("@600;200;FRONT_D1;kTrue", form.defIni.ReadValue("DEF_07.200_WNEKA", "RemoveDrawingMod_newFront_0", 1));
+            Sql("DELETE FROM tb_CatalogueDoors_1 WHERE SOURCE_NO = 'FRONT_D1'");
+            Call("wybranyPictureBoxMultiChoice", Find("WNEKA-Akc_1"));
+            Assert.Contains("@600;200;FRONT_D1;kTrue", form.defIni.ReadValue("DEF_07.200_WNEKA", "RemoveDrawingMod_newFront_0", 1));
+            // An article with no accessory row keeps the price 0.
+            Sql("DELETE FROM tb_Accessory_PEKA WHERE ART_NO = '07.200'");
+            Call("wybranyPictureBoxMultiChoice", Find("WNEKA-Akc_1"));
+            Assert.Equal("mod:SetRetailPriceExVAT@TEMP_DEF_ACCESSORY_1@0", form.defIni.ReadValue("DEF_07.200_WNEKA", "SetRetailPriceExVAT", 1));
+        }
+
+        [Fact]
+        public void AnAccessoryChosenFromTheListGoesIntoTheDefinition()
+        {
+            Open("grid");
+            Sql("UPDATE tb_Accessory_PEKA SET WWW = '' WHERE ART_NO = '07.100'");
+            Sql("DELETE FROM tb_CatalogueDoors_1 WHERE SOURCE_NO = 'FRONT_D1'");
+            Choose("AKCESORIA_LISTA");
+            Next();
+            Choose("WNEKA");
+            DataGridView grid = Find("Flow_Parametry").Controls.OfType<DataGridView>().Single();
+            // A click on an empty link opens nothing and picks the row; its front has no
+            // replacement row and keeps its drawing.
+            Assert.Empty(Dismissed(() => Click(grid, grid.Columns.OfType<DataGridViewLinkColumn>().Single().Index, 0)));
+            Assert.Equal("def:DEF_07.100_WNEKA", form.defIni.ReadValue("TEMP_DEF_ACCESSORY", "WNEKA", 1));
+            Assert.Contains("@600;200;FRONT_D1;kTrue", form.defIni.ReadValue("DEF_07.100_WNEKA", "RemoveDrawingMod_newFront_0", 1));
+            // The first door's mirror field may be the side number alone.
+            form.lastChoice.doorRectangleString = form.lastChoice.doorRectangleString.Replace(";380@0;", ";380;");
+            Assert.Empty(Dismissed(() => Click(grid, grid.Columns["NAME"].Index, 1)));
+            Assert.Equal("mod:SetRetailPriceExVAT@TEMP_DEF_ACCESSORY_1@14400", form.defIni.ReadValue("DEF_07.200_WNEKA", "SetRetailPriceExVAT", 1));
+            // A price formula that fails is reported, and no price is written.
+            Sql("UPDATE tb__Settings SET Value = 'abc' WHERE SettingName = 'KorekcjaCeny_mnoznik'");
+            Assert.NotEmpty(Dismissed(() => Click(grid, grid.Columns["NAME"].Index, 2)));
+            Assert.Equal("", form.defIni.ReadValue("DEF_09.300_WNEKA", "SetRetailPriceExVAT", 1));
+        }
+
+        [Fact]
+        public void APictureAccessoryWithAFailingPriceFormulaFailsAndClosesTheDatabase()
+        {
+            Open("badprice", "1");
+            Sql("UPDATE tb__Settings SET Value = 'abc' WHERE SettingName = 'KorekcjaCeny_mnoznik'");
+            Choose("AKCESORIA");
+            Next();
+            Assert.Throws<TargetInvocationException>(() => Call("wybranyPictureBoxMultiChoice", Find("WNEKA-Akc_1")));
+            Assert.Equal("", form.defIni.ReadValue("DEF_07.200_WNEKA", "SetRetailPriceExVAT", 1));
+            Assert.Equal(System.Data.ConnectionState.Closed, form.connSdf.State);
+        }
+
+        [Fact]
         public void DoorEditorRunFillsTheFrontParameters()
         {
             Open("doors");
@@ -199,6 +299,19 @@ namespace Tests
             form.PrepareDefinition("BRAK", 0, "", "", "");
             Assert.Equal(new[] { "" }, form.defIni.ReadKeys("TEMP_DEF_0"));
             Assert.Equal("50", form.Oblicz(form.PodstawZmienne("{Brak}+5cm")));
+        }
+
+        [Fact]
+        public void TheOlderPrepareDefinitionPointsANestedRowAtTheSectionItPrepared()
+        {
+            Open("older");
+            form.defIni.WriteValue("OLD_A", "Dziecko", "\"def:OLD_B\"", false);
+            form.defIni.WriteValue("OLD_B", "Wnuk", "\"def:OLD_C\"", false);
+            form.defIni.WriteValue("OLD_C", "Polka", "\"PLYTA\"", false);
+            form.PrepareDefinition__("OLD_A", 5);
+            // OLD_B went to TEMP_DEF_1, and its own nested row to TEMP_DEF_2.
+            Assert.Equal("def:TEMP_DEF_1", form.defIni.ReadValue("TEMP_DEF_5", "Dziecko", 1));
+            Assert.Equal("def:TEMP_DEF_2", form.defIni.ReadValue("TEMP_DEF_1", "Wnuk", 1));
         }
     }
 }

@@ -55,9 +55,9 @@ namespace UniversalMod
                 String price = "0";
 
 
-                // The last grid row is never read, so a click there or on a header leaves kod as
-                // "Nothing" and nothing below runs.
-                if (hitCell.RowIndex >= 0 && hitCell.RowIndex < dgv.Rows.Count-1)
+                // The grid's empty new-row line is never read, so a click there or on a header
+                // leaves kod as "Nothing" and nothing below runs.
+                if (hitCell.RowIndex >= 0 && !dgv.Rows[hitCell.RowIndex].IsNewRow)
                 {
                     kod = dgv.Rows[hitCell.RowIndex].Cells[0].Value.ToString();
 
