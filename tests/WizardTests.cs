@@ -265,6 +265,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ASpaceFormulaThatFailsIsReportedAndClosesTheDatabase()
+        {
+            Open("badspace", "1");
+            Sql("UPDATE tb_Space_D600 SET SpaceDimX = '{X}-' WHERE SpaceName = 'WNEKA'");
+            Choose("AKCESORIA");
+            Assert.NotEmpty(Dismissed(Next));
+            Assert.Equal(System.Data.ConnectionState.Closed, form.connSdf.State);
+        }
+
+        [Fact]
         public void DoorEditorRunFillsTheFrontParameters()
         {
             Open("doors");
