@@ -1236,8 +1236,8 @@ namespace UniversalMod
                         toolStripStatusWyniki.Text = "    Wyników wyszukiwania: " + CountRows;
 
                         krok = "5";
-                        // The loop stops at the grid's empty new-row line, which only an
-                        // editable grid shows, as the last row.
+                        // The loop stops at the grid's empty new-row line where it has one (a
+                        // read-only grid may not), so every article row gets its photo.
                         for (int i = 0; i < CountRows && !ustawienie.Rows[i].IsNewRow; i++)
                         {
                             string ImageLocation = "";
