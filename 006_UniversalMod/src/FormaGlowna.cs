@@ -182,8 +182,6 @@ namespace UniversalMod
             _splashScreenThread = new Thread(new ThreadStart(ShowSplashScreen));
             _splashScreenThread.IsBackground = true;
             _splashScreenThread.Start();
-            // Form1_Load reports to the splash and closes it, so ss is waited for here.
-            while (ss == null) Thread.Sleep(1);
             AddLog("Nowe okno utworzone");
 
             AddLog("Inicjalizacja komponentów");
@@ -291,8 +289,8 @@ namespace UniversalMod
             SettingsProgram.NeedCloseApp += new SettingProgramNotify(SettingsProgram_NeedCloseApp);
             SettingsProgram.Initialize(lang);
 
-            // ss is created on the splash thread, which the constructor waited for. A progress
-            // update before the window is shown goes straight to its controls.
+            // ss is created on the splash thread, so it may still be null here. Each progress
+            // update is skipped until that thread has built the window.
             if (ss != null)
                 ss.SetProgress(GetTranslation("*Inicjalizacja programu...", 50000), 3);
 
@@ -451,8 +449,9 @@ namespace UniversalMod
 
             Debug.WriteLine("Time needed to loading data : " + elapsedSpan);
 
-            // The splash window exists, as the constructor waited for it. If it is not shown yet,
-            // it closes as soon as it is.
+            // The splash thread is waited for until it has made its window, so the window is
+            // closed here; if it is not shown yet, it closes as soon as it is.
+            while (ss == null) Thread.Sleep(1);
             if (ss != null)
             {
                 ss.CloseWindow();
