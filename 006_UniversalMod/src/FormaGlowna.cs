@@ -71,7 +71,7 @@ namespace UniversalMod
 
         protected DateTime dtStart, dtEnd;
 
-        protected SplashScreen ss = null;
+        protected volatile SplashScreen ss = null;
         protected Thread _splashScreenThread = null;
         protected int iTempParam = 0;
 
@@ -449,8 +449,9 @@ namespace UniversalMod
 
             Debug.WriteLine("Time needed to loading data : " + elapsedSpan);
 
-            // The splash window is closed here only when it already exists. If the thread has not
-            // created it yet, it stays open.
+            // The splash thread is waited for until it has made its window, so the window is
+            // closed here; if it is not shown yet, it closes as soon as it is.
+            while (ss == null) Thread.Sleep(1);
             if (ss != null)
             {
                 ss.CloseWindow();
@@ -547,11 +548,13 @@ namespace UniversalMod
                     outIni.WriteValue("Opcje", "Schemat_origin", stOstatnioWybrany, true);
 
                     // The splash thread is started again to show progress while the output file is
-                    // written. ss may still refer to the window from startup, which is why
-                    // IsWasDispose is checked.
+                    // written. ss is cleared and waited for, so the progress and the close below
+                    // reach this new window, not the one from startup.
+                    ss = null;
                     _splashScreenThread = new Thread(new ThreadStart(ShowSplashScreen));
                     _splashScreenThread.IsBackground = true;
                     _splashScreenThread.Start();
+                    while (ss == null) Thread.Sleep(1);
                     
                     if (ss != null&& !ss.IsWasDispose()) 
                         ss.SetProgress(GetTranslation("*Zapis danych do pliku...", 50005), 3);
