@@ -91,23 +91,14 @@ namespace Tests
                 group.File = file;
                 Assert.Equal("Witaj", t.HELLO);
                 Assert.Contains("<text id=\"MISSING\">**missing</text>", File.ReadAllText(file));
-            }
-            finally { File.Delete(file); }
-        }
 
-        [Fact]
-        public void TranslatorReadsFileWithUpperCaseExtension()
-        {
-            string file = Path.ChangeExtension(TempFile(null), ".XML");
-            File.WriteAllText(file, "<tlumaczenia><program name=\"Test\"><text id=\"HELLO\">Witaj</text></program></tlumaczenia>");
-            ProgramSettings.RuntimeType = RuntimeType.Silent;
-            try
-            {
-                TestTranslation t = new TestTranslation();
-                TranslationGroup group = new TranslationGroup();
-                group["Test"] = t;
+                // A file whose extension is written in upper case is read as XML too.
+                File.Move(file, file = Path.ChangeExtension(file, ".XML"));
+                ProgramSettings.RuntimeType = RuntimeType.Silent;
+                TestTranslation upper = new TestTranslation();
+                group["Test"] = upper;
                 group.File = file;
-                Assert.Equal("Witaj", t.HELLO);
+                Assert.Equal("Witaj", upper.HELLO);
             }
             finally { ProgramSettings.RuntimeType = RuntimeType.Normal; File.Delete(file); }
         }
