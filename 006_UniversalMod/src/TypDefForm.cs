@@ -68,7 +68,8 @@ namespace UniversalMod
                 // the link text never renames the entry. The fields after the fifth (conditions,
                 // unit map, door text) are kept as they are.
                 string reszta = "";
-                for (int i = 6; i <= inini.ReadValue(nazwaSekcji, nazwaWpisu).Split(',').Length; i++) reszta += ",\"" + inini.ReadValue(nazwaSekcji, nazwaWpisu, i) + "\"";
+                int liczbaPol = inini.ReadValue(nazwaSekcji, nazwaWpisu).Split(',').Length;
+                for (int i = 6; i <= liczbaPol; i++) reszta += ",\"" + inini.ReadValue(nazwaSekcji, nazwaWpisu, i) + "\"";
                 inini.WriteValue(nazwaSekcji, nazwaWpisu, "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"" + reszta, false);
                 sklejonyway = stringKlucz;
             }
