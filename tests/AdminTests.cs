@@ -28,7 +28,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(Dir, "xunit.ini"), File.ReadAllText(Path.Combine(Dir, "UniversalMod.ini"))
                 .Replace("\"Kreator.ini\"", "\"AdminKreator.ini\"").Replace("\"Parametry.ini\"", "\"AdminParametry.ini\"").Replace("Type=\"User\"", "Type=\"" + type + "\""));
             form = new FormaGlowna();
-            Assert.Empty(Run(() => { form.Show(); Application.DoEvents(); }));
+            Assert.Empty(TestWindows.Run(() => { form.Show(); Application.DoEvents(); }));
             TestWindows.Focus(form);
             return form;
         }
@@ -86,40 +86,10 @@ namespace Tests
             return open;
         }
 
-        /// <summary>
-        /// Runs act; each modal dialog it opens gets the next answer, later ones are closed with OK,
-        /// and one still open 5 s after its answer is cancelled. Returns the dialogs seen.
-        /// </summary>
-        private static List<Form> Run(Action act, params Action<Form>[] answers)
-        {
-            List<Form> seen = new List<Form>();
-            int idle = 0;
-            using (Timer timer = new Timer { Interval = 20 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                    if (dialog == null) return;
-                    if (seen.Contains(dialog))
-                    {
-                        if (++idle > 250) dialog.DialogResult = DialogResult.Cancel;
-                        return;
-                    }
-                    idle = 0;
-                    seen.Add(dialog);
-                    Action<Form> answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : d => d.DialogResult = DialogResult.OK;
-                    dialog.BeginInvoke((Action)(() => answer(dialog)));
-                };
-                timer.Start();
-                act();
-            }
-            return seen;
-        }
-
         private List<Form> Click(Control source, string item, params Action<Form>[] answers)
         {
             Assert.True(Menu(source));
-            return Run(() => Item(item).PerformClick(), answers);
+            return TestWindows.Run(() => Item(item).PerformClick(), answers);
         }
 
         private static Action<Form> Fill(params string[] nameValues)
@@ -364,7 +334,7 @@ namespace Tests
             try
             {
                 Open("AdministratorDB", "SQLDEF_DGV");
-                Run(() => Item("mnożnikiToolStripMenuItem1").PerformClick(), d => { d.Controls.OfType<TextBox>().Last().Text = "1.5"; d.AcceptButton.PerformClick(); });
+                TestWindows.Run(() => Item("mnożnikiToolStripMenuItem1").PerformClick(), d => { d.Controls.OfType<TextBox>().Last().Text = "1.5"; d.AcceptButton.PerformClick(); });
                 Assert.Equal("1.5", Query("SELECT Value FROM tb__Settings WHERE SettingName = 'KorekcjaCeny_mnoznik'"));
 
                 Item("DBAccesoriesItem").PerformClick();
@@ -373,7 +343,7 @@ namespace Tests
                 AddRow(grid.Controls.OfType<DataGridView>().Single(), "10.400");
                 table.Select("ART_NO = '07.200'")[0]["NAME"] = "Kosz podwójny";
                 table.Select("ART_NO = '07.100'")[0].Delete();
-                Run(() => grid.Controls.OfType<Button>().Single().PerformClick());
+                TestWindows.Run(() => grid.Controls.OfType<Button>().Single().PerformClick());
                 grid.Close();
                 Assert.Equal("Kosz podwójny", Query("SELECT NAME FROM tb_Accessory_PEKA WHERE ART_NO = '07.200'"));
                 Assert.Equal("0", Query("SELECT COUNT(*) FROM tb_Accessory_PEKA WHERE ART_NO = '07.100'"));
@@ -384,7 +354,7 @@ namespace Tests
                 Field<DataTable>("dt").Select("ART_NO = '09.300'")[0]["PRICE"] = 35;
                 DataGridView step = Ctl("Flow_Parametry").Controls.OfType<DataGridView>().Single();
                 AddRow(step, "10.500");
-                Run(() => save.PerformClick());
+                TestWindows.Run(() => save.PerformClick());
                 Assert.Equal("35", Query("SELECT PRICE FROM tb_Accessory_PEKA WHERE ART_NO = '09.300'"));
                 Assert.Equal("1", Query("SELECT COUNT(*) FROM tb_Accessory_PEKA WHERE ART_NO = '10.500'"));
 
@@ -392,7 +362,7 @@ namespace Tests
                 step.FirstDisplayedScrollingColumnIndex = step.Columns["PRICE"].Index;
                 Rectangle price = step.GetCellDisplayRectangle(step.Columns["PRICE"].Index, 0, false);
                 Assert.Equal(step.Columns["PRICE"].Index, step.HitTest(price.X + 2, price.Y + 2).ColumnIndex);
-                Run(() => typeof(FormaGlowna).GetMethod("click_DataGridViewBySQLChoose", BindingFlags.Instance | BindingFlags.NonPublic)
+                TestWindows.Run(() => typeof(FormaGlowna).GetMethod("click_DataGridViewBySQLChoose", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(form, new object[] { step, new MouseEventArgs(MouseButtons.Left, 1, price.X + 2, price.Y + 2, 0) }));
             }
             finally

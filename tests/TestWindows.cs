@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -43,6 +44,36 @@ namespace Tests
                 if (f != null) { t.Stop(); act(f); }
             };
             t.Start();
+        }
+
+        /// <summary>
+        /// Runs act; each modal dialog it opens gets the next answer, later ones are closed with OK,
+        /// and one still open 5 s after its answer is cancelled. Returns the dialogs seen.
+        /// </summary>
+        public static List<Form> Run(Action act, params Action<Form>[] answers)
+        {
+            List<Form> seen = new List<Form>();
+            int idle = 0;
+            using (Timer timer = new Timer { Interval = 20 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                    if (dialog == null) return;
+                    if (seen.Contains(dialog))
+                    {
+                        if (++idle > 250) dialog.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                    idle = 0;
+                    seen.Add(dialog);
+                    Action<Form> answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : d => d.DialogResult = DialogResult.OK;
+                    dialog.BeginInvoke((Action)(() => answer(dialog)));
+                };
+                timer.Start();
+                act();
+            }
+            return seen;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -89,25 +88,6 @@ namespace Tests
                 conn.Open();
                 new System.Data.SqlServerCe.SqlCeCommand(sql, conn).ExecuteNonQuery();
             }
-        }
-
-        /// <summary>
-        /// Runs act, closing each modal window it opens; returns the texts of the windows closed.
-        /// </summary>
-        private static List<string> Dismissed(Action act)
-        {
-            List<string> seen = new List<string>();
-            using (Timer t = new Timer { Interval = 50 })
-            {
-                t.Tick += delegate
-                {
-                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(d => d.Modal && d.Visible);
-                    if (f != null) { seen.Add(f.Controls.Cast<Control>().Aggregate(f.Text, (a, c) => a + " " + c.Text)); f.DialogResult = DialogResult.OK; }
-                };
-                t.Start();
-                act();
-            }
-            return seen;
         }
 
         /// <summary>
@@ -239,16 +219,16 @@ namespace Tests
             DataGridView grid = Find("Flow_Parametry").Controls.OfType<DataGridView>().Single();
             // A click on an empty link opens nothing and picks the row; its front has no
             // replacement row and keeps its drawing.
-            Assert.Empty(Dismissed(() => Click(grid, grid.Columns.OfType<DataGridViewLinkColumn>().Single().Index, 0)));
+            Assert.Empty(TestWindows.Run(() => Click(grid, grid.Columns.OfType<DataGridViewLinkColumn>().Single().Index, 0)));
             Assert.Equal("def:DEF_07.100_WNEKA", form.defIni.ReadValue("TEMP_DEF_ACCESSORY", "WNEKA", 1));
             Assert.Contains("@600;200;FRONT_D1;kTrue", form.defIni.ReadValue("DEF_07.100_WNEKA", "RemoveDrawingMod_newFront_0", 1));
             // The first door's mirror field may be the side number alone.
             form.lastChoice.doorRectangleString = form.lastChoice.doorRectangleString.Replace(";380@0;", ";380;");
-            Assert.Empty(Dismissed(() => Click(grid, grid.Columns["NAME"].Index, 1)));
+            Assert.Empty(TestWindows.Run(() => Click(grid, grid.Columns["NAME"].Index, 1)));
             Assert.Equal("mod:SetRetailPriceExVAT@TEMP_DEF_ACCESSORY_1@14400", form.defIni.ReadValue("DEF_07.200_WNEKA", "SetRetailPriceExVAT", 1));
             // A price formula that fails is reported, and no price is written.
             Sql("UPDATE tb__Settings SET Value = 'abc' WHERE SettingName = 'KorekcjaCeny_mnoznik'");
-            Assert.NotEmpty(Dismissed(() => Click(grid, grid.Columns["NAME"].Index, 2)));
+            Assert.NotEmpty(TestWindows.Run(() => Click(grid, grid.Columns["NAME"].Index, 2)));
             Assert.Equal("", form.defIni.ReadValue("DEF_09.300_WNEKA", "SetRetailPriceExVAT", 1));
         }
 
@@ -270,7 +250,7 @@ namespace Tests
             Open("badspace", "1");
             Sql("UPDATE tb_Space_D600 SET SpaceDimX = '{X}-' WHERE SpaceName = 'WNEKA'");
             Choose("AKCESORIA");
-            Assert.NotEmpty(Dismissed(Next));
+            Assert.NotEmpty(TestWindows.Run(Next));
             Assert.Equal(System.Data.ConnectionState.Closed, form.connSdf.State);
         }
 
