@@ -260,24 +260,24 @@ namespace libCore.DataSources
         /// read row data
         /// </summary>
         /// <param name="dtDane">data row</param>
-        /// <param name="ni">xml node</param>
-        private void AddRowsToDaneTable(ref DataTable dtDane, XmlNode ni)
+        /// <param name="dataNode">xml node</param>
+        private void AddRowsToDaneTable(ref DataTable dtDane, XmlNode dataNode)
         {
             List<string> colValues;
-            foreach (XmlNode n12 in ni.ChildNodes) 
+            foreach (XmlNode rowNode in dataNode.ChildNodes) 
             {
                 colValues = new List<string>();
-                foreach (XmlNode n13 in n12.ChildNodes)
+                foreach (XmlNode valueNode in rowNode.ChildNodes)
                 {
                     // Values are taken by child order, not by child name, so an element with more
                     // children than defined columns makes Rows.Add throw.
-                    colValues.Add(n13.InnerText);
+                    colValues.Add(valueNode.InnerText);
                 }
                 // Missing values are left empty, so the element name goes last and lands in the
                 // "~~NodeName" column.
                 while (colValues.Count < dtDane.Columns.Count - 1)
                     colValues.Add("");
-                colValues.Add(n12.Name);
+                colValues.Add(rowNode.Name);
                 dtDane.Rows.Add(colValues.ToArray());
             }
         }
@@ -440,10 +440,10 @@ namespace libCore.DataSources
                 columnData.AppendChild(cnode);
             }
             xDoc.DocumentElement.AppendChild(columnData);
-            XmlNode colCounCol = xDoc.CreateNode(XmlNodeType.Element, "IK", null);
+            XmlNode columnCountNode = xDoc.CreateNode(XmlNodeType.Element, "IK", null);
             // IK holds the column count, e.g. "3" for three definitions.
-            colCounCol.InnerText = workTable.Rows.Count.ToString();
-            xDoc.DocumentElement.AppendChild(colCounCol);
+            columnCountNode.InnerText = workTable.Rows.Count.ToString();
+            xDoc.DocumentElement.AppendChild(columnCountNode);
             #endregion
             #region get row
             XmlNode rows = xDoc.CreateNode(XmlNodeType.Element, "DANE", null);
@@ -480,30 +480,30 @@ namespace libCore.DataSources
         private XmlNode CreateNodeFromXPath(string xPath, ref XmlDocument xDoc)
         {
             // Both slash kinds separate levels; "planit/A/B" gives ["planit","A","B"].
-            string[] dkm = xPath.Split(new string[] { "/", "\\" }, StringSplitOptions.RemoveEmptyEntries);
-            if (dkm.Length == 0)
+            string[] levels = xPath.Split(new string[] { "/", "\\" }, StringSplitOptions.RemoveEmptyEntries);
+            if (levels.Length == 0)
                 return null;
             XmlNode beginNode = xDoc.DocumentElement;
             // l is the prefix length; each pass checks whether the first l segments already exist
             // from the root.
             int l = 1;
-            for (int i = 0; i < dkm.Length; i++)
+            for (int i = 0; i < levels.Length; i++)
             {
                 System.Text.StringBuilder sb = new System.Text.StringBuilder();
                 for (int il = 0; il < l; il++)
                 {
-                    sb.Append("/").Append(dkm[il]);
+                    sb.Append("/").Append(levels[il]);
                 }
                 // SelectSingleNode returns the first match, so a repeated sibling name always
                 // resolves to the first sibling.
                 XmlNode n = xDoc.SelectSingleNode(sb.ToString());
                 if (n == null)
                 {
-                    XmlNode iN = xDoc.CreateNode(XmlNodeType.Element, dkm[l - 1], null);
+                    XmlNode newNode = xDoc.CreateNode(XmlNodeType.Element, levels[l - 1], null);
                     if (beginNode != null)
                     {
-                        beginNode.AppendChild(iN);
-                        beginNode = iN;
+                        beginNode.AppendChild(newNode);
+                        beginNode = newNode;
                     }
                 }
                 else
