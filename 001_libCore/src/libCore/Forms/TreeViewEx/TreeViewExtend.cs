@@ -156,11 +156,11 @@ namespace libCore.Forms.TreeViewEx
             }
         }
 
-        private TreeNode GetNode(string tn, TreeNodeCollection noRef)
+        private TreeNode GetNode(string text, TreeNodeCollection nodes)
         {
-            foreach (TreeNode node in noRef)
+            foreach (TreeNode node in nodes)
             {
-                if (node.Text == tn) return node;
+                if (node.Text == text) return node;
             }
             return null;
         }
@@ -319,15 +319,15 @@ namespace libCore.Forms.TreeViewEx
         /// <summary>
         /// First column becomes the row node; the other columns become its children.
         /// </summary>
-        private void DrawDataTable(DataTable _dtLocal, TreeNode parentNode)
+        private void DrawDataTable(DataTable table, TreeNode parentNode)
         {
-            if (_dtLocal == null) return;
+            if (table == null) return;
             TreeNode rootNode = parentNode;
             TreeNode rowNode = null;
-            foreach (DataRow row in _dtLocal.Rows)
+            foreach (DataRow row in table.Rows)
             {
                 rowNode = null;
-                foreach (DataColumn column in _dtLocal.Columns)
+                foreach (DataColumn column in table.Columns)
                 {
                     if (rowNode == null)
                         rowNode = rootNode.Nodes.Add(string.Format("{0}: {1}", column.ColumnName, row[column]));
@@ -366,14 +366,14 @@ namespace libCore.Forms.TreeViewEx
         /// Ungrouped view: one top node per row, named by the first column; each node is read-only
         /// or editable following its column.
         /// </summary>
-        private void DrawDataTable(DataTable _dt)
+        private void DrawDataTable(DataTable table)
         {
-            if (_dt == null) return;
+            if (table == null) return;
             TreeNode rowNode = null;
-            foreach (DataRow row in _dt.Rows)
+            foreach (DataRow row in table.Rows)
             {
                 rowNode = null;
-                foreach (DataColumn column in _dt.Columns)
+                foreach (DataColumn column in table.Columns)
                 {
                     if (rowNode == null)
                     {
