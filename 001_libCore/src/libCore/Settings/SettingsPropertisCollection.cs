@@ -15,21 +15,21 @@ namespace libCore.Settings
             get {
                 // Where never yields null, so the null check below never fires; an empty match is
                 // caught by the length test.
-                IEnumerable<SettingsPropertis> v_local = this.Where(i => i.Name.ToString() == name.ToString()).Take(1);
-                if (v_local == null) return null;
-                SettingsPropertis[] localList = v_local.Cast<SettingsPropertis>().ToArray();
+                IEnumerable<SettingsPropertis> matches = this.Where(i => i.Name.ToString() == name.ToString()).Take(1);
+                if (matches == null) return null;
+                SettingsPropertis[] localList = matches.Cast<SettingsPropertis>().ToArray();
                 if (localList.Length == 0) return null;
                 return localList[0].Value;
             }
             set
             {
-                var v_local = this.Where(i => i.Name.ToString() == name.ToString()).Take(1);
-                int count = v_local.Count();
+                var matches = this.Where(i => i.Name.ToString() == name.ToString()).Take(1);
+                int count = matches.Count();
                 // Assigning a name that is not present appends a new entry instead of throwing.
-                if (v_local == null || v_local.Count() == 0) Add(name,value);
+                if (matches == null || matches.Count() == 0) Add(name,value);
                 else
                 {
-                    SettingsPropertis[] localList = v_local.Cast<SettingsPropertis>().ToArray();
+                    SettingsPropertis[] localList = matches.Cast<SettingsPropertis>().ToArray();
                     if (localList.Length > 0) localList[0].Value = value;
                 }
             }
@@ -53,8 +53,8 @@ namespace libCore.Settings
         /// </summary>
         public bool Contains(object name)
         {
-            var v_local = this.Where(i => i.Name.ToString() == name.ToString());
-            return (v_local.Cast<object>().ToArray().Length == 0 ? false : true);
+            var matches = this.Where(i => i.Name.ToString() == name.ToString());
+            return (matches.Cast<object>().ToArray().Length == 0 ? false : true);
         }
     #region ISerializable Members
 

@@ -56,12 +56,12 @@ namespace libCore.Translation
 
             // GetFields returns public fields only; each must be a string, as values are assigned
             // and cast as strings.
-            System.Reflection.FieldInfo[] v_local = classType.GetFields();
-            if(v_local.Length == 0)return ;
+            System.Reflection.FieldInfo[] fields = classType.GetFields();
+            if(fields.Length == 0)return ;
             
             ISourceReader tReader = GetReader(fileName,type);
 
-            foreach (System.Reflection.FieldInfo field in v_local)
+            foreach (System.Reflection.FieldInfo field in fields)
             {
                 string tKey = string.Format(xPathinFile, field.Name);
                 
