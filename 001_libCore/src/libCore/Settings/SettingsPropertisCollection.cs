@@ -17,19 +17,18 @@ namespace libCore.Settings
                 // caught by the length test.
                 IEnumerable<SettingsPropertis> matches = this.Where(i => i.Name.ToString() == name.ToString()).Take(1);
                 if (matches == null) return null;
-                SettingsPropertis[] localList = matches.Cast<SettingsPropertis>().ToArray();
+                SettingsPropertis[] localList = matches.ToArray();
                 if (localList.Length == 0) return null;
                 return localList[0].Value;
             }
             set
             {
                 var matches = this.Where(i => i.Name.ToString() == name.ToString()).Take(1);
-                int count = matches.Count();
                 // Assigning a name that is not present appends a new entry instead of throwing.
                 if (matches == null || matches.Count() == 0) Add(name,value);
                 else
                 {
-                    SettingsPropertis[] localList = matches.Cast<SettingsPropertis>().ToArray();
+                    SettingsPropertis[] localList = matches.ToArray();
                     if (localList.Length > 0) localList[0].Value = value;
                 }
             }
@@ -54,7 +53,7 @@ namespace libCore.Settings
         public bool Contains(object name)
         {
             var matches = this.Where(i => i.Name.ToString() == name.ToString());
-            return (matches.Cast<object>().ToArray().Length == 0 ? false : true);
+            return (matches.ToArray().Length == 0 ? false : true);
         }
     #region ISerializable Members
 
