@@ -20,7 +20,7 @@ namespace libCore.Settings
         /// <summary>
         /// global veriable fir change translation file status
         /// </summary>
-        private static EventHandler av;
+        private static EventHandler changeTranslationFileSource;
         
         /// <summary>
         /// Runtime type of applications
@@ -43,8 +43,8 @@ namespace libCore.Settings
         {
             // Handlers are kept in a static delegate, so subscribers stay referenced for the life
             // of the process unless they unsubscribe.
-            add { av += value; }
-            remove { av -= value; }
+            add { changeTranslationFileSource += value; }
+            remove { changeTranslationFileSource -= value; }
 
         }
 
@@ -90,9 +90,9 @@ namespace libCore.Settings
             {
                 // Lazy creation is not locked, so two threads reaching this first can each build
                 // an instance.
-                if (_singielton == null)
-                    _singielton = new ProgramSettings();
-                return _singielton;
+                if (_singleton == null)
+                    _singleton = new ProgramSettings();
+                return _singleton;
             }
    
         }
@@ -115,8 +115,8 @@ namespace libCore.Settings
                 Data["General"]["DefaultLanguageFile"] = value;
                 // The event is raised with a null sender after every assignment, even when the
                 // value is unchanged.
-                if (av != null)
-                    av(null, EventArgs.Empty);
+                if (changeTranslationFileSource != null)
+                    changeTranslationFileSource(null, EventArgs.Empty);
             }
         }
         #endregion
@@ -192,7 +192,7 @@ namespace libCore.Settings
 
         #region load data
 
-        private static ProgramSettings _singielton = null;
+        private static ProgramSettings _singleton = null;
 
         /// <summary>
         /// get absolute path for file fileName
