@@ -91,7 +91,7 @@ namespace libCore.DataSources
                 throw new Exception(" connection is not initialized ");
 
             // Null, not an exception, means the table is not in the database.
-            if (!CheckTableExistst(tableName))
+            if (!CheckTableExists(tableName))
                 return null;
 
             // Brackets inside the name are doubled so it stays one quoted identifier.
@@ -121,11 +121,11 @@ namespace libCore.DataSources
             try
             {
                 // Commands are built from the database table's schema against this connection.
-                OleDbCommandBuilder custCB = new OleDbCommandBuilder(new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", table.TableName.Replace("]", "]]")), connection));
+                OleDbCommandBuilder builder = new OleDbCommandBuilder(new OleDbDataAdapter(string.Format("SELECT * FROM [{0}]", table.TableName.Replace("]", "]]")), connection));
                 OleDbDataAdapter adapter = new OleDbDataAdapter();
-                adapter.UpdateCommand = custCB.GetUpdateCommand();
-                adapter.DeleteCommand = custCB.GetDeleteCommand();
-                adapter.InsertCommand = custCB.GetInsertCommand();
+                adapter.UpdateCommand = builder.GetUpdateCommand();
+                adapter.DeleteCommand = builder.GetDeleteCommand();
+                adapter.InsertCommand = builder.GetInsertCommand();
                 connection.Open();
                 adapter.Update(table);
             }
@@ -146,7 +146,7 @@ namespace libCore.DataSources
         /// </summary>
         /// <param name="tableName">name of table</param>
         /// <returns>true if table exists</returns>
-        private bool CheckTableExistst(string tableName)
+        private bool CheckTableExists(string tableName)
         {
             this.connection.Open();
             // Restriction order is catalog, schema, table name, type; only user tables of type
