@@ -39,8 +39,8 @@ namespace libCore.DataSources
             // parse as a TreeNodeType name.
             TreeNodeEx.TreeNodeType type = ((TreeNodeEx.TreeNodeType)Enum.Parse(typeof(TreeNodeEx.TreeNodeType), parsedNode.Attributes["type"].Value));
             // Image index 1 for catalogues, 2 for everything else.
-            int tRes = (type == TreeNodeEx.TreeNodeType.Catalogue ? 1 : 2);
-            TreeNodeEx node = new TreeNodeEx(parsedNode.Attributes["name"].Value, tRes, tRes);
+            int imageIndex = (type == TreeNodeEx.TreeNodeType.Catalogue ? 1 : 2);
+            TreeNodeEx node = new TreeNodeEx(parsedNode.Attributes["name"].Value, imageIndex, imageIndex);
             node.NodeType = type;
             // An empty sum attribute is treated as no sum column.
             if (parsedNode.Attributes["sum"] != null && !string.IsNullOrEmpty(parsedNode.Attributes["sum"].Value))
