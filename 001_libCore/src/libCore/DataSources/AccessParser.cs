@@ -129,10 +129,9 @@ namespace libCore.DataSources
                 connection.Open();
                 adapter.Update(table);
             }
-            catch(Exception e)
+            catch(Exception)
             {
                 // Failures go on to the caller, so unsaved changes are not taken as saved.
-                string msg = e.Message;
                 throw;
             }
             finally

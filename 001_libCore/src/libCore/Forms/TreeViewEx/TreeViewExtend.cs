@@ -322,7 +322,6 @@ namespace libCore.Forms.TreeViewEx
         private void DrawDataTable(DataTable table, TreeNode parentNode)
         {
             if (table == null) return;
-            TreeNode rootNode = parentNode;
             TreeNode rowNode = null;
             foreach (DataRow row in table.Rows)
             {
@@ -330,7 +329,7 @@ namespace libCore.Forms.TreeViewEx
                 foreach (DataColumn column in table.Columns)
                 {
                     if (rowNode == null)
-                        rowNode = rootNode.Nodes.Add(string.Format("{0}: {1}", column.ColumnName, row[column]));
+                        rowNode = parentNode.Nodes.Add(string.Format("{0}: {1}", column.ColumnName, row[column]));
                     else
                         rowNode.Nodes.Add(string.Format("{0}: {1}", column.ColumnName, row[column]));
                 }

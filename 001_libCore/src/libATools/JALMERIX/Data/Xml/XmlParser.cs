@@ -64,13 +64,11 @@ namespace libATools.JALMERIX.Data.Xml
 
         public XmlParser CreateParser()
         {
-            XmlParser xpResult = new XmlParser("", true);
-            return xpResult;
+            return new XmlParser("", true);
         }
         public XmlParser CreateParser(string pathToFile)
         {
-            XmlParser xpResult = new XmlParser(pathToFile, true);
-            return xpResult;
+            return new XmlParser(pathToFile, true);
         }
 
         #region Document Functions
@@ -107,16 +105,13 @@ namespace libATools.JALMERIX.Data.Xml
         {
             if (xdDocument == null)
                 throw new Exception("Document is null");
-            XmlNodeList xnlList = null;
-            xnlList = xdDocument.GetElementsByTagName(name);
-            return xnlList;
+            return xdDocument.GetElementsByTagName(name);
         }
         public XmlNodeList GetNodesXPath(string xpath)
         {
             if (xdDocument == null)
                 throw new Exception("Document is null");
-            XmlNodeList xnlList = xdDocument.SelectNodes(xpath);
-            return xnlList;
+            return xdDocument.SelectNodes(xpath);
         }
         #endregion
 
