@@ -40,7 +40,7 @@ namespace PRIRONOR.WindowsUI.NavigationPane
 
 			Brush brush = new SolidBrush(navigateBar.NavigateBarColorTable.BorderColor);
 
-			Brush brush1 = new SolidBrush(navigateBar.NavigateBarColorTable.SeparatorLight);
+			Brush lightBrush = new SolidBrush(navigateBar.NavigateBarColorTable.SeparatorLight);
 
 			NavigateBarHelper.PaintGradientControl(
 				this,
@@ -65,7 +65,7 @@ namespace PRIRONOR.WindowsUI.NavigationPane
 				// and grey on top. The next dot starts 5 px to the right.
 				e.Graphics.FillRectangle(brush, x, y, rectangleRad, rectangleRad);
 
-				e.Graphics.FillRectangle(brush1, x + 1, y + 1, rectangleRad, rectangleRad);
+				e.Graphics.FillRectangle(lightBrush, x + 1, y + 1, rectangleRad, rectangleRad);
 
 				e.Graphics.FillRectangle(SystemBrushes.GrayText, x + 1, y, rectangleRad, rectangleRad);
 
@@ -74,7 +74,7 @@ namespace PRIRONOR.WindowsUI.NavigationPane
 
 			brush.Dispose();
 
-			brush1.Dispose();
+			lightBrush.Dispose();
 
 			// DrawRectangle spans Width+1 pixels, so this keeps the right border inside the
 			// control.
