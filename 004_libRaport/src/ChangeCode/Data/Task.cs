@@ -261,17 +261,17 @@ namespace libRaport.ChangeCode.Data
             MatchCollection nr = reCalculationCount.Matches(p, 0);
             if (nr.Count>0)
             {
-                string wchatToDo, colName, colvalue;
+                string whatToDo, colName, colvalue;
                 foreach (Match m in nr)
                 {
                     if (m.Groups.Count == 4)
                     {
-                        wchatToDo = m.Groups[1].Value.ToUpperInvariant();
+                        whatToDo = m.Groups[1].Value.ToUpperInvariant();
                         colName = m.Groups[2].Value;
                         colvalue = m.Groups[3].Value;
                         // Each token is replaced by the aggregate as text, and every equal
                         // occurrence of that token is replaced at the same time.
-                        p = p.Replace(m.Groups[0].Value, GetCalculationFromData(wchatToDo, colName, colvalue, resultTable,dSR));
+                        p = p.Replace(m.Groups[0].Value, GetCalculationFromData(whatToDo, colName, colvalue, resultTable,dSR));
                     }
                 }
             }
