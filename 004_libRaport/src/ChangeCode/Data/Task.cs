@@ -537,13 +537,13 @@ namespace libRaport.ChangeCode.Data
                                 {
                                     // Each source reads "target"=formula. Quotes are stripped from
                                     // the target, and a formula containing another '=' is dropped.
-                                    string[] cCD = source.InnerText.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                                    if (cCD.Length == 2)
+                                    string[] targetAndFormula = source.InnerText.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                                    if (targetAndFormula.Length == 2)
                                     {
                                         csd.Calculation.Add(new SingleCalulationSourceData()
                                         {
-                                            ColumnTarget = cCD[0].Replace("\"",""),
-                                            SourceCalculation = cCD[1]
+                                            ColumnTarget = targetAndFormula[0].Replace("\"",""),
+                                            SourceCalculation = targetAndFormula[1]
                                         }
                                             );
                                     }
