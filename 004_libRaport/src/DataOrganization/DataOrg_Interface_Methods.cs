@@ -58,8 +58,7 @@ namespace libRaport.DataOrganization
             // first runs.
             if (ds.Tables[nTbl] == null)
             {
-                var tmp = (new System.Data.DataTable(nTbl));
-                ds.Tables.Add(tmp);
+                ds.Tables.Add(new System.Data.DataTable(nTbl));
             }
 
             if (ds.Tables.Contains(_filterTable))

@@ -31,7 +31,6 @@ namespace libRaport.DataOrganization
         /// </summary>
         public DataTable ApplyFilter(DataTable source, DataTable tableWithNewCodes,ChangeCode.Data.Task task,string tableName)
         {
-            DataTable temp = source.Clone();
             // Work on a copy so the caller's source table is never modified.
             DataTable t = source.Copy();
             t.TableName = tableName;
@@ -82,9 +81,7 @@ namespace libRaport.DataOrganization
                     
             }
 
-            temp = t;
-
-            return temp;
+            return t;
         }
 
         /// <summary>

@@ -177,8 +177,7 @@ namespace libRaport.ChangeCode.Data
                                         case "System.Double":
                                             double valD = 0.00;
                                             double tempD = 0.00;
-                                            var temp1 = destTable.Rows[i][cd.Target].ToString();
-                                            if (double.TryParse(temp1, out tempD))
+                                            if (double.TryParse(destTable.Rows[i][cd.Target].ToString(), out tempD))
                                                 valD = tempD;
                                             vals.Add(valD);
                                             break;
