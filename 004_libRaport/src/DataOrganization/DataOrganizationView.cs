@@ -267,34 +267,34 @@ namespace libRaport.DataOrganization
         {
             if (e.Button == MouseButtons.Right)
             {
-                bool flag = true;
+                bool disableRemove = true;
 
                 // włączanie usuwania dla danej grupy
                 if (Data.SelectedNode != null && Data.SelectedNode is TreeNodeEx && 
                   ((TreeNodeEx)Data.SelectedNode).NodeType == TreeNodeEx.TreeNodeType.Group)
                 {
                     removeGroupToolStripMenuItem.Enabled = true;
-                    flag = false;
+                    disableRemove = false;
                 }
                 // Removal is enabled only for Group nodes.
-                if (flag) removeGroupToolStripMenuItem.Enabled = false;
+                if (disableRemove) removeGroupToolStripMenuItem.Enabled = false;
 
-                bool flag2 = true;
+                bool disableAssign = true;
 
                 // włączanie opcji assign to next dla rozbudowanych magierów
                 if (Data.SelectedNode != null && Data.SelectedNode is TreeNodeEx &&
                   ((TreeNodeEx)Data.SelectedNode).NodeType == TreeNodeEx.TreeNodeType.Group && _viewType == DataOrganizationViewType.Extend)
                 {
                     removeGroupToolStripMenuItem.Enabled = true;
-                    flag2 = false;
+                    disableAssign = false;
                 }
                 // Copying to sibling branches is enabled only for Group nodes in the Extend view.
-                assiagnToOtherToolStripMenuItem.Enabled = !flag2;
+                assiagnToOtherToolStripMenuItem.Enabled = !disableAssign;
 
 
 
                 // do sumowania
-                bool flag3 = true;
+                bool disableSum = true;
                 // The submenu is rebuilt on every right click so it matches the current selection
                 // and table columns.
                 sumToolStripMenuItem.DropDownItems.Clear();
@@ -309,9 +309,9 @@ namespace libRaport.DataOrganization
                     string[] columnNames = this.orgToParent.Tables["planit/DANE"].Columns.Cast<DataColumn>().Select(i => i.ColumnName).Cast<string>().ToArray();
                     foreach (string s in columnNames)
                         sumToolStripMenuItem.DropDownItems.Add(new ToolStripItemEx(s, null, SumColumnForSingleGroup) { ExtendData = Data.SelectedNode });
-                    flag3 = false;
+                    disableSum = false;
                 }
-                sumToolStripMenuItem.Enabled = !flag3;
+                sumToolStripMenuItem.Enabled = !disableSum;
             }
         }
 
