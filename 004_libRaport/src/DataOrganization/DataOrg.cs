@@ -77,19 +77,19 @@ namespace libRaport.DataOrganization
             dod = new DataOrganizationData();
 
             dod.ToolStripMessage += new libRaport.DataOrganization.DataOrganiztaionEventHandler(OnToolStripMessage);
-            ((Control)dod.Tree).DragDrop += new DragEventHandler(OnDataDragDrop);
-            ((Control)dod.Tree).DragEnter += new DragEventHandler(OnDataDragEnter);
-            ((TreeView)dod.Tree).ItemDrag += new ItemDragEventHandler(OnDataItemDrag);
-            ((Control)dov.Data).DragDrop += new DragEventHandler(OnPreviewDragDrop);
-            ((Control)dov.Data).DragEnter += new DragEventHandler(OnPreviewDragEnter);
-            ((TreeView)dov.Data).NodeMouseClick += new TreeNodeMouseClickEventHandler(OnPreviewNodeMouseClick);
+            dod.Tree.DragDrop += new DragEventHandler(OnDataDragDrop);
+            dod.Tree.DragEnter += new DragEventHandler(OnDataDragEnter);
+            dod.Tree.ItemDrag += new ItemDragEventHandler(OnDataItemDrag);
+            dov.Data.DragDrop += new DragEventHandler(OnPreviewDragDrop);
+            dov.Data.DragEnter += new DragEventHandler(OnPreviewDragEnter);
+            dov.Data.NodeMouseClick += new TreeNodeMouseClickEventHandler(OnPreviewNodeMouseClick);
             dov.RemovedNodeFromCollection += new EventHandler(OnRemovedNodeFromCollection);
             dov.NeedRecreateData += new EventHandler(OnNeedRecreateData);
 
-            ((TreeView)dov.Data).ImageList = new ImageList();
-            ((TreeView)dov.Data).ImageList.Images.Add(Resources.filter);
-            ((TreeView)dov.Data).ImageList.Images.Add(Resources.server_key);
-            ((TreeView)dov.Data).ImageList.Images.Add(Resources.database);
+            dov.Data.ImageList = new ImageList();
+            dov.Data.ImageList.Images.Add(Resources.filter);
+            dov.Data.ImageList.Images.Add(Resources.server_key);
+            dov.Data.ImageList.Images.Add(Resources.database);
 
             // Writes the default only when the key is missing, so a value already stored in
             // settings is kept.
@@ -105,9 +105,9 @@ namespace libRaport.DataOrganization
         /// </summary>
         void OnNeedRecreateData(object sender, EventArgs e)
         {
-            dod.Tree.SetGroupNodes((TreeView)dov.Data);
+            dod.Tree.SetGroupNodes(dov.Data);
             PrepareGroups();
-            ((TreeView)dov.Data).ExpandAll();
+            dov.Data.ExpandAll();
         }
 
         void OnEndChangeTranslation(object sender, EventArgs e)
@@ -118,7 +118,7 @@ namespace libRaport.DataOrganization
         private void OnRemovedNodeFromCollection(object sender, EventArgs e)
         {
             this.PrepareGroups();
-            ((TreeView)dov.Data).ExpandAll();
+            dov.Data.ExpandAll();
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace libRaport.DataOrganization
         {
             if (e.Button == MouseButtons.Left && e.Node is TreeNodeEx)
             {
-                ((TreeView)dod.Tree).CollapseAll();
+                dod.Tree.CollapseAll();
                 TreeNodeEx nodeFind = (TreeNodeEx)e.Node;
                 String path = nodeFind.GetXPathExtend();
                 // The preview path starts with "//"; replacing it with "DANE/" maps it onto the
@@ -146,31 +146,31 @@ namespace libRaport.DataOrganization
                     parent = parent.Parent;
                 }
 
-                if (node != null) ((TreeView)dod.Tree).TopNode = node;
+                if (node != null) dod.Tree.TopNode = node;
             }
 
             if (e.Button == MouseButtons.Right)
             {
                 // A right click does not select the node by itself; the menus act on the clicked one.
-                ((TreeView)dov.Data).SelectedNode = e.Node;
+                dov.Data.SelectedNode = e.Node;
                 dov.AvaibleValues.DropDownItems.Clear();
                 if (_typeView == DataOrganizationViewType.Simple)
                 {
                     // Only the last (leaf) group level gets a value list; any node with children
                     // disables the menu.
-                    if (((TreeView)dov.Data).SelectedNode.Nodes.Count == 0)
+                    if (dov.Data.SelectedNode.Nodes.Count == 0)
                     {
                         dov.AvaibleValues.Enabled = true;
                         // Distinct values of the column named by the selected node's text, taken
                         // from the data tree's source rows; one menu item per distinct value.
-                        var values = from l in dod.Tree.DataSource.Rows.Cast<DataRow>() group l by l[((TreeView)dov.Data).SelectedNode.Text].ToString() into g select g.Key;
+                        var values = from l in dod.Tree.DataSource.Rows.Cast<DataRow>() group l by l[dov.Data.SelectedNode.Text].ToString() into g select g.Key;
                         foreach (var val in values)
                         {
 		                    libCore.Forms.ToolStripItemEx itm = new libCore.Forms.ToolStripItemEx(val, null, new EventHandler
 															          (this.ShowSelectedNodes));
                             // Stores the column name on the item so ShowSelectedNodes can rebuild
                             // the "column: value" label to search for.
-                            itm.ExtendData = ((TreeView)dov.Data).SelectedNode.Text;
+                            itm.ExtendData = dov.Data.SelectedNode.Text;
                             dov.AvaibleValues.DropDownItems.Add(itm);
                         }
                     }
@@ -193,10 +193,10 @@ namespace libRaport.DataOrganization
                 libCore.Forms.ToolStripItemEx el = sender as libCore.Forms.ToolStripItemEx;
                 // Data-tree labels have the form "column: value", e.g. column "City" and value
                 // "Oslo" gives "City: Oslo".
-                TreeNode[] nodes = dod.Tree.FindNodes(String.Format("{0}: {1}", ((Object)el.ExtendData).ToString(), ((ToolStripItem)el).Text), TreeNodeSearchMode.SearchLabel);
+                TreeNode[] nodes = dod.Tree.FindNodes(String.Format("{0}: {1}", el.ExtendData.ToString(), el.Text), TreeNodeSearchMode.SearchLabel);
                 if (nodes.Length > 0)
                 {
-                    ((TreeView)dod.Tree).CollapseAll();
+                    dod.Tree.CollapseAll();
                     foreach (TreeNode node in nodes)
                     {
                         TreeNode parent = null;
@@ -228,7 +228,7 @@ namespace libRaport.DataOrganization
         void OnDataItemDrag(object sender, ItemDragEventArgs e)
         {
             _currentDragNode = (TreeNode)e.Item;
-            ((Control)dod.Tree).DoDragDrop(e.Item.ToString(), DragDropEffects.Move | DragDropEffects.Copy);
+            dod.Tree.DoDragDrop(e.Item.ToString(), DragDropEffects.Move | DragDropEffects.Copy);
         }
 
         void OnDataDragEnter(object sender, DragEventArgs e)
@@ -257,12 +257,12 @@ namespace libRaport.DataOrganization
                         newTN.ForeColor = Color.Blue;
                         newTN.NodeFont = fDialog;
 
-                        if (((TreeView)dov.Data).Nodes.Count == 0)
-                            ((TreeView)dov.Data).Nodes.Add(newTN);
+                        if (dov.Data.Nodes.Count == 0)
+                            dov.Data.Nodes.Add(newTN);
                         else
                         {
                             TreeNode pNode = null;
-                            TreeNode cNode = ((TreeView)dov.Data).Nodes[0];
+                            TreeNode cNode = dov.Data.Nodes[0];
                             // Walks down first children until a node has none; the new group is
                             // appended there, extending the chain by one level.
                             while (pNode == null)
@@ -292,14 +292,14 @@ namespace libRaport.DataOrganization
                     {
                         // Drop coordinates arrive in screen space and must be converted to client
                         // space before hit-testing the preview tree.
-                        TreeNode nodeEx = ((TreeView)dov.Data).GetNodeAt(((Control)dov.Data).PointToClient(new Point(e.X, e.Y)));
+                        TreeNode nodeEx = dov.Data.GetNodeAt(dov.Data.PointToClient(new Point(e.X, e.Y)));
                         Font fDialog = SystemFonts.DialogFont;
                         if (nodeEx == null)
                         {
                             TreeNodeEx newTN = new TreeNodeEx(_currentDragNode.Text.Split(new String[] { ":" }, StringSplitOptions.RemoveEmptyEntries)[0], 1, 1);
                             newTN.ForeColor = Color.Blue;
                             newTN.NodeFont = fDialog;
-                            ((TreeView)dov.Data).Nodes.Add(newTN);
+                            dov.Data.Nodes.Add(newTN);
                         }
                         else if (nodeEx is TreeNodeEx)
                         {
@@ -326,13 +326,13 @@ namespace libRaport.DataOrganization
                             nodeEx.Nodes.Add(newNode);
                         }
 
-                        dod.Tree.SetGroupNodes((TreeView)dov.Data);
+                        dod.Tree.SetGroupNodes(dov.Data);
                         SelectUnknowElement(_currentTask);
                     }
                     break;
             }
 
-            ((TreeView)dov.Data).ExpandAll();
+            dov.Data.ExpandAll();
         }
 
         /// <summary>
@@ -344,9 +344,9 @@ namespace libRaport.DataOrganization
             switch (this._typeView)
             {
                 case DataOrganizationViewType.Simple:
-                    ((TreeView)_extendView).Nodes.Clear();
+                    _extendView.Nodes.Clear();
                     AssingGroups();
-                    ((TreeView)_extendView).ExpandAll();
+                    _extendView.ExpandAll();
                     break;
                 case DataOrganizationViewType.Extend:
                     CopyTreePreviewToExtend();
@@ -360,16 +360,16 @@ namespace libRaport.DataOrganization
         /// </summary>
         private void CopyTreePreviewToExtend()
         {
-            ((TreeView)_extendView).Nodes.Clear();
-            if (((TreeView)dov.Data).Nodes.Count == 0)
+            _extendView.Nodes.Clear();
+            if (dov.Data.Nodes.Count == 0)
             {
                 // An empty preview clears the grouping on the data tree.
-                dod.Tree.SetGroupNodes((TreeView)null);
+                dod.Tree.SetGroupNodes(null);
                 return;
             }
 
-            ((TreeView)_extendView).Nodes.Add((TreeNodeEx)((TreeView)dov.Data).Nodes[0].Clone());
-            dod.Tree.SetGroupNodes((TreeView)_extendView);
+            _extendView.Nodes.Add((TreeNodeEx)dov.Data.Nodes[0].Clone());
+            dod.Tree.SetGroupNodes(_extendView);
         }
 
         /// <summary>
@@ -378,16 +378,16 @@ namespace libRaport.DataOrganization
         /// </summary>
         private void AssingGroups()
         {
-            if (((TreeView)dov.Data).Nodes.Count == 0)
+            if (dov.Data.Nodes.Count == 0)
             {
-                dod.Tree.SetGroupNodes((TreeView)null);
+                dod.Tree.SetGroupNodes(null);
                 return;
             }
 
             try
             {
                 List<String> groups = new List<String>();
-                TreeNode cNode = ((TreeView)dov.Data).Nodes[0];
+                TreeNode cNode = dov.Data.Nodes[0];
 
                 // Collects texts down the first-child chain, e.g. chain A→B gives groups
                 // ["A","B"].
@@ -404,11 +404,11 @@ namespace libRaport.DataOrganization
                 List<TreeNode> sons = new List<TreeNode>();
                 foreach (String vals in groups)
                 {
-                    if (((TreeView)_extendView).Nodes.Count == 0)
+                    if (_extendView.Nodes.Count == 0)
                     {
                         TreeNodeEx node = new TreeNodeEx(vals, 1, 1);
                         node.ForeColor = Color.Blue;
-                        ((TreeView)_extendView).Nodes.Add(node);
+                        _extendView.Nodes.Add(node);
                         sons.Add(node);
                     }
                     else
@@ -428,7 +428,7 @@ namespace libRaport.DataOrganization
                     }
                     // Reassigned on each level, so the data tree ends up grouped by the full tree
                     // after the last level.
-                    dod.Tree.SetGroupNodes((TreeView)_extendView);
+                    dod.Tree.SetGroupNodes(_extendView);
                     parents.Clear();
                     foreach (TreeNode tn in sons)
                         parents.Add(tn);
@@ -470,13 +470,13 @@ namespace libRaport.DataOrganization
                 case DataOrganiztationEventType.Print:
                     TreeViewPrinter tvp = new TreeViewPrinter();
                     tvp.ShowDialogOptions = true;
-                    tvp.Print((TreeView)dod.Tree);
+                    tvp.Print(dod.Tree);
                     break;
                 case DataOrganiztationEventType.CollapseAll:
-                    ((TreeView)dod.Tree).CollapseAll();
+                    dod.Tree.CollapseAll();
                     break;
                 case DataOrganiztationEventType.ExpandAll:
-                    ((TreeView)dod.Tree).ExpandAll();
+                    dod.Tree.ExpandAll();
                     break;
                 case DataOrganiztationEventType.Filter:
                     FilterForm ff = new FilterForm(this._mm.ProgramDataSet.Tables[_usedTable]);
@@ -498,12 +498,12 @@ namespace libRaport.DataOrganization
                     ImportGroupSettings();
                     break;
                 case DataOrganiztationEventType.Search:
-                    if (((TreeView)dod.Tree).Nodes.Count == 0)
+                    if (dod.Tree.Nodes.Count == 0)
                         return;
 
                     // Passing clearBack true resets the background of non-matching nodes, so
                     // earlier search highlights disappear.
-                    MarkNodes(((TreeView)dod.Tree).Nodes, dod.SearchText.Trim(),Color.Aqua,true);
+                    MarkNodes(dod.Tree.Nodes, dod.SearchText.Trim(),Color.Aqua,true);
                     // Red marks are reapplied after the search because the search recolours
                     // backgrounds.
                     SelectUnknowElement(_currentTask);
@@ -520,7 +520,7 @@ namespace libRaport.DataOrganization
                             dod.ViewTypeContiner.Enabled = false;
                         }
                         AssignExtendViewToControl();
-                        ((TreeView)dov.Data).ExpandAll();
+                        dov.Data.ExpandAll();
                         dov.ViewType = this._typeView;
                     }
                     break;

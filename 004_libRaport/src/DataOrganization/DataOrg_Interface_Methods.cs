@@ -107,10 +107,10 @@ namespace libRaport.DataOrganization
             // Highlights are redone after rebinding because the tree's nodes are rebuilt from
             // newDT.
             if (dod.SearchText.Trim().Length != 0)
-                MarkNodes(((TreeView)dod.Tree).Nodes, dod.SearchText.Trim(), System.Drawing.Color.Aqua,true);
+                MarkNodes(dod.Tree.Nodes, dod.SearchText.Trim(), System.Drawing.Color.Aqua,true);
             SelectUnknowElement(_currentTask);
 
-            if (((TreeView)dov.Data).Nodes.Count > 0)
+            if (dov.Data.Nodes.Count > 0)
             {
                 switch(_typeView)
                 {
@@ -119,7 +119,7 @@ namespace libRaport.DataOrganization
                         PrepareGroups();
                         break;
                     case DataOrganizationViewType.Extend:
-                        dod.Tree.SetGroupNodes((TreeView)dov.Data);
+                        dod.Tree.SetGroupNodes(dov.Data);
                         break;
                 }
             }

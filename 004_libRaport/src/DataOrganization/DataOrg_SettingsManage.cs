@@ -43,12 +43,12 @@ namespace libRaport.DataOrganization
                 XmlNode simpleView = xd.CreateNode(XmlNodeType.Element, "simpleView", "");
                 rootNode.AppendChild(simpleView);
 
-                TreeView2Xml.Export(ref xd, (TreeView)dov.Data, simpleView);
+                TreeView2Xml.Export(ref xd, dov.Data, simpleView);
 
                 XmlNode extendView = xd.CreateNode(XmlNodeType.Element, "extendView", "");
                 rootNode.AppendChild(extendView);
 
-                TreeView2Xml.Export(ref xd, (TreeView)this._extendView, extendView);
+                TreeView2Xml.Export(ref xd, this._extendView, extendView);
 
                 XmlNode filters = xd.CreateNode(XmlNodeType.Element, "filters", "");
                 rootNode.AppendChild(filters);
@@ -123,20 +123,20 @@ namespace libRaport.DataOrganization
                 switch (vtype)
                 {
                     case DataOrganizationViewType.Simple:
-                        ((TreeView)dov.Data).Nodes.Clear();
+                        dov.Data.Nodes.Clear();
                         XmlNode simpleViewNode = rootNode.SelectSingleNode("simpleView");
                         if (simpleViewNode == null)
                         {
                             throw new Exception(dot.DOT_NO_DEF);
                         }
 
-                        TreeView2Xml.Import(ref xd, (TreeView)dov.Data, simpleViewNode);
+                        TreeView2Xml.Import(ref xd, dov.Data, simpleViewNode);
                         this.PrepareGroups();
-                        dod.Tree.SetGroupNodes((TreeView)_extendView);
+                        dod.Tree.SetGroupNodes(_extendView);
                         break;
                     case DataOrganizationViewType.Extend:
-                        ((TreeView)dod.Tree).Nodes.Clear();
-                        ((TreeView)_extendView).Nodes.Clear();
+                        dod.Tree.Nodes.Clear();
+                        _extendView.Nodes.Clear();
                         XmlNode extendViewNode = rootNode.SelectSingleNode("extendView");
                         if (extendViewNode == null)
                         {
@@ -147,9 +147,9 @@ namespace libRaport.DataOrganization
                         // disabled as when switching views.
                         dod.ViewTypeContiner.SelectedIndex = 1;
                         dod.ViewTypeContiner.Enabled = false;
-                        TreeView2Xml.Import(ref xd, (TreeView)_extendView, extendViewNode);
+                        TreeView2Xml.Import(ref xd, _extendView, extendViewNode);
                         AssignExtendViewToControl();
-                        dod.Tree.SetGroupNodes((TreeView)_extendView);
+                        dod.Tree.SetGroupNodes(_extendView);
                         break;
                 }
 
@@ -180,12 +180,12 @@ namespace libRaport.DataOrganization
         /// </summary>
         private void AssignExtendViewToControl()
         {
-            ((TreeView)dov.Data).Nodes.Clear();
-            foreach (TreeNode tn in ((TreeView)_extendView).Nodes)
+            dov.Data.Nodes.Clear();
+            foreach (TreeNode tn in _extendView.Nodes)
             {
                 if (tn is TreeNodeEx)
                 {
-                    ((TreeView)dov.Data).Nodes.Add((TreeNodeEx)tn.Clone());
+                    dov.Data.Nodes.Add((TreeNodeEx)tn.Clone());
                 }
             }
         }
@@ -204,7 +204,7 @@ namespace libRaport.DataOrganization
 
             foreach (DataRow el in _mm.ProgramDataSet.Tables[nTbl].Rows)
             {
-                MarkNodes(((TreeView)dod.Tree).Nodes, currentTask.RelationTo + ": " + el[currentTask.RelationFrom], System.Drawing.Color.Red, false);
+                MarkNodes(dod.Tree.Nodes, currentTask.RelationTo + ": " + el[currentTask.RelationFrom], System.Drawing.Color.Red, false);
             }
         }
 

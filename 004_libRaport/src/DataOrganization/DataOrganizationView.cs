@@ -306,7 +306,7 @@ namespace libRaport.DataOrganization
                 {
                     sumToolStripMenuItem.DropDownItems.Clear();
                     // Entries follow the order of the table's columns.
-                    string[] columnNames = this.orgToParent.Tables["planit/DANE"].Columns.Cast<DataColumn>().Select(i => i.ColumnName).Cast<string>().ToArray();
+                    string[] columnNames = this.orgToParent.Tables["planit/DANE"].Columns.Cast<DataColumn>().Select(i => i.ColumnName).ToArray();
                     foreach (string s in columnNames)
                         sumToolStripMenuItem.DropDownItems.Add(new ToolStripItemEx(s, null, SumColumnForSingleGroup) { ExtendData = Data.SelectedNode });
                     disableSum = false;
