@@ -10,7 +10,6 @@ using libRaport.ChangeCode.Data;
 using System.Drawing.Printing;
 using System.IO;
 using libCore.DataSources;
-using Library = System.IO.Directory;
 using File = System.IO.File;
 using System.Collections.Generic;
 using libRaport.Properties;

@@ -9,7 +9,6 @@ using libRaport.ChangeCode.Data;
 using System.Drawing.Printing;
 using System.IO;
 using libCore.DataSources;
-using Library = System.IO.Directory;
 using File = System.IO.File;
 using libRaport.Properties;
 using System.Drawing.Drawing2D;
