@@ -251,17 +251,17 @@ namespace libRaport.ChangeCode.Data
         /// values, and the remaining text goes to MathParser. An expression it cannot evaluate
         /// yields 0.
         /// </summary>
-        private object GetCalculationFromData(DataRow dSR, string p, DataTable resultTable)
+        private object GetCalculationFromData(DataRow dSR, string formula, DataTable resultTable)
         {
             decimal returnVal = 0;
             // The pattern matches SUMA(^col^:^value^) for a sum or ILOCZYN(^col^:^value^) for a
             // product; value "*" means all rows.
             Regex reCalculationCount = new Regex(@"(SUMA|ILOCZYN)\(\^([0-9a-zA-Z \*]*)\^[:]{1}\^([a-zA-Z0-9\*]*)\^\)", RegexOptions.CultureInvariant | RegexOptions.ECMAScript | RegexOptions.IgnoreCase);
-            MatchCollection nr = reCalculationCount.Matches(p, 0);
-            if (nr.Count>0)
+            MatchCollection calculationMatches = reCalculationCount.Matches(formula, 0);
+            if (calculationMatches.Count>0)
             {
                 string whatToDo, colName, colvalue;
-                foreach (Match m in nr)
+                foreach (Match m in calculationMatches)
                 {
                     if (m.Groups.Count == 4)
                     {
@@ -270,24 +270,24 @@ namespace libRaport.ChangeCode.Data
                         colvalue = m.Groups[3].Value;
                         // Each token is replaced by the aggregate as text, and every equal
                         // occurrence of that token is replaced at the same time.
-                        p = p.Replace(m.Groups[0].Value, GetCalculationFromData(whatToDo, colName, colvalue, resultTable,dSR));
+                        formula = formula.Replace(m.Groups[0].Value, GetCalculationFromData(whatToDo, colName, colvalue, resultTable,dSR));
                     }
                 }
             }
 
             Regex reSingleColumnLink = new Regex(@"\^([ \p{L}\p{N}\?\_\-\.]*)\^", RegexOptions.CultureInvariant | RegexOptions.ECMAScript | RegexOptions.IgnoreCase );
-            MatchCollection nr1 = reSingleColumnLink.Matches(p);
-            if (nr1.Count > 0)
+            MatchCollection columnLinkMatches = reSingleColumnLink.Matches(formula);
+            if (columnLinkMatches.Count > 0)
             {
                 string colName;
-                foreach (Match m in nr1)
+                foreach (Match m in columnLinkMatches)
                 {
                     if (m.Groups.Count == 2)
                     {
                         colName = m.Groups[1].Value;
                         if (dSR[colName] != null)
                         {
-                            p = p.Replace(m.Groups[0].Value, dSR[colName].ToString());
+                            formula = formula.Replace(m.Groups[0].Value, dSR[colName].ToString());
                         }
                     }
                 }
@@ -297,8 +297,8 @@ namespace libRaport.ChangeCode.Data
             MathParser mp = new MathParser();
             // Dots become commas before evaluation, so numbers reach MathParser with a comma as
             // the decimal separator.
-            p = p.Replace( ".",",");
-            if (mp.Evaluate(p))
+            formula = formula.Replace( ".",",");
+            if (mp.Evaluate(formula))
             {
                 Double d =mp.Result;
                 returnVal =Convert.ToDecimal(d);
@@ -354,11 +354,11 @@ namespace libRaport.ChangeCode.Data
         /// A generic pair matches a source column by its Source name; the first pair in the list
         /// wins.
         /// </summary>
-        private ColumnPair GetDefinitionFor(string p)
+        private ColumnPair GetDefinitionFor(string columnName)
         {
             foreach (ColumnPair item in genericCols)
             {
-                if (p == item.Source) return item;
+                if (columnName == item.Source) return item;
             }
             return null;
         }
