@@ -401,11 +401,11 @@ namespace libRaport.DataOrganization
 
                 List<TreeNode> parents = new List<TreeNode>();
                 List<TreeNode> sons = new List<TreeNode>();
-                foreach (String vals in groups)
+                foreach (String groupName in groups)
                 {
                     if (_extendView.Nodes.Count == 0)
                     {
-                        TreeNodeEx node = new TreeNodeEx(vals, 1, 1);
+                        TreeNodeEx node = new TreeNodeEx(groupName, 1, 1);
                         node.ForeColor = Color.Blue;
                         _extendView.Nodes.Add(node);
                         sons.Add(node);
@@ -418,7 +418,7 @@ namespace libRaport.DataOrganization
                         {
                             foreach (TreeNode son in tn.Nodes)
                             {
-                                TreeNodeEx node = new TreeNodeEx(vals, 1, 1);
+                                TreeNodeEx node = new TreeNodeEx(groupName, 1, 1);
                                 node.ForeColor = Color.Blue;
                                 son.Nodes.Add(node);
                                 sons.Add(node);
