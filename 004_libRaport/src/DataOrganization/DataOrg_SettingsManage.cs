@@ -155,14 +155,14 @@ namespace libRaport.DataOrganization
                 XmlNode filtersEl = rootNode.SelectSingleNode("filters");
                 if (filtersEl != null)
                 {
-                    foreach (XmlNode textVal in filtersEl.ChildNodes)
+                    foreach (XmlNode filterNode in filtersEl.ChildNodes)
                     {
                         SingleFiltrOperation sfo = new SingleFiltrOperation();
                         // Children are read by position: 0 column name, 2 value, 1 operation,
                         // matching the order ExportGroupSettings writes them.
-                        sfo.ColumnName = textVal.ChildNodes[0].InnerText;
-                        sfo.ColumnValue = textVal.ChildNodes[2].InnerText;
-                        sfo.Operation = (FiltrOperation)Enum.Parse(typeof(FiltrOperation), textVal.ChildNodes[1].InnerText);
+                        sfo.ColumnName = filterNode.ChildNodes[0].InnerText;
+                        sfo.ColumnValue = filterNode.ChildNodes[2].InnerText;
+                        sfo.Operation = (FiltrOperation)Enum.Parse(typeof(FiltrOperation), filterNode.ChildNodes[1].InnerText);
                         // Loaded filters are added to the current collection, not swapped in, so
                         // importing twice adds the entries again.
                         this.filtrCollection.Add(sfo);
