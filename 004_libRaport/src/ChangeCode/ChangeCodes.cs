@@ -314,10 +314,7 @@ namespace libRaport.ChangeCode
 				DataTable rdt = _mm.ProgramDataSet.Tables[requireTableData].Copy();
 				rdt.TableName = rTbl;
 
-				// This table is discarded, since Process returns the table that is actually used.
-				DataTable ndt = new DataTable(nTbl);
-
-				ndt = _currentTask.Process(_mm.ProgramDataSet.Tables[MainTable], _mm.ProgramDataSet.Tables[requireTableData], rdt);
+				DataTable ndt = _currentTask.Process(_mm.ProgramDataSet.Tables[MainTable], _mm.ProgramDataSet.Tables[requireTableData], rdt);
 				
 				ndt.TableName = nTbl;
 				
