@@ -10,7 +10,6 @@ using libRaport.ChangeCode.Data;
 using System.Drawing.Printing;
 using System.IO;
 using libCore.DataSources;
-using Library = System.IO.Directory;
 using File = System.IO.File;
 using System.Collections.Generic;
 using libRaport.Properties;
@@ -58,8 +57,7 @@ namespace libRaport.DataOrganization
             // first runs.
             if (ds.Tables[nTbl] == null)
             {
-                var tmp = (new System.Data.DataTable(nTbl));
-                ds.Tables.Add(tmp);
+                ds.Tables.Add(new System.Data.DataTable(nTbl));
             }
 
             if (ds.Tables.Contains(_filterTable))
@@ -108,10 +106,10 @@ namespace libRaport.DataOrganization
             // Highlights are redone after rebinding because the tree's nodes are rebuilt from
             // newDT.
             if (dod.SearchText.Trim().Length != 0)
-                MarkNodes(((TreeView)dod.Tree).Nodes, dod.SearchText.Trim(), System.Drawing.Color.Aqua,true);
+                MarkNodes(dod.Tree.Nodes, dod.SearchText.Trim(), System.Drawing.Color.Aqua,true);
             SelectUnknowElement(_currentTask);
 
-            if (((TreeView)dov.Data).Nodes.Count > 0)
+            if (dov.Data.Nodes.Count > 0)
             {
                 switch(_typeView)
                 {
@@ -120,7 +118,7 @@ namespace libRaport.DataOrganization
                         PrepareGroups();
                         break;
                     case DataOrganizationViewType.Extend:
-                        dod.Tree.SetGroupNodes((TreeView)dov.Data);
+                        dod.Tree.SetGroupNodes(dov.Data);
                         break;
                 }
             }

@@ -9,7 +9,6 @@ using libRaport.ChangeCode.Data;
 using System.Drawing.Printing;
 using System.IO;
 using libCore.DataSources;
-using Library = System.IO.Directory;
 using File = System.IO.File;
 using libRaport.Properties;
 using System.Drawing.Drawing2D;
@@ -43,12 +42,12 @@ namespace libRaport.DataOrganization
                 XmlNode simpleView = xd.CreateNode(XmlNodeType.Element, "simpleView", "");
                 rootNode.AppendChild(simpleView);
 
-                TreeView2Xml.Export(ref xd, (TreeView)dov.Data, simpleView);
+                TreeView2Xml.Export(ref xd, dov.Data, simpleView);
 
                 XmlNode extendView = xd.CreateNode(XmlNodeType.Element, "extendView", "");
                 rootNode.AppendChild(extendView);
 
-                TreeView2Xml.Export(ref xd, (TreeView)this._extendView, extendView);
+                TreeView2Xml.Export(ref xd, this._extendView, extendView);
 
                 XmlNode filters = xd.CreateNode(XmlNodeType.Element, "filters", "");
                 rootNode.AppendChild(filters);
@@ -123,20 +122,20 @@ namespace libRaport.DataOrganization
                 switch (vtype)
                 {
                     case DataOrganizationViewType.Simple:
-                        ((TreeView)dov.Data).Nodes.Clear();
+                        dov.Data.Nodes.Clear();
                         XmlNode simpleViewNode = rootNode.SelectSingleNode("simpleView");
                         if (simpleViewNode == null)
                         {
                             throw new Exception(dot.DOT_NO_DEF);
                         }
 
-                        TreeView2Xml.Import(ref xd, (TreeView)dov.Data, simpleViewNode);
+                        TreeView2Xml.Import(ref xd, dov.Data, simpleViewNode);
                         this.PrepareGroups();
-                        dod.Tree.SetGroupNodes((TreeView)_extendView);
+                        dod.Tree.SetGroupNodes(_extendView);
                         break;
                     case DataOrganizationViewType.Extend:
-                        ((TreeView)dod.Tree).Nodes.Clear();
-                        ((TreeView)_extendView).Nodes.Clear();
+                        dod.Tree.Nodes.Clear();
+                        _extendView.Nodes.Clear();
                         XmlNode extendViewNode = rootNode.SelectSingleNode("extendView");
                         if (extendViewNode == null)
                         {
@@ -147,23 +146,23 @@ namespace libRaport.DataOrganization
                         // disabled as when switching views.
                         dod.ViewTypeContiner.SelectedIndex = 1;
                         dod.ViewTypeContiner.Enabled = false;
-                        TreeView2Xml.Import(ref xd, (TreeView)_extendView, extendViewNode);
+                        TreeView2Xml.Import(ref xd, _extendView, extendViewNode);
                         AssignExtendViewToControl();
-                        dod.Tree.SetGroupNodes((TreeView)_extendView);
+                        dod.Tree.SetGroupNodes(_extendView);
                         break;
                 }
 
                 XmlNode filtersEl = rootNode.SelectSingleNode("filters");
                 if (filtersEl != null)
                 {
-                    foreach (XmlNode textVal in filtersEl.ChildNodes)
+                    foreach (XmlNode filterNode in filtersEl.ChildNodes)
                     {
                         SingleFiltrOperation sfo = new SingleFiltrOperation();
                         // Children are read by position: 0 column name, 2 value, 1 operation,
                         // matching the order ExportGroupSettings writes them.
-                        sfo.ColumnName = textVal.ChildNodes[0].InnerText;
-                        sfo.ColumnValue = textVal.ChildNodes[2].InnerText;
-                        sfo.Operation = (FiltrOperation)Enum.Parse(typeof(FiltrOperation), textVal.ChildNodes[1].InnerText);
+                        sfo.ColumnName = filterNode.ChildNodes[0].InnerText;
+                        sfo.ColumnValue = filterNode.ChildNodes[2].InnerText;
+                        sfo.Operation = (FiltrOperation)Enum.Parse(typeof(FiltrOperation), filterNode.ChildNodes[1].InnerText);
                         // Loaded filters are added to the current collection, not swapped in, so
                         // importing twice adds the entries again.
                         this.filtrCollection.Add(sfo);
@@ -180,12 +179,12 @@ namespace libRaport.DataOrganization
         /// </summary>
         private void AssignExtendViewToControl()
         {
-            ((TreeView)dov.Data).Nodes.Clear();
-            foreach (TreeNode tn in ((TreeView)_extendView).Nodes)
+            dov.Data.Nodes.Clear();
+            foreach (TreeNode tn in _extendView.Nodes)
             {
                 if (tn is TreeNodeEx)
                 {
-                    ((TreeView)dov.Data).Nodes.Add((TreeNodeEx)tn.Clone());
+                    dov.Data.Nodes.Add((TreeNodeEx)tn.Clone());
                 }
             }
         }
@@ -204,7 +203,7 @@ namespace libRaport.DataOrganization
 
             foreach (DataRow el in _mm.ProgramDataSet.Tables[nTbl].Rows)
             {
-                MarkNodes(((TreeView)dod.Tree).Nodes, currentTask.RelationTo + ": " + el[currentTask.RelationFrom], System.Drawing.Color.Red, false);
+                MarkNodes(dod.Tree.Nodes, currentTask.RelationTo + ": " + el[currentTask.RelationFrom], System.Drawing.Color.Red, false);
             }
         }
 

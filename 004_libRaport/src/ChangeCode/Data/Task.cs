@@ -177,8 +177,7 @@ namespace libRaport.ChangeCode.Data
                                         case "System.Double":
                                             double valD = 0.00;
                                             double tempD = 0.00;
-                                            var temp1 = destTable.Rows[i][cd.Target].ToString();
-                                            if (double.TryParse(temp1, out tempD))
+                                            if (double.TryParse(destTable.Rows[i][cd.Target].ToString(), out tempD))
                                                 valD = tempD;
                                             vals.Add(valD);
                                             break;
@@ -252,43 +251,43 @@ namespace libRaport.ChangeCode.Data
         /// values, and the remaining text goes to MathParser. An expression it cannot evaluate
         /// yields 0.
         /// </summary>
-        private object GetCalculationFromData(DataRow dSR, string p, DataTable resultTable)
+        private object GetCalculationFromData(DataRow dSR, string formula, DataTable resultTable)
         {
             decimal returnVal = 0;
             // The pattern matches SUMA(^col^:^value^) for a sum or ILOCZYN(^col^:^value^) for a
             // product; value "*" means all rows.
             Regex reCalculationCount = new Regex(@"(SUMA|ILOCZYN)\(\^([0-9a-zA-Z \*]*)\^[:]{1}\^([a-zA-Z0-9\*]*)\^\)", RegexOptions.CultureInvariant | RegexOptions.ECMAScript | RegexOptions.IgnoreCase);
-            MatchCollection nr = reCalculationCount.Matches(p, 0);
-            if (nr.Count>0)
+            MatchCollection calculationMatches = reCalculationCount.Matches(formula, 0);
+            if (calculationMatches.Count>0)
             {
-                string wchatToDo, colName, colvalue;
-                foreach (Match m in nr)
+                string whatToDo, colName, colvalue;
+                foreach (Match m in calculationMatches)
                 {
                     if (m.Groups.Count == 4)
                     {
-                        wchatToDo = m.Groups[1].Value.ToUpperInvariant();
+                        whatToDo = m.Groups[1].Value.ToUpperInvariant();
                         colName = m.Groups[2].Value;
                         colvalue = m.Groups[3].Value;
                         // Each token is replaced by the aggregate as text, and every equal
                         // occurrence of that token is replaced at the same time.
-                        p = p.Replace(m.Groups[0].Value, GetCalculationFromData(wchatToDo, colName, colvalue, resultTable,dSR));
+                        formula = formula.Replace(m.Groups[0].Value, GetCalculationFromData(whatToDo, colName, colvalue, resultTable,dSR));
                     }
                 }
             }
 
             Regex reSingleColumnLink = new Regex(@"\^([ \p{L}\p{N}\?\_\-\.]*)\^", RegexOptions.CultureInvariant | RegexOptions.ECMAScript | RegexOptions.IgnoreCase );
-            MatchCollection nr1 = reSingleColumnLink.Matches(p);
-            if (nr1.Count > 0)
+            MatchCollection columnLinkMatches = reSingleColumnLink.Matches(formula);
+            if (columnLinkMatches.Count > 0)
             {
                 string colName;
-                foreach (Match m in nr1)
+                foreach (Match m in columnLinkMatches)
                 {
                     if (m.Groups.Count == 2)
                     {
                         colName = m.Groups[1].Value;
                         if (dSR[colName] != null)
                         {
-                            p = p.Replace(m.Groups[0].Value, dSR[colName].ToString());
+                            formula = formula.Replace(m.Groups[0].Value, dSR[colName].ToString());
                         }
                     }
                 }
@@ -298,8 +297,8 @@ namespace libRaport.ChangeCode.Data
             MathParser mp = new MathParser();
             // Dots become commas before evaluation, so numbers reach MathParser with a comma as
             // the decimal separator.
-            p = p.Replace( ".",",");
-            if (mp.Evaluate(p))
+            formula = formula.Replace( ".",",");
+            if (mp.Evaluate(formula))
             {
                 Double d =mp.Result;
                 returnVal =Convert.ToDecimal(d);
@@ -355,11 +354,11 @@ namespace libRaport.ChangeCode.Data
         /// A generic pair matches a source column by its Source name; the first pair in the list
         /// wins.
         /// </summary>
-        private ColumnPair GetDefinitionFor(string p)
+        private ColumnPair GetDefinitionFor(string columnName)
         {
             foreach (ColumnPair item in genericCols)
             {
-                if (p == item.Source) return item;
+                if (columnName == item.Source) return item;
             }
             return null;
         }
@@ -537,13 +536,13 @@ namespace libRaport.ChangeCode.Data
                                 {
                                     // Each source reads "target"=formula. Quotes are stripped from
                                     // the target, and a formula containing another '=' is dropped.
-                                    string[] cCD = source.InnerText.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                                    if (cCD.Length == 2)
+                                    string[] targetAndFormula = source.InnerText.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                                    if (targetAndFormula.Length == 2)
                                     {
                                         csd.Calculation.Add(new SingleCalulationSourceData()
                                         {
-                                            ColumnTarget = cCD[0].Replace("\"",""),
-                                            SourceCalculation = cCD[1]
+                                            ColumnTarget = targetAndFormula[0].Replace("\"",""),
+                                            SourceCalculation = targetAndFormula[1]
                                         }
                                             );
                                     }
