@@ -164,9 +164,9 @@ namespace libExport.ExportXml
             return true;
         }
 
-        private void ShowErrorMessage(string p)
+        private void ShowErrorMessage(string message)
         {
-            MessageBox.Show(p);
+            MessageBox.Show(message);
         }
 
 
@@ -182,12 +182,12 @@ namespace libExport.ExportXml
                 return;
             }
 
-            Xml2DataSet plugin = new Xml2DataSet();
-            plugin.DestinationObject = ds;
-            plugin.SourceObject = path;
+            Xml2DataSet converter = new Xml2DataSet();
+            converter.DestinationObject = ds;
+            converter.SourceObject = path;
             // The set file path is handed to Xml2DataSet, and the data set passed as ds is what
             // gets exported.
-            plugin.ExportData(true);
+            converter.ExportData(true);
 
         }
 
