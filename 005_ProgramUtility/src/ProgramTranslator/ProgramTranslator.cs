@@ -84,9 +84,9 @@ namespace ProgramUtility.ProgramTranslator
             try
             {
                 XmlParser xml = new XmlParser(_pathToFile);
-                XmlNode tt = xml.GetNodeData(null, _sectionName, null, null, false);
-                if (tt == null) throw new Exception("Selected section not exist");
-                foreach (XmlNode node in tt.ChildNodes)
+                XmlNode section = xml.GetNodeData(null, _sectionName, null, null, false);
+                if (section == null) throw new Exception("Selected section not exist");
+                foreach (XmlNode node in section.ChildNodes)
                 {
                     // Children without an id attribute are stored under -1; a non-numeric id makes
                     // int.Parse throw and stops loading the remaining nodes.
