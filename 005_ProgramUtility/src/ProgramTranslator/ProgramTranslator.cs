@@ -35,7 +35,7 @@ namespace ProgramUtility.ProgramTranslator
                     if(!_listOfIndex.Contains(indexFromFile)) return "ERROR";
                     // The two lists are kept parallel, so the message sits at the same position as
                     // its id; with duplicate ids the first added wins.
-                    return _listOfMesage[_listOfIndex.IndexOf(indexFromFile)];
+                    return _listOfMessage[_listOfIndex.IndexOf(indexFromFile)];
                 }
             }
             public int this[string str]
@@ -44,13 +44,13 @@ namespace ProgramUtility.ProgramTranslator
                 {
                     // Reverse lookup by exact text; -1 means not found, and with duplicate texts
                     // the first added wins.
-                    if (!_listOfMesage.Contains(str)) return -1;
-                    return _listOfIndex[_listOfMesage.IndexOf(str)];
+                    if (!_listOfMessage.Contains(str)) return -1;
+                    return _listOfIndex[_listOfMessage.IndexOf(str)];
                 }
 
             }
             List<int> _listOfIndex = new List<int>();
-            List<string> _listOfMesage = new List<string>();
+            List<string> _listOfMessage = new List<string>();
             public TranslateDatabase()
             { }
             /// <summary>
@@ -59,7 +59,7 @@ namespace ProgramUtility.ProgramTranslator
             public int AddMessage(int index, string msg)
             {
                 _listOfIndex.Add(index);
-                _listOfMesage.Add(msg);
+                _listOfMessage.Add(msg);
                 return _listOfIndex.Count - 1;
             }
         }
