@@ -49,9 +49,9 @@ namespace UtilityCrService.TripleDESNamespace
             return Encrypt(tmpData, sKey, vector);
         }
 
-        public static byte[] Decrypt(string plainData, string sKey, string vector)
+        public static byte[] Decrypt(string encryptedData, string sKey, string vector)
         {
-            byte[] tmpData = Encoding.ASCII.GetBytes(plainData);
+            byte[] tmpData = Encoding.ASCII.GetBytes(encryptedData);
             return Decrypt(tmpData, sKey, vector);
         }
 
@@ -73,13 +73,13 @@ namespace UtilityCrService.TripleDESNamespace
             return returnStr;
         }
 
-        public static string Decrypt(string plainData, string sKey, string vector, string require)
+        public static string Decrypt(string encryptedData, string sKey, string vector, string require)
         {
             string returnStr = "";
 
             try
             {
-                byte[] tmpData = Convert.FromBase64String(plainData);
+                byte[] tmpData = Convert.FromBase64String(encryptedData);
                 byte[] finData = Decrypt(tmpData, sKey, vector);
 
                 returnStr = Encoding.UTF8.GetString(finData);
