@@ -9,11 +9,11 @@ namespace XmlParserNamespace
         private string _pathToFile;
         private XmlNode _rootNode;
         private XmlDocument _doc;
-        private int l;
+        private int _count;
 
         public int Numbers
         {
-            set { l = value; }
+            set { _count = value; }
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace XmlParserNamespace
         }
 
         /// <summary>
-        /// Counts how many nodes are named name, adding each match to the running total l, and
+        /// Counts how many nodes are named name, adding each match to the running total _count, and
         /// returns that total. The total is never reset here, so a caller must set Numbers to zero
         /// before a fresh count, or results pile up across calls. With matchCase false, both the
         /// search name and each node name are lowercased before comparing.
@@ -110,7 +110,7 @@ namespace XmlParserNamespace
             {
                 if ((matchCase ? _rootNode.Name : _rootNode.Name.ToLower()) == name)
                 {
-                    l++;
+                    _count++;
                 }
 
                 if (serchChilderen)
@@ -125,7 +125,7 @@ namespace XmlParserNamespace
             {
                 if ((matchCase ? node.Name : node.Name.ToLower()) == name)
                 {
-                    l++;
+                    _count++;
                 }
 
                 if (serchChilderen)
@@ -136,7 +136,7 @@ namespace XmlParserNamespace
                     }
                 }
             }
-            return l;
+            return _count;
         }
 
         /// <summary>
