@@ -98,7 +98,7 @@ namespace XmlParserNamespace
         /// before a fresh count, or results pile up across calls. With matchCase false, both the
         /// search name and each node name are lowercased before comparing.
         /// </summary>
-        public int CountNodeByName(XmlNode node, string name, bool serchChilderen, bool matchCase)
+        public int CountNodeByName(XmlNode node, string name, bool searchChildren, bool matchCase)
         {
             if (!matchCase)
             {
@@ -113,11 +113,11 @@ namespace XmlParserNamespace
                     _count++;
                 }
 
-                if (serchChilderen)
+                if (searchChildren)
                 {
                     for (int i = 0; i < _rootNode.ChildNodes.Count; i++)
                     {
-                        CountNodeByName(_rootNode.ChildNodes[i], name, serchChilderen, matchCase);
+                        CountNodeByName(_rootNode.ChildNodes[i], name, searchChildren, matchCase);
                     }
                 }
             }
@@ -128,11 +128,11 @@ namespace XmlParserNamespace
                     _count++;
                 }
 
-                if (serchChilderen)
+                if (searchChildren)
                 {
                     for (int i = 0; i < node.ChildNodes.Count; i++)
                     {
-                        CountNodeByName(node.ChildNodes[i], name, serchChilderen, matchCase);
+                        CountNodeByName(node.ChildNodes[i], name, searchChildren, matchCase);
                     }
                 }
             }
