@@ -9,11 +9,11 @@ namespace XmlParserNamespace
         private string _pathToFile;
         private XmlNode _rootNode;
         private XmlDocument _doc;
-        private int l;
+        private int _count;
 
         public int Numbers
         {
-            set { l = value; }
+            set { _count = value; }
         }
 
         /// <summary>
@@ -93,12 +93,12 @@ namespace XmlParserNamespace
         }
 
         /// <summary>
-        /// Counts how many nodes are named name, adding each match to the running total l, and
+        /// Counts how many nodes are named name, adding each match to the running total _count, and
         /// returns that total. The total is never reset here, so a caller must set Numbers to zero
         /// before a fresh count, or results pile up across calls. With matchCase false, both the
         /// search name and each node name are lowercased before comparing.
         /// </summary>
-        public int CountNodeByName(XmlNode node, string name, bool serchChilderen, bool matchCase)
+        public int CountNodeByName(XmlNode node, string name, bool searchChildren, bool matchCase)
         {
             if (!matchCase)
             {
@@ -110,14 +110,14 @@ namespace XmlParserNamespace
             {
                 if ((matchCase ? _rootNode.Name : _rootNode.Name.ToLower()) == name)
                 {
-                    l++;
+                    _count++;
                 }
 
-                if (serchChilderen)
+                if (searchChildren)
                 {
                     for (int i = 0; i < _rootNode.ChildNodes.Count; i++)
                     {
-                        CountNodeByName(_rootNode.ChildNodes[i], name, serchChilderen, matchCase);
+                        CountNodeByName(_rootNode.ChildNodes[i], name, searchChildren, matchCase);
                     }
                 }
             }
@@ -125,18 +125,18 @@ namespace XmlParserNamespace
             {
                 if ((matchCase ? node.Name : node.Name.ToLower()) == name)
                 {
-                    l++;
+                    _count++;
                 }
 
-                if (serchChilderen)
+                if (searchChildren)
                 {
                     for (int i = 0; i < node.ChildNodes.Count; i++)
                     {
-                        CountNodeByName(node.ChildNodes[i], name, serchChilderen, matchCase);
+                        CountNodeByName(node.ChildNodes[i], name, searchChildren, matchCase);
                     }
                 }
             }
-            return l;
+            return _count;
         }
 
         /// <summary>
