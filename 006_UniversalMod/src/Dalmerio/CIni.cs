@@ -275,14 +275,13 @@ namespace Dalmerio
     protected virtual string getStringUTF8(string section, string key, string defaultValue)
     {
       string retValue = defaultValue;
-      string xx = new string(' ', ibufferLen);
-      int status = GetPrivateProfileStringW(section, key, defaultValue, xx, ibufferLen, siniFilename);
-      string val = xx;
+      string buffer = new string(' ', ibufferLen);
+      int status = GetPrivateProfileStringW(section, key, defaultValue, buffer, ibufferLen, siniFilename);
       char[] ch = { '\0' };
       // The buffer is pre-filled with spaces and the API puts a '\0' after the value. Taking the
       // text before the first '\0' drops the padding. Values longer than BufferLen - 1 characters
       // come back truncated.
-      retValue = val.Split(ch)[0];
+      retValue = buffer.Split(ch)[0];
       return retValue;
     }
 
@@ -378,8 +377,7 @@ namespace UniversalMod
     {
       string returnString = new string(' ', 32768);
       GetPrivateProfileStringW(category, null, null, returnString, 32768, iniFile);
-      string r = returnString;
-      List<string> result = new List<string>(r.Split('\0'));
+      List<string> result = new List<string>(returnString.Split('\0'));
       // The buffer ends with the list terminator and then the unused space padding. Splitting on
       // '\0' turns these into an empty entry and a run of spaces, and these two entries are
       // removed.
@@ -392,8 +390,7 @@ namespace UniversalMod
       string returnString = new string(' ', 65536);
 
       GetPrivateProfileStringW(null, null, null, returnString, 65536, iniFile);
-      string r = returnString;
-      List<string> result = new List<string>(r.Split('\0'));
+      List<string> result = new List<string>(returnString.Split('\0'));
       // This drops the same trailing empty entry and space padding as in GetKeys, leaving only the
       // section names.
       result.RemoveRange(result.Count - 2, 2);
