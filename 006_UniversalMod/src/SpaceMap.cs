@@ -154,9 +154,8 @@ namespace UniversalMod
 		
 		//parametry plikow xml
 		//dane1
-		string person_data = (pom[0]);
 		string[] separators_x = { ";" };		
-		string[] row = person_data.ToString().Split(separators_x,StringSplitOptions.None);
+		string[] row = pom[0].Split(separators_x,StringSplitOptions.None);
 		int x=Convert.ToInt16(row[0]);
 		int y=Convert.ToInt16(row[1]);
 		int w=Convert.ToInt16(row[2]);
