@@ -29,7 +29,7 @@ namespace UniversalMod
 
         private void button1_Click(object sender, EventArgs e)
         {
-            string sklejonyway = "";
+            string linkedSection = "";
             string stringKlucz;
             string stringNazwa;
             string stringBitmapa;
@@ -37,7 +37,7 @@ namespace UniversalMod
             string stringToolTip;
             string stringTTBitmapa;
 
-            string[] arrayClues;
+            string[] sectionKeys;
 
             if (mode == "New")
             {
@@ -53,7 +53,7 @@ namespace UniversalMod
                 // order link, bitmap, label, tooltip, tooltip bitmap, which is the order the Load
                 // handler reads back as fields 1 to 5.
                 inini.WriteValue(nazwaSekcji, stringKlucz.ToUpper().Replace(" ", "_"), "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"", false);
-                sklejonyway = stringKlucz;
+                linkedSection = stringKlucz;
             }
             if (mode == "Edit")
             {
@@ -71,22 +71,22 @@ namespace UniversalMod
                 int liczbaPol = inini.ReadValue(nazwaSekcji, nazwaWpisu).Split(',').Length;
                 for (int i = 6; i <= liczbaPol; i++) reszta += ",\"" + inini.ReadValue(nazwaSekcji, nazwaWpisu, i) + "\"";
                 inini.WriteValue(nazwaSekcji, nazwaWpisu, "\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\",\"" + stringTTBitmapa + "\"" + reszta, false);
-                sklejonyway = stringKlucz;
+                linkedSection = stringKlucz;
             }
 
             //dodajemy tworzenie nowej sekcji z menuButtons o ile na to sekcji nie ma (wszystkie elementy menu muszą mieć swoją)
-            arrayClues = inini.ReadKeys(sklejonyway);                 //czytamy co jest
-            string name2 = "";
+            sectionKeys = inini.ReadKeys(linkedSection);                 //czytamy co jest
+            string firstKey = "";
             // A single element that is an empty string is how this code detects a section without
             // keys. Only then is a default section offered.
-            if (arrayClues.Length == 1)                 //jak nie ma wpisów
+            if (sectionKeys.Length == 1)                 //jak nie ma wpisów
             {
-                name2 = arrayClues[0];
+                firstKey = sectionKeys[0];
 
-                if (name2 == "")                 //na pewno nie ma wpisów
+                if (firstKey == "")                 //na pewno nie ma wpisów
                 {
-                    DialogResult dialogResult4 = MessageBox.Show(SettingsProgram.Trans[523], SettingsProgram.Trans[522], MessageBoxButtons.YesNo);
-                    if (dialogResult4 == System.Windows.Forms.DialogResult.Yes)
+                    DialogResult dialogResult = MessageBox.Show(SettingsProgram.Trans[523], SettingsProgram.Trans[522], MessageBoxButtons.YesNo);
+                    if (dialogResult == System.Windows.Forms.DialogResult.Yes)
                     {
                         stringKlucz = "Nowa sekcja parametrów";
                         stringNazwa = "String";
@@ -96,12 +96,12 @@ namespace UniversalMod
 
                         // The linked section is named by the raw combo text, not by the
                         // upper-cased key written above.
-                        inini.WriteValue(sklejonyway, "NowaSekcja", "\"" + stringKlucz + "\",\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\"", false);
+                        inini.WriteValue(linkedSection, "NowaSekcja", "\"" + stringKlucz + "\",\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\"", false);
 
                         // The Wizards entry points to a step section named "krok_" plus the link
                         // name, and the next line creates that section.
-                        inini.WriteValue("Wizards", sklejonyway, "\"krok_" + sklejonyway + "\",\"\",\"Root\"", false);
-                        inini.WriteValue("krok_" + sklejonyway, "NowaDefinicja", "\"NowaDefinicja\",\"Grafika\\none.jpg\",\"\"", false);
+                        inini.WriteValue("Wizards", linkedSection, "\"krok_" + linkedSection + "\",\"\",\"Root\"", false);
+                        inini.WriteValue("krok_" + linkedSection, "NowaDefinicja", "\"NowaDefinicja\",\"Grafika\\none.jpg\",\"\"", false);
                         inini.WriteValue("NowaDefinicja", "NowaSekcja", "\"" + stringKlucz + "\",\"" + stringNazwa + "\",\"" + stringBitmapa + "\",\"" + stringEtykieta + "\",\"" + stringToolTip + "\"", false);
                     }
                 }
@@ -229,17 +229,17 @@ namespace UniversalMod
         private void TypeDefBtnDel_Click(object sender, EventArgs e)
         {
             //z sekcji do szukania sekcji
-            string sections41_menuNr = inini.ReadValue(nazwaSekcji, nazwaWpisu, 1);
+            string linkedSection = inini.ReadValue(nazwaSekcji, nazwaWpisu, 1);
             inini.RemoveValue(nazwaSekcji, nazwaWpisu);
-            string[] arrayClues41 = inini.ReadKeys(sections41_menuNr);                 //czytamy co jest
+            string[] sectionKeys = inini.ReadKeys(linkedSection);                 //czytamy co jest
             // Removal is offered while the section still holds keys; a missing section reads as
             // one empty name.
-            if (arrayClues41[0] != "")
+            if (sectionKeys[0] != "")
             {
-                System.Windows.Forms.DialogResult dialogResult = MessageBox.Show("Sekcja \"" + sections41_menuNr + "\" z parametrami dla tego typu nadal istnieje. Czy usunąć sekcję?", SettingsProgram.Trans[522], MessageBoxButtons.YesNo);
+                System.Windows.Forms.DialogResult dialogResult = MessageBox.Show("Sekcja \"" + linkedSection + "\" z parametrami dla tego typu nadal istnieje. Czy usunąć sekcję?", SettingsProgram.Trans[522], MessageBoxButtons.YesNo);
                 if (dialogResult == System.Windows.Forms.DialogResult.Yes)
                 {
-                    inini.RemoveSection(sections41_menuNr);
+                    inini.RemoveSection(linkedSection);
                 }
             }
 
