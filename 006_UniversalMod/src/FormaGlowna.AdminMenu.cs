@@ -693,7 +693,7 @@ namespace UniversalMod {
 
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == WM_MOUSE_SC) { }
+            if (m.Msg == WM_MOUSEWHEEL) { }
             
             base.WndProc(ref m);
         }

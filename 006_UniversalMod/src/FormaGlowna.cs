@@ -67,7 +67,7 @@ namespace UniversalMod
         /// <summary>
         /// 522 is the Windows WM_MOUSEWHEEL message.
         /// </summary>
-        private const int WM_MOUSE_SC = 522;
+        private const int WM_MOUSEWHEEL = 522;
 
         protected DateTime dtStart, dtEnd;
 
