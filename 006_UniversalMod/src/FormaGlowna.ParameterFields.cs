@@ -32,8 +32,8 @@ namespace UniversalMod
             // is "ERROR". N must parse as Int16, or Convert throws.
             if (opis.Contains("@"))
             {
-                string[] tab1 = opis.Split('@');
-                string Translation = SettingsProgram.Trans[Convert.ToInt16(tab1[1])];
+                string[] captionParts = opis.Split('@');
+                string Translation = SettingsProgram.Trans[Convert.ToInt16(captionParts[1])];
                 
                 if (Translation != "ERROR")
                 {
@@ -41,7 +41,7 @@ namespace UniversalMod
                 }
                 else
                 {
-                    opis = tab1[0];
+                    opis = captionParts[0];
                 }
 
 
@@ -49,7 +49,7 @@ namespace UniversalMod
                 // as N","caption. These entries are collected to build the translation file.
                 if (SettingsProgram.Translate == "Automatic")
                 {
-                    inIni.WriteValue("Translation", nazwaTypu + "_" + keyName + "1", tab1[1] +
+                    inIni.WriteValue("Translation", nazwaTypu + "_" + keyName + "1", captionParts[1] +
                                                                                  "\",\"" + opis, true); // zapis do ini w celu stworzenia pliku tłumaczeń
                 }
             }
@@ -64,11 +64,11 @@ namespace UniversalMod
                         // The pre-increment hands every untranslated caption a fresh number. The
                         // definition is rewritten as caption@N, so the next run takes the '@'
                         // branch above instead of numbering it again.
-                        int gg = ++SettingsProgram.TranslateStartIndex;
+                        int translationIndex = ++SettingsProgram.TranslateStartIndex;
 
-                        inIni.WriteValue(nazwaTypu, keyName, opis + "@" + gg, 1);
+                        inIni.WriteValue(nazwaTypu, keyName, opis + "@" + translationIndex, 1);
 
-                        inIni.WriteValue("Translation", nazwaTypu + "_" + keyName + "1", gg + 
+                        inIni.WriteValue("Translation", nazwaTypu + "_" + keyName + "1", translationIndex + 
                                                                                      "\",\"" + opis, true); // zapis do ini w celu stworzenia pliku tłumaczeń
                     }
                 }
@@ -89,10 +89,10 @@ namespace UniversalMod
             string TTitle = inIni.ReadValue(nazwaTypu, keyName, 7);     //String Tool-Tip Tytuł Wyposażenia    
             string TImage = inIni.ReadValue(nazwaTypu, keyName, 8);     //String Tool-Tip Grafika Wyposażenia
 
-            string[] tab = cel.Split(';');
+            string[] targets = cel.Split(';');
             // The stored value is read only under the first target name, even when several targets
             // are listed.
-            string valTemp1 = outIni.ReadValue("Parametry", tab[0], 1); //zmienna wartość parametru
+            string valTemp1 = outIni.ReadValue("Parametry", targets[0], 1); //zmienna wartość parametru
 
             string warunek = inIni.ReadValue(nazwaTypu, keyName, 9);  //Warunek Wyświetlania
             string refreshable = inIni.ReadValue(nazwaTypu, keyName, 10);  //Refresh Kontrolki
@@ -112,22 +112,22 @@ namespace UniversalMod
                     string nrEl = myMatch.ToString();
 
                     string Translation = SettingsProgram.Trans[Convert.ToInt16(nrEl.Replace("@", ""))];
-                    string[] ars = warunek.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] conditionParts = warunek.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
 
                     // With exactly one '=', the right side becomes the quoted translation.
                     // Example: "Kolor=Black@45" becomes "Kolor='" + Trans[45] + "'".
-                    if (ars.Length == 2)
+                    if (conditionParts.Length == 2)
                     {
-                        warunek = ars[0] + "='" + Translation + "'";
+                        warunek = conditionParts[0] + "='" + Translation + "'";
                     }
                     else
                     {
                         // Otherwise the word glued to "@N" is replaced by the translation, and
                         // then any remaining "@N" is replaced as well.
-                        Regex p3 = new Regex(@"([a-zA-Z0-9]*)" + @"\@([0-9]*)");
-                        Match p4 = p3.Match(warunek);
+                        Regex wordWithNumber = new Regex(@"([a-zA-Z0-9]*)" + @"\@([0-9]*)");
+                        Match wordWithNumberMatch = wordWithNumber.Match(warunek);
 
-                        warunek = warunek.Replace(p4.Value, Translation);
+                        warunek = warunek.Replace(wordWithNumberMatch.Value, Translation);
                         warunek = warunek.Replace(nrEl, Translation);
 
 
@@ -164,8 +164,8 @@ namespace UniversalMod
                 {
                     if (ToolTip.Contains("@"))
                     {
-                        string[] tab1 = ToolTip.Split('@');
-                        string Translation = SettingsProgram.Trans[Convert.ToInt16(tab1[1])];
+                        string[] tipParts = ToolTip.Split('@');
+                        string Translation = SettingsProgram.Trans[Convert.ToInt16(tipParts[1])];
 
                         if (Translation != "ERROR")
                         {
@@ -173,7 +173,7 @@ namespace UniversalMod
                         }
                         else
                         {
-                            ToolTipItem.Text = tab1[0];
+                            ToolTipItem.Text = tipParts[0];
                         }
                     }
                     else
@@ -185,8 +185,8 @@ namespace UniversalMod
                 {
                     if (TTitle.Contains("@"))
                     {
-                        string[] tab2 = TTitle.Split('@');
-                        string Translation = SettingsProgram.Trans[Convert.ToInt16(tab2[1])];
+                        string[] titleParts = TTitle.Split('@');
+                        string Translation = SettingsProgram.Trans[Convert.ToInt16(titleParts[1])];
 
                         if (Translation != "ERROR")
                         {
@@ -194,7 +194,7 @@ namespace UniversalMod
                         }
                         else
                         {
-                            ToolTipItem.Title = tab2[0];
+                            ToolTipItem.Title = titleParts[0];
                         }
                     }
                     else
@@ -310,8 +310,8 @@ namespace UniversalMod
                     if (v.Contains("def:"))
                     {
                         v = v.Replace(" ", "_");
-                        string[] t = v.Split(':');
-                        v = inIni.ReadValue(t[1], t[2], 1);
+                        string[] defParts = v.Split(':');
+                        v = inIni.ReadValue(defParts[1], defParts[2], 1);
                         v = PodstawZmienne(v);
                     }
 
@@ -334,10 +334,10 @@ namespace UniversalMod
                     // The group (second stored field) is read under keyName and kept unchanged.
                     // The computed value, with ',' turned to '.', is written to every target.
                     string grupa = outIni.ReadValue("Parametry", keyName, 2);
-                    string[] t2 = cel.Split(';');
-                    foreach (string ss in t2)
+                    string[] targetNames = cel.Split(';');
+                    foreach (string target in targetNames)
                     {
-                        outIni.WriteValue("Parametry", ss, val3.Replace(",", ".") + "\",\"" +
+                        outIni.WriteValue("Parametry", target, val3.Replace(",", ".") + "\",\"" +
                                                                  grupa, true);
 
                     }
@@ -363,8 +363,8 @@ namespace UniversalMod
                     if (v.Contains("def:"))
                     {
                         v = v.Replace(" ", "_");
-                        string[] t = v.Split(':');
-                        v = inIni.ReadValue(t[1], t[2], 1);
+                        string[] defParts = v.Split(':');
+                        v = inIni.ReadValue(defParts[1], defParts[2], 1);
                         v = PodstawZmienne(v);
                     }
                     string val3 = v;
@@ -380,10 +380,10 @@ namespace UniversalMod
                     ustawienie.Text = val3; //string wartość parametru
 
                     string grupa = outIni.ReadValue("Parametry", keyName, 2);
-                    string[] t2 = cel.Split(';');
-                    foreach (string ss in t2)
+                    string[] targetNames = cel.Split(';');
+                    foreach (string target in targetNames)
                     {
-                        outIni.WriteValue("Parametry", ss, val3.Replace(",", ".") + "\",\"" +
+                        outIni.WriteValue("Parametry", target, val3.Replace(",", ".") + "\",\"" +
                                                                  grupa, true);
                     }
 
@@ -483,10 +483,10 @@ namespace UniversalMod
                     // The clamped value is written back to every target. A value that was out of
                     // range is therefore saved as its clamped value.
                     string grupa = outIni.ReadValue("Parametry", keyName, 2);
-                    string[] t2 = cel.Split(';');
-                    foreach (string ss in t2)
+                    string[] targetNames = cel.Split(';');
+                    foreach (string target in targetNames)
                     {
-                        outIni.WriteValue("Parametry", ss, valTemp3.ToString().Replace(",", ".") +
+                        outIni.WriteValue("Parametry", target, valTemp3.ToString().Replace(",", ".") +
                                                                  "\",\"" + grupa, true);
                     }
 
@@ -625,8 +625,8 @@ namespace UniversalMod
                         bool show = true;
                         if (temp2[0].Contains("@"))
                         {
-                            string[] tab1 = temp2[0].Split('@');
-                            string Translation = SettingsProgram.Trans[Convert.ToInt16(tab1[1])];
+                            string[] captionParts = temp2[0].Split('@');
+                            string Translation = SettingsProgram.Trans[Convert.ToInt16(captionParts[1])];
 
                             if (Translation != "ERROR")
                             {
@@ -634,7 +634,7 @@ namespace UniversalMod
                             }
                             else
                             {
-                                temp2[0] = tab1[0];
+                                temp2[0] = captionParts[0];
                             }
 
                         }
@@ -643,9 +643,9 @@ namespace UniversalMod
                         {
                             string[] temp3 = temp2[1].Split(';');
                             // Every condition must pass. One false condition hides the item.
-                            foreach (string ww in temp3)
+                            foreach (string condition in temp3)
                             {
-                                bool sprWar = SprawdzWarunek(ww);
+                                bool sprWar = SprawdzWarunek(condition);
                                 if (!sprWar)
                                 {
                                     show = false;
@@ -881,9 +881,9 @@ namespace UniversalMod
                     // culture.
                     if (typIni == "") typIni = "8,25:Regular".Replace(",", decimalNumberSeparator);
                     if (typIni == "aa") typIni = "8,25:Regular".Replace(",", decimalNumberSeparator);
-                    string[] parT2 = typIni.Split(':');
-                    string FontSize = parT2[0];
-                    string FontType = parT2[1];
+                    string[] fontParts = typIni.Split(':');
+                    string FontSize = fontParts[0];
+                    string FontType = fontParts[1];
                     // Styles other than Bold or Regular keep the default label font. 238 is the
                     // GDI character set passed to Font.
                     if (FontType == "Bold") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(FontSize),
@@ -896,26 +896,26 @@ namespace UniversalMod
 
                 if (typ == "StringBar1")
                 {
-                    string parT2 = "8,25".Replace(",", decimalNumberSeparator);
+                    string FontSize = "8,25".Replace(",", decimalNumberSeparator);
                     string FontType = "Regular";
 
                     // The format is "size:style[:rest]". An empty size keeps 8.25, and a third
                     // part replaces typIni.
                     if (typIni.Contains(":"))
                     {
-                        string[] parT = typIni.Split(':');
-                        if (parT[0] != "") parT2 = parT[0];
-                        FontType = parT[1];
+                        string[] fontParts = typIni.Split(':');
+                        if (fontParts[0] != "") FontSize = fontParts[0];
+                        FontType = fontParts[1];
 
-                        if (parT.Length == 3)
+                        if (fontParts.Length == 3)
                         {
-                            typIni = parT[2];
+                            typIni = fontParts[2];
                         }
                     }
 
-                    if (FontType == "Bold") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(parT2),
+                    if (FontType == "Bold") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(FontSize),
                                 System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
-                    if (FontType == "Regular") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(parT2),
+                    if (FontType == "Regular") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(FontSize),
                                  System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
                     Flow_Parametry.SetFlowBreak(opisParametru, true);
                     Flow_Parametry.Controls.Add(opisParametru);
@@ -945,9 +945,9 @@ namespace UniversalMod
                     Flow_Parametry.Controls.Add(nowy);
                     if (typIni == "") typIni = "8,25:Regular".Replace(",", decimalNumberSeparator);
                     if (typIni == "aa") typIni = "8,25:Regular".Replace(",", decimalNumberSeparator);
-                    string[] parT2 = typIni.Split(':');
-                    string FontSize = parT2[0];
-                    string FontType = parT2[1];
+                    string[] fontParts = typIni.Split(':');
+                    string FontSize = fontParts[0];
+                    string FontType = fontParts[1];
                     if (FontType == "Bold") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(FontSize),
                                 System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
                     if (FontType == "Regular") opisParametru.Font = new Font("Microsoft Sans Serif", Convert.ToSingle(FontSize),
@@ -988,14 +988,14 @@ namespace UniversalMod
                     ustawienie.Size = new Size(Convert.ToInt16(rozmiar[0]), Convert.ToInt16(rozmiar[1]));
 
 
-                    string TypIni2 = rozmiar[2];
-                    if (TypIni2.Contains("def:"))
+                    string imagePath = rozmiar[2];
+                    if (imagePath.Contains("def:"))
                     {
-                        string[] rrr = TypIni2.Split(':');
-                        TypIni2 = inIni.ReadValue(PodstawZmienne(rrr[1]), rrr[2], 1);
+                        string[] defParts = imagePath.Split(':');
+                        imagePath = inIni.ReadValue(PodstawZmienne(defParts[1]), defParts[2], 1);
                     }
 
-                    ustawienie.ImageLocation = Application.StartupPath + "\\" + TypIni2;
+                    ustawienie.ImageLocation = Application.StartupPath + "\\" + imagePath;
                     ustawienie.Text = TTitle;
 
 
@@ -1021,14 +1021,14 @@ namespace UniversalMod
                     string[] rozmiar = typIni.Split(';');
                     ustawienie.Size = new Size(Convert.ToInt16(rozmiar[0]), Convert.ToInt16(rozmiar[1]));
 
-                    string TypIni2 = rozmiar[2];
-                    if (TypIni2.Contains("def:"))
+                    string imagePath = rozmiar[2];
+                    if (imagePath.Contains("def:"))
                     {
-                        string[] rrr = TypIni2.Split(':');
-                        TypIni2 = inIni.ReadValue(PodstawZmienne(rrr[1]), rrr[2], 1);
+                        string[] defParts = imagePath.Split(':');
+                        imagePath = inIni.ReadValue(PodstawZmienne(defParts[1]), defParts[2], 1);
                     }
                     
-                    ustawienie.ImageLocation = Application.StartupPath + "\\" + TypIni2;
+                    ustawienie.ImageLocation = Application.StartupPath + "\\" + imagePath;
                     ustawienie.Text = TTitle;
 
                     Flow_Parametry.SetFlowBreak(ustawienie, true);
@@ -1070,17 +1070,17 @@ namespace UniversalMod
                     string[] rozmiar = typIni.Split(';');
                     ustawienie.Size = new Size(Convert.ToInt16(rozmiar[0]), Convert.ToInt16(rozmiar[1]));
 
-                    string TypIni2 = rozmiar[2];
-                    if (TypIni2.Contains("def:"))
+                    string imagePath = rozmiar[2];
+                    if (imagePath.Contains("def:"))
                     {
-                        string[] rrr = TypIni2.Split(':');
-                        TypIni2 = inIni.ReadValue(PodstawZmienne(rrr[1]), rrr[2], 1);
+                        string[] defParts = imagePath.Split(':');
+                        imagePath = inIni.ReadValue(PodstawZmienne(defParts[1]), defParts[2], 1);
                     }
 
-                    ustawienie.ImageLocation = Application.StartupPath + "\\" + TypIni2;
+                    ustawienie.ImageLocation = Application.StartupPath + "\\" + imagePath;
                     // Fields 11 and up are read only by the multi-choice pictures.
-                    string TT = inIni.ReadValue(nazwaTypu, keyName, 11);
-                    ustawienie.Text = TT;
+                    string pictureText = inIni.ReadValue(nazwaTypu, keyName, 11);
+                    ustawienie.Text = pictureText;
 
                     
 
@@ -1243,15 +1243,15 @@ namespace UniversalMod
                             string ImageLocation = "";
                             try
                             {
-                                string xxxx;
+                                string artNo;
 
-                                xxxx = ustawienie.Rows[i].Cells[0].Value.ToString();
+                                artNo = ustawienie.Rows[i].Cells[0].Value.ToString();
                                 // '/' in an article code becomes "#2" in the photo name. Example:
                                 // "AB/12" looks for "AB#212.jpg".
-                                xxxx = xxxx.Replace("/", "#2");
+                                artNo = artNo.Replace("/", "#2");
 
                                 ImageLocation = Application.StartupPath +
-                                                        "\\Grafika\\Accesory_PEKA\\" + xxxx + ".jpg";
+                                                        "\\Grafika\\Accesory_PEKA\\" + artNo + ".jpg";
 
 
                                 string ImageLocationNothing = Application.StartupPath +
@@ -1290,9 +1290,9 @@ namespace UniversalMod
 
                         krok = "7";
                     }
-                    catch (Exception dg1)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(krok + " " + dg1.ToString());
+                        MessageBox.Show(krok + " " + ex.ToString());
                     }
                 }
 
@@ -1328,18 +1328,18 @@ namespace UniversalMod
                     
                     ustawienie.Size = new Size(Convert.ToInt16(rozmiar[0]), Convert.ToInt16(rozmiar[1]));
 
-                    string TypIni2 = rozmiar[2];
-                    if (TypIni2.Contains("def:"))
+                    string imagePath = rozmiar[2];
+                    if (imagePath.Contains("def:"))
                     {
-                        string[] rrr = TypIni2.Split(':');
-                        TypIni2 = inIni.ReadValue(PodstawZmienne(rrr[1]), rrr[2], 1);
+                        string[] defParts = imagePath.Split(':');
+                        imagePath = inIni.ReadValue(PodstawZmienne(defParts[1]), defParts[2], 1);
                     }
                 
-                    ustawienie.ImageLocation = Application.StartupPath + "\\" + TypIni2;
+                    ustawienie.ImageLocation = Application.StartupPath + "\\" + imagePath;
 
               
-                    string TT = inIni.ReadValue(nazwaTypu, keyName, 11);
-                    ustawienie.Text = TT;
+                    string pictureText = inIni.ReadValue(nazwaTypu, keyName, 11);
+                    ustawienie.Text = pictureText;
 
                     // Price, animation flag and message come from fields 12 to 14 and stay on the
                     // picture for later use.
@@ -1367,14 +1367,14 @@ namespace UniversalMod
                     string[] rozmiar = typIni.Split(';');
                     ustawienie.Size = new Size(Convert.ToInt16(rozmiar[0]), Convert.ToInt16(rozmiar[1]));
 
-                    string TypIni2 = rozmiar[2];
-                    if (TypIni2.Contains("def:"))
+                    string imagePath = rozmiar[2];
+                    if (imagePath.Contains("def:"))
                     {
-                        string[] rrr = TypIni2.Split(':');
-                        TypIni2 = inIni.ReadValue(PodstawZmienne(rrr[1]), rrr[2], 1);
+                        string[] defParts = imagePath.Split(':');
+                        imagePath = inIni.ReadValue(PodstawZmienne(defParts[1]), defParts[2], 1);
                     }
 
-                    ustawienie.ImageLocation = Application.StartupPath + "\\" + TypIni2;
+                    ustawienie.ImageLocation = Application.StartupPath + "\\" + imagePath;
 
                     ustawienie.Text = TTitle;
 
