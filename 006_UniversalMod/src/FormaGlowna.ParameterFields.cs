@@ -206,7 +206,7 @@ namespace UniversalMod
                 {
                     // The tooltip image path is relative to the program folder.
                     ToolTipItem.FooterImage =
-                        (Image) (Image.FromFile(Application.StartupPath + "\\" + TImage));
+                        Image.FromFile(Application.StartupPath + "\\" + TImage);
                 }
 
                 if ((ToolTip != "") || (TTitle != "") || (TImage != ""))
@@ -334,8 +334,7 @@ namespace UniversalMod
                     // The group (second stored field) is read under keyName and kept unchanged.
                     // The computed value, with ',' turned to '.', is written to every target.
                     string grupa = outIni.ReadValue("Parametry", keyName, 2);
-                    string[] targetNames = cel.Split(';');
-                    foreach (string target in targetNames)
+                    foreach (string target in targets)
                     {
                         outIni.WriteValue("Parametry", target, val3.Replace(",", ".") + "\",\"" +
                                                                  grupa, true);
@@ -380,8 +379,7 @@ namespace UniversalMod
                     ustawienie.Text = val3; //string wartość parametru
 
                     string grupa = outIni.ReadValue("Parametry", keyName, 2);
-                    string[] targetNames = cel.Split(';');
-                    foreach (string target in targetNames)
+                    foreach (string target in targets)
                     {
                         outIni.WriteValue("Parametry", target, val3.Replace(",", ".") + "\",\"" +
                                                                  grupa, true);
@@ -483,8 +481,7 @@ namespace UniversalMod
                     // The clamped value is written back to every target. A value that was out of
                     // range is therefore saved as its clamped value.
                     string grupa = outIni.ReadValue("Parametry", keyName, 2);
-                    string[] targetNames = cel.Split(';');
-                    foreach (string target in targetNames)
+                    foreach (string target in targets)
                     {
                         outIni.WriteValue("Parametry", target, valTemp3.ToString().Replace(",", ".") +
                                                                  "\",\"" + grupa, true);
@@ -1123,9 +1120,6 @@ namespace UniversalMod
                         ustawienie.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                         ustawienie.MultiSelect = false;
                         ustawienie.AutoSizeRowsMode = DataGridViewAutoSizeRowsMode.AllCells;
-
-                        string SQLCMD = typIni;
-                        string[] rozmiar = SQLCMD.Split(';');
 
                         krok = "1";
                         if (fillFromDB)
