@@ -28,13 +28,13 @@ namespace UniversalMod
             SelectedPictureBox.BorderColor = Color.Orange;
             SelectedPictureBox.BorderWidth = 2;
 
-            char[] x = { '-' };
-            string[] y = ostatnioWybranyByPictureChoice.Split(x);
+            char[] dash = { '-' };
+            string[] choiceParts = ostatnioWybranyByPictureChoice.Split(dash);
 
-            string z = inIni.ReadValue(y[0], y[1], 1);
-            ostatnioWybranaDefinicja = z;
-            outIni.WriteValue("objLinkAccessoryMode", y[0], y[1], true);
-            if (z != "Nothing")
+            string artNo = inIni.ReadValue(choiceParts[0], choiceParts[1], 1);
+            ostatnioWybranaDefinicja = artNo;
+            outIni.WriteValue("objLinkAccessoryMode", choiceParts[0], choiceParts[1], true);
+            if (artNo != "Nothing")
             {
                 SqlCeDataReader rdr = null;
                 connSdf.Open();
@@ -43,14 +43,14 @@ namespace UniversalMod
                 try
                 {
                     SqlCeCommand scCe = new SqlCeCommand("SELECT [ART_FR_TYPE] FROM [tb_Accessory_PEKA] WHERE [ART_NO]=@artNo", connSdf);
-                    scCe.Parameters.AddWithValue("@artNo", z);
+                    scCe.Parameters.AddWithValue("@artNo", artNo);
                     // The expected front type is stored on the form and used later when
                     // replacement door colours are looked up. It stays null if the article has no
                     // row.
                     oczekiwanyTypFrontu = (string)scCe.ExecuteScalar();
 
                     SqlCeCommand cmd = new SqlCeCommand("SELECT [PRICE] FROM [tb_Accessory_PEKA] WHERE [ART_NO]=@artNo", connSdf);
-                    cmd.Parameters.AddWithValue("@artNo", z);
+                    cmd.Parameters.AddWithValue("@artNo", artNo);
                     // When no row matches the article number the price stays "0".
                     price = (cmd.ExecuteScalar() ?? price).ToString();
 
@@ -104,7 +104,7 @@ namespace UniversalMod
 
                     // The article number is part of the table name, so it cannot be a parameter.
                     // Any ']' is doubled so it cannot end the bracketed name early.
-                    SqlCeCommand cmdDefinition = new SqlCeCommand("SELECT * FROM [tb_definition_PEKA-" + z.Replace("]", "]]") + "]", connSdf);
+                    SqlCeCommand cmdDefinition = new SqlCeCommand("SELECT * FROM [tb_definition_PEKA-" + artNo.Replace("]", "]]") + "]", connSdf);
 
                     rdr = cmdDefinition.ExecuteReader();
 
@@ -190,7 +190,7 @@ namespace UniversalMod
                         i++;
                     }
 
-                    string sectionName = "DEF_" + z + "_" + currentFrontType;
+                    string sectionName = "DEF_" + artNo + "_" + currentFrontType;
                     // The section is cleared first so that entries written for an earlier pick of
                     // the same article and front type do not stay behind next to the new ones.
                     defIni.RemoveSection(sectionName);
@@ -199,7 +199,7 @@ namespace UniversalMod
 
                     // Only articles starting with "15." ask for an extra vertical offset. If the
                     // prompt is cancelled, the offset stays "0".
-                    if (z.StartsWith("15."))
+                    if (artNo.StartsWith("15."))
                     {
                         Prompt promptWindow = new Prompt();
 
@@ -218,24 +218,24 @@ namespace UniversalMod
                         var settings = rdr.GetString(1);
                         var fileName = rdr.GetString(2);
                         var flip = rdr.GetString(3);
-                        var va = rdr.GetString(4);
-                        var ga = rdr.GetString(12);
-                        var ua = rdr.GetString(5);
-                        var ta = rdr.GetString(6);
-                        var sa = rdr.GetString(7);
+                        var heightFormula = rdr.GetString(4);
+                        var side = rdr.GetString(12);
+                        var xOffset = rdr.GetString(5);
+                        var yOffset = rdr.GetString(6);
+                        var zOffset = rdr.GetString(7);
 
-                        ta = ta.Replace("{Y}", outIni.ReadValue("Parametry", "{Y}", 1));
+                        yOffset = yOffset.Replace("{Y}", outIni.ReadValue("Parametry", "{Y}", 1));
 
                         // When the height formula already subtracts two parent thicknesses, it is
                         // replaced by the plain door height. Otherwise {Z} becomes height plus two
                         // parent thicknesses, so both forms end up measured from the door opening.
-                        if (va.Contains("{Z}-2*{GP_Parent}"))
+                        if (heightFormula.Contains("{Z}-2*{GP_Parent}"))
                         {
-                            va = va.Trim().Replace("{Z}-2*{GP_Parent}", myHeight.ToString());
+                            heightFormula = heightFormula.Trim().Replace("{Z}-2*{GP_Parent}", myHeight.ToString());
                         }
                         else
                         {
-                            va = va.Trim().Replace("{Z}", myHeight.ToString() + "+2*{GP_Parent}");
+                            heightFormula = heightFormula.Trim().Replace("{Z}", myHeight.ToString() + "+2*{GP_Parent}");
                         }
 
 
@@ -245,40 +245,40 @@ namespace UniversalMod
                         }
 
 
-                        if (ua.Trim().Contains("{X}/2"))
+                        if (xOffset.Trim().Contains("{X}/2"))
                         {
-                            ua = ua.Replace("{X}/2", myWidth.ToString() + "/2");
+                            xOffset = xOffset.Replace("{X}/2", myWidth.ToString() + "/2");
                         }
 
                         // Only offsets that do not depend on the cabinet width get the door's X
                         // position added. {GP_Parent} is then set to zero, because that position
                         // already includes the side.
-                        if (!ua.Contains("{X}")) // Uwzględniam bok
+                        if (!xOffset.Contains("{X}")) // Uwzględniam bok
                         {
-                            ua = ua + "+" + glPrawaX.ToString();
-                            ua = ua.Replace("{GP_Parent}", "0");
+                            xOffset = xOffset + "+" + glPrawaX.ToString();
+                            xOffset = xOffset.Replace("{GP_Parent}", "0");
                         }
 
-                        sa = sa + "+" + glPrawaY.ToString();
-                        sa = sa.Replace("{GP_Parent}", "0");
-                        sa = sa.Replace("{Z}", myHeight.ToString());
+                        zOffset = zOffset + "+" + glPrawaY.ToString();
+                        zOffset = zOffset.Replace("{GP_Parent}", "0");
+                        zOffset = zOffset.Replace("{Z}", myHeight.ToString());
 
-                        if (z.StartsWith("15."))
+                        if (artNo.StartsWith("15."))
                         {
-                            sa = sa + "+" + visualPartsCorrection;
+                            zOffset = zOffset + "+" + visualPartsCorrection;
                         }
 
                         // Rows whose settings mention ChangeDLTType are read but never written
                         // into the section.
                         if (!settings.Contains("ChangeDLTType"))
                         {
-                            defIni.WriteValue(sectionName, name, settings + "\" , \"" + fileName + "\" , \"" + flip + "\" , \"" + va + "\" , \"" + ua + "\" , \"" + ta + "\" , \"" + sa + "\" , \"\" ,\"\" ,\"\" ,\"\" , \"" + ga + "\"", true);
+                            defIni.WriteValue(sectionName, name, settings + "\" , \"" + fileName + "\" , \"" + flip + "\" , \"" + heightFormula + "\" , \"" + xOffset + "\" , \"" + yOffset + "\" , \"" + zOffset + "\" , \"\" ,\"\" ,\"\" ,\"\" , \"" + side + "\"", true);
                         }
                     }
 
                     // Articles ending in "_" with no opening side recorded are given "Prawy" by
                     // default.
-                    if (orginalOpenDoor == "" && z.EndsWith("_"))
+                    if (orginalOpenDoor == "" && artNo.EndsWith("_"))
                     {
                         openDoorTmp = "Prawy";
                     }
@@ -309,7 +309,7 @@ namespace UniversalMod
                             // and the real door points to it as its parent. Other articles hang
                             // the door straight on defChild. Later doors in those groups always
                             // open "Prawy".
-                            if ((z.ToLower().StartsWith("15.")) || (z.ToLower().StartsWith("07.31")))
+                            if ((artNo.ToLower().StartsWith("15.")) || (artNo.ToLower().StartsWith("07.31")))
                             {
                                 defIni.WriteValue(sectionName, "newDoorKPL", "FRONT_STEROWANIE\" , \"" + poszTab[i] + "\" , \"18\" , \"" + wymiarTab[i] + "\" , \"ParentRel:" + posxTab[i] + "\" , \"ParentRel:" + bocznicaTab[i] + "\" , \"ParentRel:" + posyTab[i] + "\" , \"\" ,\"\" ,\"" + openDoorTmp + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
                                 defIni.WriteValue(sectionName, "newDoor_" + i.ToString(), "1325768726:FRONT:" + kolorTab[i] + "\" , \"" + poszTab[i] + "\" , \"18\" , \"" + wymiarTab[i] + "\" , \"ParentRel:" + posxTab[i] + "\" , \"ParentRel:" + bocznicaTab[i] + "\" , \"ParentRel:" + posyTab[i] + "\" , \"\" ,\"\" ,\"" + openDoorTmp + "\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL\" , \"\" , \"%PARENT%", true);
@@ -321,7 +321,7 @@ namespace UniversalMod
                         }
                         else
                         {
-                            if ((z.ToLower().StartsWith("15.")) || (z.ToLower().StartsWith("07.31")))
+                            if ((artNo.ToLower().StartsWith("15.")) || (artNo.ToLower().StartsWith("07.31")))
                             {
                                 defIni.WriteValue(sectionName, "newDoorKPL_2", "FRONT_STEROWANIE2\" , \"" + poszTab[i] + "\" , \"18\" , \"" + wymiarTab[i] + "\" , \"ParentRel:" + posxTab[i] + "\" , \"ParentRel:" + bocznicaTab[i] + "\" , \"ParentRel:" + posyTab[i] + "\" , \"\" ,\"\" ,\"" + openDoorTmp + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
                                 defIni.WriteValue(sectionName, "newDoor_" + i.ToString(), "1325768726:FRONT:" + kolorTab[i] + "\" , \"" + poszTab[i] + "\" , \"18\" , \"" + wymiarTab[i] + "\" , \"ParentRel:" + posxTab[i] + "\" , \"ParentRel:" + bocznicaTab[i] + "\" , \"ParentRel:" + posyTab[i] + "\" , \"\" ,\"\" ,\"Prawy\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL_2\" , \"\" , \"%PARENT%", true);
@@ -374,7 +374,7 @@ namespace UniversalMod
 
                     // The accessory is registered under the first part of the clicked name. Unlike
                     // the entries above, this write passes false for the last argument.
-                    defIni.WriteValue("TEMP_DEF_ACCESSORY", y[0], "\"def:" + sectionName + "\" , \"{X}\" , \"{Y}\" , \"{Z}\" , \"ParentRel:0\" , \"ParentRel:0\" , \"ParentRel:0\" , \"\" , \"\" , \"\" , \"\" , \"\"", false);
+                    defIni.WriteValue("TEMP_DEF_ACCESSORY", choiceParts[0], "\"def:" + sectionName + "\" , \"{X}\" , \"{Y}\" , \"{Z}\" , \"ParentRel:0\" , \"ParentRel:0\" , \"ParentRel:0\" , \"\" , \"\" , \"\" , \"\" , \"\"", false);
                 }
                 catch (Exception)
                 {
@@ -440,8 +440,8 @@ namespace UniversalMod
             ostatnioWybrany = newChoice;
             // The scroll position is saved with the choice so the type list can be scrolled back
             // to the same place.
-            int positon = Flow_typy.AutoScrollPosition.Y;
-            outIni.WriteValue("DefTypeChoice", aktualnyWizard, "\"" + ostatnioWybrany + "\",\"" + positon.ToString() + "\"", false);
+            int position = Flow_typy.AutoScrollPosition.Y;
+            outIni.WriteValue("DefTypeChoice", aktualnyWizard, "\"" + ostatnioWybrany + "\",\"" + position.ToString() + "\"", false);
             outIni.WriteValue("Parametry", "{" + aktualnyWizard + "}", "\"" + ostatnioWybrany + "\"", false);
 
             if (!sqlDataGridMode) AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
