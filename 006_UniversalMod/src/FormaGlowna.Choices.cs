@@ -447,7 +447,6 @@ namespace UniversalMod
             if (!sqlDataGridMode) AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
 
             string[] tempDefKeysArray;
-            string onekey;
 
             // Picking an "alternat" unit keeps only the "alternat" entries in TEMP_DEF_ACCESSORY
             // and clears the accessory-mode record. Any other unit does the opposite and removes
@@ -458,8 +457,7 @@ namespace UniversalMod
                 tempDefKeysArray = defIni.ReadKeys("TEMP_DEF_ACCESSORY");
                 foreach (var item in tempDefKeysArray)
                 {
-                    onekey = item;
-                    if (!onekey.ToLower().Contains("alternat"))defIni.RemoveValue("TEMP_DEF_ACCESSORY", onekey);
+                    if (!item.ToLower().Contains("alternat"))defIni.RemoveValue("TEMP_DEF_ACCESSORY", item);
                 };
             }
             else
@@ -467,8 +465,7 @@ namespace UniversalMod
                 tempDefKeysArray = defIni.ReadKeys("TEMP_DEF_ACCESSORY");
                 foreach (var item in tempDefKeysArray)
                 {
-                    onekey = item;
-                    if (onekey.ToLower().Contains("alternat")) defIni.RemoveValue("TEMP_DEF_ACCESSORY", onekey);
+                    if (item.ToLower().Contains("alternat")) defIni.RemoveValue("TEMP_DEF_ACCESSORY", item);
                 };
             }
         }
@@ -500,7 +497,7 @@ namespace UniversalMod
                     {
                         // Controls are matched by the name "type-key". One value is written under
                         // every ';'-separated ID listed in field 4.
-                        if ((elems as Control).Name == nazwaTypu + "-" + item)
+                        if (elems.Name == nazwaTypu + "-" + item)
                         {
                             string stringDoZapisu;
                             switch (typParametru)
@@ -509,7 +506,7 @@ namespace UniversalMod
                                     stringDoZapisu = ((elems as CheckBox).Checked) ? "1" : "0";
                                     foreach (var y in elementyIDsParam)
                                     {
-                                        outIni.WriteValue("Parametry", y, stringDoZapisu + "\",\"" + (elems as Control).Tag, true);
+                                        outIni.WriteValue("Parametry", y, stringDoZapisu + "\",\"" + elems.Tag, true);
                                     }
                                 
                                     break;
