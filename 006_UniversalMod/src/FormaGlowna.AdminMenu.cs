@@ -283,20 +283,20 @@ namespace UniversalMod {
                 // The edited text comes back through SettingsProgram.StringReturnProperty, not
                 // from the dialog object.
                 Label_Pytanie.Text = SettingsProgram.StringReturnProperty.ToString();
-                string wiz3a = inIni.ReadValue("Wizards", aktualnyWizard, 1);
-                string wiz3b = inIni.ReadValue("Wizards", aktualnyWizard, 3);
+                string listSection = inIni.ReadValue("Wizards", aktualnyWizard, 1);
+                string backStep = inIni.ReadValue("Wizards", aktualnyWizard, 3);
                 // A Wizards entry holds three quoted fields: list section, question text, linked
                 // step. Only the question is replaced here, and fields 1 and 3 are written back
                 // unchanged.
-                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + wiz3a + "\",\"" + Label_Pytanie.Text + "\",\"" + wiz3b + "\"", false);
+                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + listSection + "\",\"" + Label_Pytanie.Text + "\",\"" + backStep + "\"", false);
             }
         }
 
         private void poprzedniEkranToolStripMenuItem_MouseHover(Object sender, EventArgs e)
         {
-            string dalejDoDroga = inIni.ReadValue("Wizards", aktualnyWizard, 3);
+            string backStep = inIni.ReadValue("Wizards", aktualnyWizard, 3);
             // Hovering lists "Start" plus every step key from Wizards, filled anew on each hover.
-            aktualnieToolStripMenuItem.Text = SettingsProgram.Trans[218] + dalejDoDroga;
+            aktualnieToolStripMenuItem.Text = SettingsProgram.Trans[218] + backStep;
             toolStripComboBox1.Items.Clear();
             toolStripComboBox1.Text = "Start";
             toolStripComboBox1.Items.Add("Start");
@@ -314,15 +314,15 @@ namespace UniversalMod {
         private void zatwierToolStripMenuItem_Click(Object sender, EventArgs e)
         {
             // Zatwierdzenie wyboru przejścia
-            string wiz3a = inIni.ReadValue("Wizards", aktualnyWizard, 1);
+            string listSection = inIni.ReadValue("Wizards", aktualnyWizard, 1);
             // Only field 3, the linked step, is replaced. Fields 1 and 2 are preserved.
-            string wiz3b = inIni.ReadValue("Wizards", aktualnyWizard, 2);
-            string wiz3c = toolStripComboBox1.Text;
+            string question = inIni.ReadValue("Wizards", aktualnyWizard, 2);
+            string backStep = toolStripComboBox1.Text;
 
             // An empty step name is refused, and nothing is written.
-            if (wiz3c != "")
+            if (backStep != "")
             {
-                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + wiz3a + "\",\"" + wiz3b + "\",\"" + wiz3c + "\"", false);
+                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + listSection + "\",\"" + question + "\",\"" + backStep + "\"", false);
             }
             else
             {
@@ -333,14 +333,14 @@ namespace UniversalMod {
         private void zatwierdzToolStripMenuItem_Click(Object sender, EventArgs e)
         {
             // Zatwierdzenie zmiany nazwy
-            string wiz3a = inIni.ReadValue("Wizards", aktualnyWizard, 1);
-            string wiz3b = inIni.ReadValue("Wizards", aktualnyWizard, 2);
-            string wiz3c = inIni.ReadValue("Wizards", aktualnyWizard, 3);
+            string listSection = inIni.ReadValue("Wizards", aktualnyWizard, 1);
+            string question = inIni.ReadValue("Wizards", aktualnyWizard, 2);
+            string backStep = inIni.ReadValue("Wizards", aktualnyWizard, 3);
             // Renaming a step copies every definition in the step's own section to a section named
             // after the new name, with five fields each. The old section is then removed.
-            string wiz3d = toolStripTextBox1.Text;
+            string newStepName = toolStripTextBox1.Text;
 
-            if (wiz3d != "")
+            if (newStepName != "")
             {
                 // The old Wizards key is removed first so the entry written under the new name
                 // does not leave a duplicate.
@@ -354,18 +354,18 @@ namespace UniversalMod {
                     string pole5 = inIni.ReadValue(aktualnyWizard, istniejacaDefinicja, 5);
                     // Each copied line is rebuilt from exactly five quoted fields. Any field past
                     // the fifth is not carried over.
-                    inIni.WriteValue(wiz3d, istniejacaDefinicja, "\"" + pole1 + "\",\"" + pole2 + "\",\"" + pole3 + "\",\"" + pole4 + "\",\"" + pole5 + "\"", false);
+                    inIni.WriteValue(newStepName, istniejacaDefinicja, "\"" + pole1 + "\",\"" + pole2 + "\",\"" + pole3 + "\",\"" + pole4 + "\",\"" + pole5 + "\"", false);
                 }
                 inIni.RemoveSection(aktualnyWizard);
                 // aktualnyWizard must change before the new Wizards entry is written, since that
                 // entry is keyed by it.
-                aktualnyWizard = wiz3d;
-                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + wiz3a + "\",\"" + wiz3b + "\",\"" + wiz3c + "\"", false);
+                aktualnyWizard = newStepName;
+                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + listSection + "\",\"" + question + "\",\"" + backStep + "\"", false);
 
                 // This also writes a NowaDefinicja entry into the list section and into Wizards,
                 // using the same three fields.
-                inIni.WriteValue(wiz3a, "NowaDefinicja", "\"" + wiz3d + "\",\"Grafika\\none.jpg\",\"\"", false);
-                inIni.WriteValue("Wizards", "NowaDefinicja", "\"" + wiz3a + "\",\"" + wiz3b + "\",\"" + wiz3c + "\"", false);
+                inIni.WriteValue(listSection, "NowaDefinicja", "\"" + newStepName + "\",\"Grafika\\none.jpg\",\"\"", false);
+                inIni.WriteValue("Wizards", "NowaDefinicja", "\"" + listSection + "\",\"" + question + "\",\"" + backStep + "\"", false);
             }
             else
             {
@@ -387,14 +387,14 @@ namespace UniversalMod {
             {
                 // The selection is saved before the rebuild, so the same type can be looked up by
                 // control name and selected again afterwards.
-                string lastChoice2 = ostatnioWybrany;
+                string chosenType = ostatnioWybrany;
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
                 // IndexOfKey returns -1 when no control has that name. The indexer then throws
                 // instead of returning null.
-                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-                wybranyTypDef(foint, new EventArgs());
+                UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+                wybranyTypDef(typePicture, new EventArgs());
             }
         }
 
@@ -409,12 +409,12 @@ namespace UniversalMod {
 
             if (dialogResult == DialogResult.OK)
             {
-                string lastChoice2 = ostatnioWybrany;
+                string chosenType = ostatnioWybrany;
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-                wybranyTypDef(foint, new EventArgs());
+                UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+                wybranyTypDef(typePicture, new EventArgs());
             }
 
         }
@@ -429,12 +429,12 @@ namespace UniversalMod {
 
             if (dialogResult == DialogResult.OK)
             {
-                string lastChoice2 = ostatnioWybrany;
+                string chosenType = ostatnioWybrany;
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-                wybranyTypDef(foint, new EventArgs());
+                UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+                wybranyTypDef(typePicture, new EventArgs());
             }
 
         }
@@ -485,12 +485,12 @@ namespace UniversalMod {
                 }
                 inIni.RemoveSection("Temp");
 
-                string lastChoice2 = ostatnioWybrany;
+                string chosenType = ostatnioWybrany;
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-                wybranyTypDef(foint, new EventArgs());
+                UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+                wybranyTypDef(typePicture, new EventArgs());
 
             } 
             else
@@ -544,12 +544,12 @@ namespace UniversalMod {
                 }
                 inIni.RemoveSection("Temp");
 
-                string lastChoice2 = ostatnioWybrany;
+                string chosenType = ostatnioWybrany;
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-                UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-                wybranyTypDef(foint, new EventArgs());
+                UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+                wybranyTypDef(typePicture, new EventArgs());
 
             }
             else
@@ -591,12 +591,12 @@ namespace UniversalMod {
 
             inIni.RemoveSection("Temp");
 
-            string lastChoice2 = ostatnioWybrany;
+            string chosenType = ostatnioWybrany;
             this.DodajTypDefinicji(aktualnyWizard);
             Flow_Parametry.Controls.Clear();
             AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-            UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-            wybranyTypDef(foint, new EventArgs());
+            UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+            wybranyTypDef(typePicture, new EventArgs());
 
         }
 
@@ -630,12 +630,12 @@ namespace UniversalMod {
             inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscPoprzedzajacego, true);
             inIni.RemoveSection("Temp");
 
-            string lastChoice2 = ostatnioWybrany;
+            string chosenType = ostatnioWybrany;
             this.DodajTypDefinicji(aktualnyWizard);
             Flow_Parametry.Controls.Clear();
             AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
-            UnitPictureBoxOne foint = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(lastChoice2)] as UnitPictureBoxOne);
-            wybranyTypDef(foint, new EventArgs());
+            UnitPictureBoxOne typePicture = (Flow_typy.Controls[Flow_typy.Controls.IndexOfKey(chosenType)] as UnitPictureBoxOne);
+            wybranyTypDef(typePicture, new EventArgs());
         }
 
         private void ustawieniaToolStripMenuItem_Click(object sender, EventArgs e)
@@ -700,14 +700,14 @@ namespace UniversalMod {
 
         private void oKToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string wiz3a = toolStripComboBox2.Text;
-            string wiz3b = inIni.ReadValue("Wizards", aktualnyWizard, 2);
-            string wiz3c = inIni.ReadValue("Wizards", aktualnyWizard, 3);
-            if (wiz3a != "")
+            string listSection = toolStripComboBox2.Text;
+            string question = inIni.ReadValue("Wizards", aktualnyWizard, 2);
+            string backStep = inIni.ReadValue("Wizards", aktualnyWizard, 3);
+            if (listSection != "")
             {
                 // Field 1, the list section, is replaced by the chosen section. Fields 2 and 3 are
                 // kept.
-                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + wiz3a + "\",\"" + wiz3b + "\",\"" + wiz3c + "\"", false);
+                inIni.WriteValue("Wizards", aktualnyWizard, "\"" + listSection + "\",\"" + question + "\",\"" + backStep + "\"", false);
                 this.DodajTypDefinicji(aktualnyWizard);
                 Flow_Parametry.Controls.Clear();
                 AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
