@@ -257,10 +257,10 @@ namespace UniversalMod
         private void WykonajBtn_Click(object sender, EventArgs e)
         {
             Control ctrl = sender as Control;
-            string[] argArray = ctrl.Name.Split('-');
+            string[] nameParts = ctrl.Name.Split('-');
             ZapiszParametry(ostatnioWybrany);
 
-            string wynik = PodstawZmienne(inIni.ReadValue(argArray[0], argArray[1], 3));
+            string wynik = PodstawZmienne(inIni.ReadValue(nameParts[0], nameParts[1], 3));
             try
             {
                 wynik = Oblicz(wynik);
@@ -271,14 +271,14 @@ namespace UniversalMod
                 return;
             }
 
-            foreach (string cel in inIni.ReadValue(argArray[0], argArray[1], 4).Split(';'))
+            foreach (string cel in inIni.ReadValue(nameParts[0], nameParts[1], 4).Split(';'))
             {
                 outIni.WriteValue("Parametry", cel, wynik + "\",\"" + ctrl.Tag, true);
             }
             // Rebuilt without saving the fields again, which would put their old values back.
             int scroll = Flow_Parametry.AutoScrollPosition.Y;
             Flow_Parametry.Controls.Clear();
-            AddParametrsFields(inIni.ReadKeys(argArray[0]), argArray[0]);
+            AddParametrsFields(inIni.ReadKeys(nameParts[0]), nameParts[0]);
             Flow_Parametry.AutoScrollPosition = new System.Drawing.Point(Flow_Parametry.AutoScrollPosition.X, -scroll);
         }
 
@@ -289,11 +289,11 @@ namespace UniversalMod
         private void DataGridBtn_Click(object sender, EventArgs e)
         {
             Control ctrl = sender as Control;
-            string[] argArray = ctrl.Name.Split('-');
+            string[] nameParts = ctrl.Name.Split('-');
             TopMost = false;
             DataGridSQL view = new DataGridSQL()
             {
-                sqlAdapterQuery = inIni.ReadValue(argArray[0], argArray[1], 3),
+                sqlAdapterQuery = inIni.ReadValue(nameParts[0], nameParts[1], 3),
                 updateDT = false,
                 dtForUpdateId = 0
             };

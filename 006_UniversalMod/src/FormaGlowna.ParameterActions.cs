@@ -253,21 +253,21 @@ namespace UniversalMod
 			Control ctrl = sender as Control;
 			string nazwa = ctrl.Text;
 			nazwa = "Template_"+nazwa.Replace(" ","_");
-			var scrollX = Flow_Parametry.AutoScrollPosition.Y;
+			var scrollY = Flow_Parametry.AutoScrollPosition.Y;
 		  ZapiszParametry(ostatnioWybrany);
 
 		  Flow_Parametry.Controls.Clear();
-		  var keysToDelete = inIni.ReadKeys(nazwa);
-		  for(int i=0 ;i < keysToDelete.Length; i++ )
+		  var templateKeys = inIni.ReadKeys(nazwa);
+		  for(int i=0 ;i < templateKeys.Length; i++ )
 		  {
-				var key = keysToDelete[i];
+				var key = templateKeys[i];
 				var value = inIni.ReadValue(nazwa,  key, 1);
 				var opis = outIni.ReadValue("Parametry",  key, 2); 
 				outIni.WriteValue("Parametry", key,  value+"\",\"" +opis, true);
 		  }
 		  AddParametrsFields(inIni.ReadKeys(ostatnioWybrany), ostatnioWybrany);
 		  
-		  Flow_Parametry.AutoScrollPosition = new System.Drawing.Point(Flow_Parametry.AutoScrollPosition.X, -scrollX); 
+		  Flow_Parametry.AutoScrollPosition = new System.Drawing.Point(Flow_Parametry.AutoScrollPosition.X, -scrollY); 
 	 }
 	  
 	  
@@ -291,16 +291,16 @@ namespace UniversalMod
 	  }
 	  private void RefreshBtn_Click(object sender, System.EventArgs e)
 	  { 
-			var scrollX = Flow_Parametry.AutoScrollPosition.Y;
+			var scrollY = Flow_Parametry.AutoScrollPosition.Y;
 		  Control ctrl = sender as Control;
 		  string name = ctrl.Name;
 		  ZapiszParametry(ostatnioWybrany);
 		  
 		  Flow_Parametry.Controls.Clear();
-		  var argArray = name.Split('-');
-		  AddParametrsFields(inIni.ReadKeys(argArray[0]), argArray[0]);
+		  var nameParts = name.Split('-');
+		  AddParametrsFields(inIni.ReadKeys(nameParts[0]), nameParts[0]);
 		  
-		  Flow_Parametry.AutoScrollPosition = new System.Drawing.Point(Flow_Parametry.AutoScrollPosition.X, -scrollX); 
+		  Flow_Parametry.AutoScrollPosition = new System.Drawing.Point(Flow_Parametry.AutoScrollPosition.X, -scrollY); 
 	  }
 
 	  private void SaveBtn_Click(object sender, System.EventArgs e)
