@@ -21,12 +21,12 @@ namespace UniversalMod
             string x, string y, string z)
         {
 
-            int d1 = defIni.ReadKeys(nazwaSchematu).Length;
-            // With three keys pc is 33.33 and each row adds it to c, so the bar shows 33, 66 and
+            int keyCount = defIni.ReadKeys(nazwaSchematu).Length;
+            // With three keys progressStep is 33.33 and each row adds it to progress, so the bar shows 33, 66 and
             // about 100; with more than 100 keys each row still moves it. With no keys the loop
             // never runs, so dividing by zero here is never used.
-            float pc = 100f / d1;
-            float c = 0;
+            float progressStep = 100f / keyCount;
+            float progress = 0;
             bool czyOffset = false;
             // Records which of the 14 fields of the current row contain "Offset". Those fields
             // skip formula evaluation below and are written as read. Every entry is overwritten
@@ -59,9 +59,9 @@ namespace UniversalMod
                 {
                     // The text passed to SetProgress is capped at 100 so rounding cannot push it
                     // past the end.
-                    c += pc;
+                    progress += progressStep;
                     if (ss != null && !ss.IsWasDispose())
-                        ss.SetProgress(GetTranslation("*Zapis danych do pliku...", 50005), c > 100 ? 100 : (int)c);
+                        ss.SetProgress(GetTranslation("*Zapis danych do pliku...", 50005), progress > 100 ? 100 : (int)progress);
                 }
 
                 string param1 = defIni.ReadValue(nazwaSchematu, item, 1);
@@ -236,8 +236,8 @@ namespace UniversalMod
                     {
                         // A name listed in the DICT section is replaced by its first value.
                         // Unknown names stay as they are.
-                        string tempDef1 = defIni.ReadValue("DICT", param1, 1);
-                        if (tempDef1 != "") param1 = tempDef1;
+                        string dictValue = defIni.ReadValue("DICT", param1, 1);
+                        if (dictValue != "") param1 = dictValue;
                     }
 
 
@@ -327,13 +327,13 @@ namespace UniversalMod
             string tempParam = "TEMP_PARAM_" + iTempParam.ToString();
 
             string url = paramKeyValue;
-            string[] urls1Params = url.Split(new string[] { ":" },
+            string[] nameAndSection = url.Split(new string[] { ":" },
                 StringSplitOptions.RemoveEmptyEntries);
 
-            if (urls1Params.Length == 2)
+            if (nameAndSection.Length == 2)
             {
                 defIni.RemoveSection(tempParam);
-                string[] sectionParams = defIni.ReadKeys(urls1Params[1].Trim());
+                string[] sectionParams = defIni.ReadKeys(nameAndSection[1].Trim());
 
                 // The array is reused across keys, but all six slots are refilled for each key.
                 string[] valueParams = new string[6];
@@ -342,7 +342,7 @@ namespace UniversalMod
                 {
                     for (int pos = 1; pos <= 6; pos++)
                     {
-                        string param = defIni.ReadValue(urls1Params[1].Trim(), itemSection, pos);
+                        string param = defIni.ReadValue(nameAndSection[1].Trim(), itemSection, pos);
                         valueParams[pos - 1] = ParseAndCalculateParametr(param);
                     }
 
@@ -358,7 +358,7 @@ namespace UniversalMod
 
                 iTempParam++;
 
-                paramKeyValue = urls1Params[0] + ":" + tempParam;
+                paramKeyValue = nameAndSection[0] + ":" + tempParam;
             }
 
             return paramKeyValue;
