@@ -116,8 +116,6 @@ namespace UniversalMod
 
                 bool czyWarunekSpelniony = true;
 
-                char[] znaki = new char[] { ';' };
-
 
                 if (param8 != "")
                 {
@@ -326,8 +324,7 @@ namespace UniversalMod
         {
             string tempParam = "TEMP_PARAM_" + iTempParam.ToString();
 
-            string url = paramKeyValue;
-            string[] nameAndSection = url.Split(new string[] { ":" },
+            string[] nameAndSection = paramKeyValue.Split(new string[] { ":" },
                 StringSplitOptions.RemoveEmptyEntries);
 
             if (nameAndSection.Length == 2)
@@ -489,8 +486,6 @@ namespace UniversalMod
                 string param14 = defIni.ReadValue(nazwaSchematu, item, 14);
                 bool czyWarunekSpelniony = true;
 
-                char[] znaki = new char[] { ';' };
-
                 if (param8 != "")
                 {
 
@@ -575,8 +570,7 @@ namespace UniversalMod
                 EscapeLikeValue(tb1.Text));
             dgv.AutoResizeRows();
             // The count is read after the filter, so it reports only the visible rows.
-            int r1 = dgv.RowCount;
-            this.toolStripStatusWyniki.Text = "    Wyników wyszukiwania: " + r1.ToString();
+            this.toolStripStatusWyniki.Text = "    Wyników wyszukiwania: " + dgv.RowCount.ToString();
             mnu.Close();
         }
 
@@ -594,8 +588,7 @@ namespace UniversalMod
             dt1.DefaultView.RowFilter = string.Format("ART_NO LIKE '%{0}%'",
                 EscapeLikeValue(tb1.Text));
             dgv.AutoResizeRows();
-            int r1 = dgv.RowCount;
-            this.toolStripStatusWyniki.Text = "    Wyników wyszukiwania: " + r1.ToString();
+            this.toolStripStatusWyniki.Text = "    Wyników wyszukiwania: " + dgv.RowCount.ToString();
             mnu.Close();
         }
 
