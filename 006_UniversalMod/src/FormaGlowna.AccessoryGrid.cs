@@ -193,13 +193,13 @@ namespace UniversalMod
                         // data. Convert.ToInt16 throws on text or on values outside -32768..32767.
                         String[] doorRectangleParams = operacje_pionowa[0].Split(delimiter2);
 
-                        int doorHight = System.Convert.ToInt16(doorRectangleParams[2]);
+                        int doorHeight = System.Convert.ToInt16(doorRectangleParams[2]);
                         int doorWidth = System.Convert.ToInt16(doorRectangleParams[3]);
                         int doorOffsetLeft = System.Convert.ToInt16(doorRectangleParams[0]);
                         int doorOffsetBottom = System.Convert.ToInt16(doorRectangleParams[1]);
 
                         String doorFormula = doorRectangleParams[8];
-                        String formula11 = doorRectangleParams[9];
+                        String unitType = doorRectangleParams[9];
                         String sideR_L = doorRectangleParams[15];
 
                         String sideR_LHIGHT = "";
@@ -209,7 +209,7 @@ namespace UniversalMod
                         // The side letter is flipped for every unit type except EndUnitCargo. In
                         // the else branch "P" is tested first, so a value just set to "Lewy" is
                         // not changed again.
-                        if (formula11 == "EndUnitCargo")
+                        if (unitType == "EndUnitCargo")
                         {
                             if (sideR_L == "L") sideR_L = "Lewy";
                             if (sideR_L == "P") sideR_L = "Prawy";
@@ -344,7 +344,7 @@ namespace UniversalMod
                             if (imagePath.Contains("{A}"))
                             {
                                 // {A} in the image field is replaced by the door height.
-                                imagePath = imagePath.Trim().Replace("{A}", doorHight.ToString());
+                                imagePath = imagePath.Trim().Replace("{A}", doorHeight.ToString());
                             }
 
 
@@ -354,7 +354,7 @@ namespace UniversalMod
                             {
                                 // {X}/2 is replaced by half the door height. The {X} check below
                                 // then no longer sees {X}, so the left offset is appended.
-                                Xoffset = Xoffset.Replace("{X}/2", doorHight.ToString() + "/2");
+                                Xoffset = Xoffset.Replace("{X}/2", doorHeight.ToString() + "/2");
                             }
 
                             step = "11";
