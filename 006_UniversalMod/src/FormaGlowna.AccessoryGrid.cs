@@ -262,8 +262,7 @@ namespace UniversalMod
                             // defaults to "0".
                             if (mirror_angle_n.Contains("@"))
                             {
-                                char[] delimiter3WW = new char[] { '@' };
-                                String[] operacje_pozioma_mirror_nn = mirror_angle_n.Split(delimiter3WW);
+                                String[] operacje_pozioma_mirror_nn = mirror_angle_n.Split(delimiter3);
                                 doorLastPlace_SIDE[i] = System.Convert.ToInt16(operacje_pozioma_mirror_nn[0]);
                                 doorLastPlace_mod_string[i] = operacje_pozioma_mirror_nn[1];
                             }
