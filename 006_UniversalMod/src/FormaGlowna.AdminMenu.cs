@@ -464,7 +464,7 @@ namespace UniversalMod {
             {
                 // The value is read before the section is removed, because the rebuild writes it
                 // back from this copy.
-                string wartoscPoprzedzajacego = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
+                string wartoscParametru = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
                 inIni.RemoveSection(ostatnioWybrany);
                 licznik = 0;
                 foreach (string definicja in inIni.ReadKeys("Temp"))
@@ -473,7 +473,7 @@ namespace UniversalMod {
 
                     if (licznik == numer - 1)
                     {
-                        inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscPoprzedzajacego, true);
+                        inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscParametru, true);
                         string wstawKlucz = inIni.ReadValue("Temp", definicja);
                         inIni.WriteValue(ostatnioWybrany, definicja, wstawKlucz, true);
                     }
@@ -521,7 +521,7 @@ namespace UniversalMod {
 
             if (numer != licznik)
             {
-                string wartoscPoprzedzajacego = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
+                string wartoscParametru = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
                 inIni.RemoveSection(ostatnioWybrany);
                 licznik = 0;
                 foreach (string definicja in inIni.ReadKeys("Temp"))
@@ -534,7 +534,7 @@ namespace UniversalMod {
                     {
                         string wstawKlucz = inIni.ReadValue("Temp", definicja);
                         inIni.WriteValue(ostatnioWybrany, definicja, wstawKlucz, true);
-                        inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscPoprzedzajacego, true);
+                        inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscParametru, true);
                     }
                     if ((licznik != numer + 1) && (licznik != numer))
                     {
@@ -578,11 +578,11 @@ namespace UniversalMod {
 
             // Move to top: the section is emptied, the chosen key is written first, and the
             // remaining Temp keys follow in their old order.
-            string wartoscPoprzedzajacego = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
+            string wartoscParametru = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
             inIni.RemoveSection(ostatnioWybrany);
             // Removing the key from Temp keeps it from being written twice.
             inIni.RemoveValue("Temp", nazwaParametru);
-            inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscPoprzedzajacego, true);
+            inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscParametru, true);
             foreach (string definicja in inIni.ReadKeys("Temp"))
             {
                 string wstawKlucz = inIni.ReadValue("Temp", definicja);
@@ -618,7 +618,7 @@ namespace UniversalMod {
                 if (definicja == nazwaParametru) numer = licznik;
             }
 
-            string wartoscPoprzedzajacego = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
+            string wartoscParametru = inIni.ReadValue(ostatnioWybrany, nazwaParametru);
             inIni.RemoveSection(ostatnioWybrany);
             inIni.RemoveValue("Temp", nazwaParametru);
             foreach (string definicja in inIni.ReadKeys("Temp"))
@@ -627,7 +627,7 @@ namespace UniversalMod {
                 inIni.WriteValue(ostatnioWybrany, definicja, wstawKlucz, true);
             }
             // Move to bottom: the chosen key is written after all others.
-            inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscPoprzedzajacego, true);
+            inIni.WriteValue(ostatnioWybrany, nazwaParametru, wartoscParametru, true);
             inIni.RemoveSection("Temp");
 
             string chosenType = ostatnioWybrany;

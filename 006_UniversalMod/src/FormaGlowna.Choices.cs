@@ -110,13 +110,13 @@ namespace UniversalMod
 
                     string doorWidthString = lastChoice.doorRectangleString; // W formacie => 800;840;1920;1120;783@792;1148@32@200;LeftOpen;@
 
-                    char[] charstmp = { '&' };
+                    char[] ampersand = { '&' };
 
-                    string[] tablicaKompletDrzwoiString = doorWidthString.Split(charstmp);
+                    string[] tablicaKompletDrzwoiString = doorWidthString.Split(ampersand);
 
-                    char[] charstmp2 = { ';' };
+                    char[] semicolon = { ';' };
 
-                    string[] tablicaDrzwiString = tablicaKompletDrzwoiString[0].Split(charstmp2);
+                    string[] tablicaDrzwiString = tablicaKompletDrzwoiString[0].Split(semicolon);
 
                     // Convert.ToInt16 throws on any value outside -32768..32767 or on non-numeric
                     // text. Every door field parsed here must be a whole number in that range, or
@@ -155,8 +155,8 @@ namespace UniversalMod
                     string offsetOtwarciaIPanel = tablicaDrzwiString[13];
                     int boczekCaly = Convert.ToInt16(tablicaDrzwiString[14]);  // 1 - boczek cały, 2 - boczek podzielony na dwa elementy oddzielone listwą.
 
-                    char[] charstmp3 = { '@' };
-                    string[] tablicaWycieciaKlapy = offsetOtwarciaIPanel.Split(charstmp3);
+                    char[] atSign = { '@' };
+                    string[] tablicaWycieciaKlapy = offsetOtwarciaIPanel.Split(atSign);
 
                     int offsetOtwarcia = Convert.ToInt16(tablicaWycieciaKlapy[0]);
                     string panelRysunek = tablicaWycieciaKlapy[1];
@@ -175,17 +175,17 @@ namespace UniversalMod
                     // door.
                     while (i < tablicaKompletDrzwoiString.Length - 1)
                     {
-                        string[] sttmp;
-                        sttmp = tablicaKompletDrzwoiString[i].Split(charstmp2);
+                        string[] doorFields;
+                        doorFields = tablicaKompletDrzwoiString[i].Split(semicolon);
 
-                        posxTab[i] = Convert.ToInt16(sttmp[10]);
-                        posyTab[i] = Convert.ToInt16(sttmp[11]);
-                        poszTab[i] = Convert.ToInt16(sttmp[12]);
-                        string offsetOtwarciaIPanelTab = sttmp[13];
-                        bocznicaTab[i] = Convert.ToInt16(sttmp[14]);
-                        string[] sttmp2 = offsetOtwarciaIPanelTab.Split(charstmp3);
-                        wymiarTab[i] = Convert.ToInt16(sttmp2[0]);
-                        kolorTab[i] = sttmp2[1];
+                        posxTab[i] = Convert.ToInt16(doorFields[10]);
+                        posyTab[i] = Convert.ToInt16(doorFields[11]);
+                        poszTab[i] = Convert.ToInt16(doorFields[12]);
+                        string offsetOtwarciaIPanelTab = doorFields[13];
+                        bocznicaTab[i] = Convert.ToInt16(doorFields[14]);
+                        string[] offsetAndPanel = offsetOtwarciaIPanelTab.Split(atSign);
+                        wymiarTab[i] = Convert.ToInt16(offsetAndPanel[0]);
+                        kolorTab[i] = offsetAndPanel[1];
 
                         i++;
                     }
@@ -289,7 +289,7 @@ namespace UniversalMod
                     i = 0;
                     while (i < tablicaKompletDrzwoiString.Length - 1)
                     {
-                        string[] tablicaStringTypowFrontow = lastChoice.doorReplacmentString.Split(charstmp);
+                        string[] tablicaStringTypowFrontow = lastChoice.doorReplacmentString.Split(ampersand);
                         string kompletString2 = tablicaStringTypowFrontow[i] + ":600:99:kTrue";
                         kompletString2 = kompletString2.Replace(":", ";");
                         defIni.WriteValue(sectionName, "RemoveDrawingMod_" + i.ToString(), "mod:RemoveDrawing@%PARENT%@" + kompletString2 + "\" , \"0\" , \"0\" , \"0\" , \"\" , \"\" , \"\" , \"\" ,\"\" ,\"\" ,\"\" , \"\"", true);
@@ -338,7 +338,7 @@ namespace UniversalMod
                     while (i < tablicaKompletDrzwoiString.Length - 1)
                     {
                         //Zmiana przodu
-                        string[] tablicaStringTypowFrontow2 = lastChoice.doorReplacmentString.Split(charstmp);
+                        string[] tablicaStringTypowFrontow2 = lastChoice.doorReplacmentString.Split(ampersand);
                         string kolorFrontu = tablicaStringTypowFrontow2[i];
                         // The front colour is swapped only when replacements are shown and the
                         // expected front type differs from the original one. "BRAK_DANYCH",
@@ -490,8 +490,8 @@ namespace UniversalMod
                 }
                 else
                 {
-                    char[] zx = { ';' };
-                    string[] elementyIDsParam = elementyParametru.Split(zx);
+                    char[] semicolon = { ';' };
+                    string[] elementyIDsParam = elementyParametru.Split(semicolon);
                     
                     foreach (Control elems in Flow_Parametry.Controls)
                     {
