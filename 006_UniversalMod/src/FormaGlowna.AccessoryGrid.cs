@@ -202,7 +202,7 @@ namespace UniversalMod
                         String unitType = doorRectangleParams[9];
                         String sideR_L = doorRectangleParams[15];
 
-                        String sideR_LHIGHT = "";
+                        String doorSide = "";
 
                         //rdr.GetString(x) - start from 0
                         step = "6";
@@ -407,11 +407,11 @@ namespace UniversalMod
                             // A code ending in "_" with no side given is treated as right-handed.
                             if (sideR_L == "" && kod.EndsWith("_"))
                             {
-                                sideR_LHIGHT = "Prawy";
+                                doorSide = "Prawy";
                             }
                             else
                             {
-                                sideR_LHIGHT = sideR_L;
+                                doorSide = sideR_L;
                             }
 
 
@@ -439,25 +439,25 @@ namespace UniversalMod
                                 {
                                     if (kod.ToLower().StartsWith("15.") || kod.ToLower().StartsWith("07.31"))
                                     {
-                                        defIni.WriteValue(DEF_addname, "newDoorKPL", "FRONT_STEROWANIE\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoorKPL", "FRONT_STEROWANIE\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
                                         // "TEMP_DEF_ACCESSORY_newDoorKPL" is this section's
                                         // "newDoorKPL" key with the TEMP_DEF_ACCESSORY_ prefix, so
                                         // both names must change together.
-                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL\" , \"\" , \"%PARENT%", true);
 
                                     }
                                     else
                                     {
-                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
                                     }
                                 }
                                 else
                                 {
                                     if (kod.ToLower().StartsWith("15.") || kod.ToLower().StartsWith("07.31"))
                                     {
-                                        defIni.WriteValue(DEF_addname, "newDoorKPL_2", "FRONT_STEROWANIE2\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoorKPL_2", "FRONT_STEROWANIE2\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
                                         // For the second and later doors of these codes, the side
-                                        // is always "Prawy", not sideR_LHIGHT.
+                                        // is always "Prawy", not doorSide.
                                         defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"Prawy\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL_2\" , \"\" , \"%PARENT%", true);
 
                                     }
@@ -465,7 +465,7 @@ namespace UniversalMod
                                     {
                                         // Doors after the first in ordinary codes use FMP instead
                                         // of FRONT.
-                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FMP:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FMP:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
                                     }
                                 }
                             }

@@ -92,7 +92,7 @@ namespace UniversalMod
             string[] targets = cel.Split(';');
             // The stored value is read only under the first target name, even when several targets
             // are listed.
-            string valTemp1 = outIni.ReadValue("Parametry", targets[0], 1); //zmienna wartość parametru
+            string storedValue = outIni.ReadValue("Parametry", targets[0], 1); //zmienna wartość parametru
 
             string warunek = inIni.ReadValue(nazwaTypu, keyName, 9);  //Warunek Wyświetlania
             string refreshable = inIni.ReadValue(nazwaTypu, keyName, 10);  //Refresh Kontrolki
@@ -141,7 +141,7 @@ namespace UniversalMod
 
 
             // With no stored value, field 3 is used as the current value.
-            if (valTemp1 == "") valTemp1 = typIni;
+            if (storedValue == "") storedValue = typIni;
             if (ShowField)
             {
 
@@ -263,7 +263,7 @@ namespace UniversalMod
                     ustawienie.Location = new Point(159, 3);
                     ustawienie.Name = nazwaTypu + "-" + keyName;
                     ustawienie.Size = new Size(ControlSize, 20);
-                    ustawienie.Text = valTemp1; //string wartość parametru
+                    ustawienie.Text = storedValue; //string wartość parametru
                     ustawienie.Tag = Tag;
                     Flow_Parametry.SetFlowBreak(ustawienie, true);
                     Flow_Parametry.Controls.Add(opisParametru);
@@ -281,7 +281,7 @@ namespace UniversalMod
                     ustawienie.Location = new Point(159, 3);
                     ustawienie.Name = nazwaTypu + "-" + keyName;
                     ustawienie.Size = new Size(ControlSize, 20);
-                    ustawienie.Text = valTemp1; //string wartość parametru
+                    ustawienie.Text = storedValue; //string wartość parametru
                     ustawienie.Tag = Tag;
                     ustawienie.ReadOnly = true;
                     Flow_Parametry.SetFlowBreak(ustawienie, true);
@@ -449,7 +449,7 @@ namespace UniversalMod
                     string[] range1 = typIni.Split('^');
                     ustawienie.Minimum = Convert.ToDecimal(range1[0]);
                     ustawienie.Maximum = Convert.ToDecimal(range1[1]);
-                    string[] valTemp4 = valTemp1.Split('^');
+                    string[] valTemp4 = storedValue.Split('^');
                     decimal valTemp3 = Convert.ToDecimal(Oblicz(valTemp4[0]));
 
                     // Clamping is needed because NumericUpDown.Value throws for a value outside
@@ -519,7 +519,7 @@ namespace UniversalMod
                     ustawienie.Minimum = Convert.ToDecimal(range1[0]);
                     ustawienie.Maximum = Convert.ToDecimal(range1[1]);
 
-                    string[] valTemp4 = valTemp1.Split('^');
+                    string[] valTemp4 = storedValue.Split('^');
                     // The stored '.' is turned into the culture's decimal separator before
                     // Convert.ToDecimal. Unlike Numeric, this value is not passed through Oblicz.
                     decimal valTemp3 = Convert.ToDecimal(valTemp4[0].Replace(".", decimalNumberSeparator));
@@ -654,13 +654,13 @@ namespace UniversalMod
                                 ustawienie.Items.Add(temp2[0]);
                                 // The match is against the translated caption, so the stored value
                                 // must be in the current language to be kept.
-                                if (temp2[0] == valTemp1) indexOut = true;
+                                if (temp2[0] == storedValue) indexOut = true;
                             }
                         }
                         else
                         {
                             ustawienie.Items.Add(temp2[0]);
-                            if (temp2[0] == valTemp1) indexOut = true;
+                            if (temp2[0] == storedValue) indexOut = true;
 
                         }
 
@@ -670,7 +670,7 @@ namespace UniversalMod
                     // item, else a translated "no items" placeholder.
                     if (indexOut)
                     {
-                        ustawienie.Text = valTemp1;
+                        ustawienie.Text = storedValue;
                     }
                     else
                     {
@@ -729,7 +729,7 @@ namespace UniversalMod
                     // The editable list shows the stored text even when it is not among the items.
                     string[] range1 = typIni.Split('^');
                     ustawienie.Items.AddRange(range1);
-                    string[] valTemp4 = valTemp1.Split('^');
+                    string[] valTemp4 = storedValue.Split('^');
                     ustawienie.Text = valTemp4[0];
 
                     ustawienie.Tag = Tag;
@@ -753,7 +753,7 @@ namespace UniversalMod
                     ustawienie.Text = "";
                     // The stored value must be integer text: 0 means unchecked and any other
                     // number checked. Non-numeric text throws.
-                    ustawienie.Checked = Convert.ToBoolean(Convert.ToInt16(valTemp1));
+                    ustawienie.Checked = Convert.ToBoolean(Convert.ToInt16(storedValue));
 
                     ustawienie.Tag = Tag;
 
