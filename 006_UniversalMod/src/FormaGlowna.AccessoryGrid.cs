@@ -193,23 +193,23 @@ namespace UniversalMod
                         // data. Convert.ToInt16 throws on text or on values outside -32768..32767.
                         String[] doorRectangleParams = operacje_pionowa[0].Split(delimiter2);
 
-                        int doorHight = System.Convert.ToInt16(doorRectangleParams[2]);
+                        int doorHeight = System.Convert.ToInt16(doorRectangleParams[2]);
                         int doorWidth = System.Convert.ToInt16(doorRectangleParams[3]);
                         int doorOffsetLeft = System.Convert.ToInt16(doorRectangleParams[0]);
                         int doorOffsetBottom = System.Convert.ToInt16(doorRectangleParams[1]);
 
                         String doorFormula = doorRectangleParams[8];
-                        String formula11 = doorRectangleParams[9];
+                        String unitType = doorRectangleParams[9];
                         String sideR_L = doorRectangleParams[15];
 
-                        String sideR_LHIGHT = "";
+                        String doorSide = "";
 
                         //rdr.GetString(x) - start from 0
                         step = "6";
                         // The side letter is flipped for every unit type except EndUnitCargo. In
                         // the else branch "P" is tested first, so a value just set to "Lewy" is
                         // not changed again.
-                        if (formula11 == "EndUnitCargo")
+                        if (unitType == "EndUnitCargo")
                         {
                             if (sideR_L == "L") sideR_L = "Lewy";
                             if (sideR_L == "P") sideR_L = "Prawy";
@@ -262,8 +262,7 @@ namespace UniversalMod
                             // defaults to "0".
                             if (mirror_angle_n.Contains("@"))
                             {
-                                char[] delimiter3WW = new char[] { '@' };
-                                String[] operacje_pozioma_mirror_nn = mirror_angle_n.Split(delimiter3WW);
+                                String[] operacje_pozioma_mirror_nn = mirror_angle_n.Split(delimiter3);
                                 doorLastPlace_SIDE[i] = System.Convert.ToInt16(operacje_pozioma_mirror_nn[0]);
                                 doorLastPlace_mod_string[i] = operacje_pozioma_mirror_nn[1];
                             }
@@ -344,7 +343,7 @@ namespace UniversalMod
                             if (imagePath.Contains("{A}"))
                             {
                                 // {A} in the image field is replaced by the door height.
-                                imagePath = imagePath.Trim().Replace("{A}", doorHight.ToString());
+                                imagePath = imagePath.Trim().Replace("{A}", doorHeight.ToString());
                             }
 
 
@@ -354,7 +353,7 @@ namespace UniversalMod
                             {
                                 // {X}/2 is replaced by half the door height. The {X} check below
                                 // then no longer sees {X}, so the left offset is appended.
-                                Xoffset = Xoffset.Replace("{X}/2", doorHight.ToString() + "/2");
+                                Xoffset = Xoffset.Replace("{X}/2", doorHeight.ToString() + "/2");
                             }
 
                             step = "11";
@@ -408,11 +407,11 @@ namespace UniversalMod
                             // A code ending in "_" with no side given is treated as right-handed.
                             if (sideR_L == "" && kod.EndsWith("_"))
                             {
-                                sideR_LHIGHT = "Prawy";
+                                doorSide = "Prawy";
                             }
                             else
                             {
-                                sideR_LHIGHT = sideR_L;
+                                doorSide = sideR_L;
                             }
 
 
@@ -440,25 +439,25 @@ namespace UniversalMod
                                 {
                                     if (kod.ToLower().StartsWith("15.") || kod.ToLower().StartsWith("07.31"))
                                     {
-                                        defIni.WriteValue(DEF_addname, "newDoorKPL", "FRONT_STEROWANIE\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoorKPL", "FRONT_STEROWANIE\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
                                         // "TEMP_DEF_ACCESSORY_newDoorKPL" is this section's
                                         // "newDoorKPL" key with the TEMP_DEF_ACCESSORY_ prefix, so
                                         // both names must change together.
-                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL\" , \"\" , \"%PARENT%", true);
 
                                     }
                                     else
                                     {
-                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
                                     }
                                 }
                                 else
                                 {
                                     if (kod.ToLower().StartsWith("15.") || kod.ToLower().StartsWith("07.31"))
                                     {
-                                        defIni.WriteValue(DEF_addname, "newDoorKPL_2", "FRONT_STEROWANIE2\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoorKPL_2", "FRONT_STEROWANIE2\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"%PARENT%\" , \"\" , \"%PARENT%", true);
                                         // For the second and later doors of these codes, the side
-                                        // is always "Prawy", not sideR_LHIGHT.
+                                        // is always "Prawy", not doorSide.
                                         defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FRONT:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"Prawy\" ,\"\" , \"TEMP_DEF_ACCESSORY_newDoorKPL_2\" , \"\" , \"%PARENT%", true);
 
                                     }
@@ -466,7 +465,7 @@ namespace UniversalMod
                                     {
                                         // Doors after the first in ordinary codes use FMP instead
                                         // of FRONT.
-                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FMP:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + sideR_LHIGHT + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
+                                        defIni.WriteValue(DEF_addname, "newDoor_" + i, "1325768726:FMP:" + doorLastPlace_mod_string[i] + "\" , \"" + doorLastPlace_mod[i] + "\" , \"18\" , \"" + doorLastPlace_SIDE[i] + "\" , \"ParentRel:" + doorLastPlace_X[i] + "\" , \"ParentRel:" + doorLastPlace_Z[i] + "\" , \"ParentRel:" + doorLastPlace_Y[i] + "\" , \"\" ,\"\" ,\"" + doorSide + "\" ,\"\" , \"defChild\" , \"\" , \"%PARENT%", true);
                                     }
                                 }
                             }
