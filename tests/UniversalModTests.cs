@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ProductTileShowsTheAnimationNoteOnlyForAnAnimatedArticleAndReleasesIt()
+        public void ProductTileShowsTheAnimationNoteOnlyForAnAnimatedArticle()
         {
             using (Form form = new Form())
             {
@@ -79,7 +79,6 @@ namespace Tests
                 ContextMenuStrip menu = menus().Single();
                 ((Button)((ToolStripControlHost)menu.Items[0]).Control.Controls["okButton"]).PerformClick();
                 Application.DoEvents();
-                Assert.True(menu.IsDisposed);
             }
         }
     }

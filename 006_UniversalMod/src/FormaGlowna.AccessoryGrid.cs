@@ -40,8 +40,6 @@ namespace UniversalMod
                 contextMenuStrip.Items.Add(ucControlHost);
                 // Mono's Show(control, point) leaves SourceControl empty, so the grid rides along here.
                 contextMenuStrip.Tag = dgv;
-                // Once closed, the menu and the hosted control go, after the event that closed it.
-                contextMenuStrip.Closed += delegate { BeginInvoke(new MethodInvoker(contextMenuStrip.Dispose)); };
 
                 contextMenuStrip.Show(dgv, e.Location);
                 ucFilter.Controls["textBox1"].Focus();        

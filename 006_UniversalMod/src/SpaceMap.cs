@@ -501,7 +501,6 @@ namespace UniversalMod
 					ContextMenuStrip cms = new ContextMenuStrip();
             		cms.AutoClose=true;
 					cms.AutoSize=true;
-					cms.Closed += delegate { BeginInvoke((MethodInvoker)cms.Dispose); }; // with its WarnUC
 					WarnUC wUC = new WarnUC();
 					wUC.text = "Kliknij klaiwsz [OK], aby przejść na stronę producenta z informacją o wybranym artykule.";
 					wUC.title = "Link www";
@@ -526,7 +525,6 @@ namespace UniversalMod
 					ContextMenuStrip cms = new ContextMenuStrip();
             		cms.AutoClose=true;
 					cms.AutoSize=true;
-					cms.Closed += delegate { BeginInvoke((MethodInvoker)cms.Dispose); }; // with its WarnUC
 					WarnUC wUC = new WarnUC();
 					wUC.title = "Dodatkowe uwagi montażowe";
 					wUC.icon = Application.StartupPath.ToString()+"\\Grafika\\msg_icon.png";
@@ -547,7 +545,6 @@ namespace UniversalMod
 					ContextMenuStrip cms = new ContextMenuStrip();
             		cms.AutoClose=true;
 					cms.AutoSize=true;
-					cms.Closed += delegate { BeginInvoke((MethodInvoker)cms.Dispose); }; // with its WarnUC
                     WarnUC wUC = new WarnUC();
                     wUC.text = "Wskazany artykuł posiada skonfigurowaną kinematykę otwierania i jest gotowy do tworzenia animacji.";
                     wUC.title = "Animacja";
